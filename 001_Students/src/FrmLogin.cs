@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using Sunny.UI.Win32;
 using System.Security.Cryptography;
 using StudentsDAL.Models;
-using StudentsDAL.Tools;
+using static StudentsDAL.Tools;
 using Students.Properties;
 using System.Net.NetworkInformation;
 using System.Linq.Expressions;

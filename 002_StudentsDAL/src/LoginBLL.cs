@@ -136,7 +136,7 @@ namespace StudentsDAL
             {
             }
         }
-        public static (bool b, string msg) 找回(string userName, string userPwd, string tel)
+        public static (bool isSuccess, string Msg) 找回(string userName, string userPwd, string tel)
         {
             try
             {

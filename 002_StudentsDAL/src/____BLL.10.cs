@@ -8,33 +8,34 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
-using Tools;
+using static StudentsDAL.Tools;
 
 namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> B;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-
-        private readonly string[] lkgh = "001,002,003,004,005,006,007,008,009,010,011,012,013,014,015,016,017,018,019,020,021,022,023,024,025,026,027,028,029,030,031".Split(',');
+        private readonly string[] lkgh10 = "001,002,003,004,005,006,007,008,009,010,011,012,013,014,015,016,017,018,019,020,021,022,023,024,025,026,027,028,029,030,031".Split(',');
         /// <summary>
         /// Fills the 13-to-15 sheet. Each age gets two rows, boys then girls: 13 is rows 0/1, 14 is
         /// rows 2/3 and 15 is rows 4/5. Rows 6/7 hold the boy and girl totals, and the sheet is
         /// written back to tpath.
         /// </summary>
-        public string 十三到十五统计(string tpath)
+        public string 十三到十五统计(string tpath) => 分龄统计(tpath, 13, 15);
+        public string 七到十二统计(string tpath) => 分龄统计(tpath, 7, 12);
+        /// <summary>
+        /// Same table for ages 起岁 to 止岁: two rows per age, then the boy and girl totals in the
+        /// last two rows (合计行 and 合计行 + 1).
+        /// </summary>
+        private string 分龄统计(string tpath, int 起岁, int 止岁)
         {
             XSSFWorkbook output = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             DataTable dt = new DataTable();
             NPOI.SS.UserModel.ISheet sheet = output.GetSheet(sheetName);
-            DataRow[] rows = new DataRow[8];
-            // The eight rows must exist before any column is added, because every cell below is
+            DataRow[] rows = new DataRow[(止岁 - 起岁 + 2) * 2];
+            int 合计行 = rows.Length - 2;
+            // The rows must exist before any column is added, because every cell below is
             // written by index and starts as DBNull.
-            for (int r = 0; r < 8; r++)
+            for (int r = 0; r < rows.Length; r++)
             {
                 rows[r] = dt.NewRow();
                 dt.Rows.Add(rows[r]);
@@ -47,15 +48,16 @@ namespace StudentsDAL
                 dt.Columns.Add(name, typeof(double));
             }
             // Only people with 是 in 是否固定户口 are kept. 户口变动情况 must be null, empty or contain 增加. 备注
-            // must not be one of the lkgh codes. The year, the village list and an age of 13 to 15
-            // inclusive must also match.
-            var ancards = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh.Contains(x.备注) || x.备注 == null || x.备注=="") && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 >= 13 && x.周岁 <= 15)
+            // must not be one of the lkgh10 codes. The year, the village list and an age of 起岁 to
+            // 止岁 inclusive must also match. 周岁 is shifted so that 起岁 reads as 13: the per-age
+            // rows below (age - 13 + m, age - 12 + m) then fit every band.
+            var ancards = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh10.Contains(x.备注) || x.备注 == null || x.备注=="") && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 >= 起岁 && x.周岁 <= 止岁)
                 .Select(x => new { x.周岁, x.性别, x.残疾, x.学区, x.就读学校, x.文化程度 });
-            var list = ancards.ToList();
+            var list = ancards.ToList().Select(x => new { 周岁 = x.周岁 - 起岁 + 13, x.性别, x.残疾, x.学区, x.就读学校, x.文化程度 }).ToList();
             int m = 0;
             // m advances once per age, so age-13+m runs 0, 2, 4 for boys and age-12+m runs 1, 3, 5
             // for girls.
-            for (var age = 13; age <= 15; age++)
+            for (var age = 13; age <= 止岁 - 起岁 + 13; age++)
             {
                 dt.Rows[age - 13 + m][0] = list.Where(x => x.周岁 == age && x.性别 == "男").Count();
                 dt.Rows[age - 12 + m][0] = list.Where(x => x.周岁 == age && x.性别 == "女").Count();
@@ -180,8 +182,8 @@ namespace StudentsDAL
                 m++;
             }
 
-            // Row parity picks the sex: even rows add into the boy total (row 6) and odd rows into
-            // the girl total (row 7). Rows 6 and 7 are still DBNull while their own column is
+            // Row parity picks the sex: even rows add into the boy total (合计行) and odd rows into
+            // the girl total (合计行 + 1). Those two rows are still DBNull while their own column is
             // summed, so they add 0.
             for (int i = 0; i < dt.Columns.Count; i++)
             {
@@ -194,19 +196,19 @@ namespace StudentsDAL
                     int p = dt.Rows[j][i] == DBNull.Value ? 0 : Convert.ToInt32(dt.Rows[j][i]);
                     sums[n] += p;
                 }
-                dt.Rows[6][i] = sums[0];
-                dt.Rows[7][i] = sums[1];
+                dt.Rows[合计行][i] = sums[0];
+                dt.Rows[合计行 + 1][i] = sums[1];
             }
 
             // Recomputes the column 5 ratio for the total rows from the summed counts instead of
             // from summed ratios.
-            if (((ParseInteger.ParseInt(dt.Rows[6][2].ToString(), 0)) != 0))
+            if (((ParseInteger.ParseInt(dt.Rows[合计行][2].ToString(), 0)) != 0))
             {
-                dt.Rows[6][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[6][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[6][2].ToString(), 0)));
+                dt.Rows[合计行][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[合计行][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[合计行][2].ToString(), 0)));
             }
-            if (((ParseInteger.ParseInt(dt.Rows[7][2].ToString(), 0)) != 0))
+            if (((ParseInteger.ParseInt(dt.Rows[合计行 + 1][2].ToString(), 0)) != 0))
             {
-                dt.Rows[7][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[7][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[7][2].ToString(), 0)));
+                dt.Rows[合计行 + 1][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[合计行 + 1][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[合计行 + 1][2].ToString(), 0)));
             }
             var dk2 = 0;
             var dk3 = 0;
@@ -215,23 +217,23 @@ namespace StudentsDAL
             for (int i = 8; i < 16; i++)
             {
               
-                dk2 += Convert.ToInt32(dt.Rows[6][i]);
+                dk2 += Convert.ToInt32(dt.Rows[合计行][i]);
 
                
-                 dk3 += Convert.ToInt32(dt.Rows[7][i]);
+                 dk3 += Convert.ToInt32(dt.Rows[合计行 + 1][i]);
 
             }
             // Column 19 on a total row is only overwritten when its column 6 total is non-zero.
             // Otherwise the value from the summing loop stays.
-            if (Convert.ToInt32(dt.Rows[6][6]) != 0)
+            if (Convert.ToInt32(dt.Rows[合计行][6]) != 0)
             {
-                decimal maxm = Convert.ToDecimal(dk2) / Convert.ToDecimal(dt.Rows[6][6]);
-                dt.Rows[6][19] = maxm;
+                decimal maxm = Convert.ToDecimal(dk2) / Convert.ToDecimal(dt.Rows[合计行][6]);
+                dt.Rows[合计行][19] = maxm;
             }
-            if (Convert.ToInt32(dt.Rows[7][6]) != 0)
+            if (Convert.ToInt32(dt.Rows[合计行 + 1][6]) != 0)
             {
-                decimal maxm1 = Convert.ToDecimal(dk3) / Convert.ToDecimal(dt.Rows[7][6]);
-                dt.Rows[7][19] = maxm1;
+                decimal maxm1 = Convert.ToDecimal(dk3) / Convert.ToDecimal(dt.Rows[合计行 + 1][6]);
+                dt.Rows[合计行 + 1][19] = maxm1;
             }
 
             for (int h = 0; h < dt.Rows.Count; h++)

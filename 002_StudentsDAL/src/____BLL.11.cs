@@ -11,31 +11,18 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string> A;
-
-        public List<string> B;
-        readonly string[] lkgh = new string[] { "留外工","留外未","留外无","留内工","留内未","留内无"};
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-        /// <summary>
-        /// One static client is shared by every instance and call. It opens and closes the
-        /// connection per query.
-        /// </summary>
-        static readonly SqlSugarClient db = new SqlSugarClient(new ConnectionConfig()
-        {
-            ConnectionString = ConfigurationManager.GetConnectionString("connStr"),
-
-            DbType = SqlSugar.DbType.SqlServer,//设置数据库类型
-            IsAutoCloseConnection = true,//自动释放数据务，如果存在事务，在事务结束后释放
-            InitKeyType = InitKeyType.Attribute //从特性读取主键和自增列信息
-
-        });
+        readonly string[] lkgh11 = new string[] { "留外工","留外未","留外无","留内工","留内未","留内无"};
         /// <summary>
         /// 13至15未升学儿童统计表
         /// </summary>
-        public string 十三到十五未升统计(string tpath)
+        public string 十三到十五未升统计(string tpath) => 未升统计(tpath, 13, 15);
+        public string 七到十二小学毕业未升学统计(string tpath) => 未升统计(tpath, 7, 12);
+        public string 十五小学毕业未升学统计(string tpath) => 未升统计(tpath, 15, 15);
+        public string 十七小学毕业未升学统计(string tpath) => 未升统计(tpath, 17, 17);
+        /// <summary>
+        /// 起岁至止岁未升学儿童统计表
+        /// </summary>
+        private string 未升统计(string tpath, int 起岁, int 止岁)
         {
             XSSFWorkbook workbook = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             DataTable dataTable = new DataTable();
@@ -47,18 +34,12 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 0;
-            List<string> attribes = new List<string>
-            {
-                "13",
-                "14",
-                "15",
-                "合计",
-            };
+            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             int p = 0;
             foreach (var att in attribes)
             {
-                // The index suffix gives names like "130" and "合计3". The total always sits in the
-                // last column, Columns.Count - 1.
+                // The index suffix gives names like "130" and "合计3" (for 13 to 15). The total
+                // always sits in the last column, Columns.Count - 1.
                 dataTable.Columns.Add(att + p.ToString(), typeof(double));
                 p++;
             }
@@ -68,20 +49,29 @@ namespace StudentsDAL
 
             // Loads everything matching these filters in one query. The per-age and per-girl
             // counts below are computed in memory from this list.
-            var data = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.残疾 == null || z.残疾 == "") && z.文化程度 == "010" && (z.学区 == null || z.学区 == "") && (z.就读学校 == null || z.就读学校 == "") && cun.Contains(z.落户村) && (z.周岁 >= 13 && z.周岁 <= 15)).ToList();
+            var data = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.残疾 == null || z.残疾 == "") && z.文化程度 == "010" && (z.学区 == null || z.学区 == "") && (z.就读学校 == null || z.就读学校 == "") && cun.Contains(z.落户村) && (z.周岁 >= 起岁 && z.周岁 <= 止岁)).ToList();
             z1 = 0;
             z2 = 0;
-            // Column index is age - 13, so ages 13 to 15 map to columns 0 to 2. Row 0 holds
+            // Column index is age - 起岁, so ages 13 to 15 map to columns 0 to 2. Row 0 holds
             // everyone and row 1 holds girls only.
-            for (int age = 13; age < 16; age++)
+            for (int age = 起岁; age <= 止岁; age++)
             {
-                dataTable.Rows[0][age - 13] = data.Where(x => x.周岁 == age).Count();
-                z1 += dataTable.Rows[0][age - 13].ObjToInt();
-                dataTable.Rows[1][age - 13] = data.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                z2 += dataTable.Rows[1][age - 13].ObjToInt();
+                dataTable.Rows[0][age - 起岁] = data.Where(x => x.周岁 == age).Count();
+                z1 += dataTable.Rows[0][age - 起岁].ObjToInt();
+                dataTable.Rows[1][age - 起岁] = data.Where(x => x.周岁 == age && x.性别 == "女").Count();
+                z2 += dataTable.Rows[1][age - 起岁].ObjToInt();
             }
             dataTable.Rows[0][dataTable.Columns.Count - 1] = z1;
             dataTable.Rows[1][dataTable.Columns.Count - 1] = z2;
+
+            for (int m = 0; m < dataTable.Rows.Count; m++)
+            {
+                for (int n = 0; n < dataTable.Columns.Count; n++)
+                {
+                    if (dataTable.Rows[m][n].ObjToInt() != 0)
+                        sheet.GetRow(m + 4).GetCell(n + 1).SetCellValue(Convert.ToDouble(dataTable.Rows[m][n]));
+                }
+            }
 
             // FileMode.Open requires that tpath already exists. The workbook is written over the
             // file that was opened for the template copy.
@@ -96,7 +86,13 @@ namespace StudentsDAL
         /// <summary>
         /// 十三到十五小学阶段就读统计
         /// </summary>
-        public string 十三到十五小学就读统计(string tpath)
+        public string 十三到十五小学就读统计(string tpath) => 小学就读统计(tpath, 13, 15);
+        public string 十五小学就读统计(string tpath) => 小学就读统计(tpath, 15, 15);
+        public string 十七小学就读统计(string tpath) => 小学就读统计(tpath, 17, 17);
+        /// <summary>
+        /// 起岁至止岁小学阶段就读统计
+        /// </summary>
+        private string 小学就读统计(string tpath, int 起岁, int 止岁)
         {
 
             // Rows 0 and 1 hold the all-children and girls totals. Each of the four 学区 groups then
@@ -111,13 +107,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 2;
-            List<string> attribes = new List<string>
-            {
-                "13",
-                "14",
-                "15",
-                "合计",
-            };
+            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             foreach (var att in attribes)
             {
                 dataTable.Columns.Add(att, typeof(double));
@@ -127,7 +117,7 @@ namespace StudentsDAL
             sheet.GetRow(1).GetCell(3).SetCellValue(nian.ToString() + "--" + (nian + 1));
 
 
-            var data = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.残疾 == null || z.残疾 == "") && cun.Contains(z.落户村) && (z.周岁 >= 13 && z.周岁 <= 15)).ToList();
+            var data = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.残疾 == null || z.残疾 == "") && cun.Contains(z.落户村) && (z.周岁 >= 起岁 && z.周岁 <= 止岁)).ToList();
             z1 = 0;
             z2 = 2;
             // Each key is a comma-separated list of 学区 codes matched with Contains. "A,A1" covers
@@ -143,7 +133,7 @@ namespace StudentsDAL
             {
                 var sx = fc.Split(",");
                 z1 = 0;
-                for (int age = 13; age < 16; age++)
+                for (int age = 起岁; age <= 止岁; age++)
                 {
                     // z1 walks the columns 0 to 2 for ages 13 to 15. It is advanced on the girls
                     // line so both rows share one column.
@@ -173,7 +163,7 @@ namespace StudentsDAL
                 }
                 dataTable.Rows[1][i] = sum;
             }
-            // Adds the three age columns into the last column of every row, including the two
+            // Adds the age columns into the last column of every row, including the two
             // total rows.
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
@@ -229,7 +219,14 @@ namespace StudentsDAL
         /// <summary>
         /// 13到15小学阶段校外统计
         /// </summary>
-        public string 十三到十五小学校外统计(string tpath)
+        public string 十三到十五小学校外统计(string tpath) => 校外统计(tpath, 13, 15);
+        public string 七到十二小学校外统计(string tpath) => 校外统计(tpath, 7, 12);
+        public string 十五未入学文盲统计(string tpath) => 校外统计(tpath, 15, 15);
+        public string 十七未入学文盲统计(string tpath) => 校外统计(tpath, 17, 17);
+        /// <summary>
+        /// 起岁到止岁小学阶段校外统计
+        /// </summary>
+        private string 校外统计(string tpath, int 起岁, int 止岁)
         {
             XSSFWorkbook workbook = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             DataTable dataTable = new DataTable();
@@ -241,13 +238,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 0;
-            List<string> attribes = new List<string>
-            {
-                "13",
-                "14",
-                "15",
-                "合计",
-            };
+            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             int p = 0;
             foreach (var att in attribes)
             {
@@ -260,15 +251,15 @@ namespace StudentsDAL
 
             // Only 文化程度 "07" with empty 学区 and 就读学校 is counted. Output starts at sheet row 4 and
             // column 1, and zero counts are skipped.
-            var data = db.Queryable<AncardModel>().Where(z => (z.残疾 == null || z.残疾 == "") && z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && z.文化程度 == "07" && (z.学区 == null || z.学区 == "")  &&(z.就读学校==null||z.就读学校=="") && (z.周岁 >= 13 && z.周岁 <= 15) && cun.Contains(z.落户村)).ToList();
+            var data = db.Queryable<AncardModel>().Where(z => (z.残疾 == null || z.残疾 == "") && z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && z.文化程度 == "07" && (z.学区 == null || z.学区 == "")  &&(z.就读学校==null||z.就读学校=="") && (z.周岁 >= 起岁 && z.周岁 <= 止岁) && cun.Contains(z.落户村)).ToList();
             z1 = 0;
             z2 = 0;
-            for (int age = 13; age < 16; age++)
+            for (int age = 起岁; age <= 止岁; age++)
             {
-                dataTable.Rows[0][age - 13] = data.Where(x => x.周岁 == age).Count();
-                z1 += dataTable.Rows[0][age - 13].ObjToInt();
-                dataTable.Rows[1][age - 13] = data.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                z2 += dataTable.Rows[1][age - 13].ObjToInt();
+                dataTable.Rows[0][age - 起岁] = data.Where(x => x.周岁 == age).Count();
+                z1 += dataTable.Rows[0][age - 起岁].ObjToInt();
+                dataTable.Rows[1][age - 起岁] = data.Where(x => x.周岁 == age && x.性别 == "女").Count();
+                z2 += dataTable.Rows[1][age - 起岁].ObjToInt();
             }
             dataTable.Rows[0][dataTable.Columns.Count - 1] = z1;
             dataTable.Rows[1][dataTable.Columns.Count - 1] = z2;
@@ -291,7 +282,13 @@ namespace StudentsDAL
         /// <summary>
         /// 13至15小学阶段在外就读统计
         /// </summary>
-        public string 十三到十五在外就读统计(string tpath)
+        public string 十三到十五在外就读统计(string tpath) => 在外就读统计(tpath, 13, 15, "B", B);
+        public string 七到十二在外就读统计(string tpath) => 在外就读统计(tpath, 7, 12, "A", A);
+        /// <summary>
+        /// 起岁至止岁在外就读统计：学区 groups of the letter 学段 (B for 初中, A for 小学), schools
+        /// outside 本地学校 (the page's list for that stage)
+        /// </summary>
+        private string 在外就读统计(string tpath, int 起岁, int 止岁, string 学段, List<string> 本地学校)
         {
 
             // Same layout as the primary-school report: total rows 0 and 1, then four pairs of
@@ -307,13 +304,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 2;
-            List<string> attribes = new List<string>
-            {
-                "13",
-                "14",
-                "15",
-                "合计",
-            };
+            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             foreach (var att in attribes)
             {
                 dataTable.Columns.Add(att, typeof(double));
@@ -323,27 +314,27 @@ namespace StudentsDAL
             sheet.GetRow(1).GetCell(3).SetCellValue(nian.ToString() + "--" + (nian + 1));
 
 
-            // The query takes everyone aged 25 or under. Only ages 13 to 15 are read from it
+            // The query takes everyone aged 25 or under. Only ages 起岁 to 止岁 are read from it
             // below.
             var data = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && cun.Contains(z.落户村) && (z.周岁 <= 25)).ToList();
             z1 = 0;
             z2 = 2;
             Dictionary<string, string> forecast = new Dictionary<string, string>();
-            forecast["B,B1"] = "转村";
-            forecast["B2,B2"] = "乡外县内";
-            forecast["B3,B3"] = "县外";
-            forecast["B4,B4"] = "其他地区";
+            forecast[学段 + "," + 学段 + "1"] = "转村";
+            forecast[学段 + "2," + 学段 + "2"] = "乡外县内";
+            forecast[学段 + "3," + 学段 + "3"] = "县外";
+            forecast[学段 + "4," + 学段 + "4"] = "其他地区";
 
             foreach (var fc in forecast.Keys)
             {
                 var sx = fc.Split(",");
                 z1 = 0;
-                for (int age = 13; age < 16; age++)
+                for (int age = 起岁; age <= 止岁; age++)
                 {
-                    // Children whose 就读学校 appears in B are excluded. B must be assigned before
-                    // this runs.
-                    dataTable.Rows[z2][z1] = data.Where(z => z.周岁 == age && sx.Contains(z.学区) && !B.Contains(z.就读学校)).Count();
-                    dataTable.Rows[z2 + 1][z1++] = data.Where(z => z.周岁 == age && sx.Contains(z.学区) && !B.Contains(z.就读学校) && z.性别 == "女").Count();
+                    // Children whose 就读学校 appears in 本地学校 are excluded. The list (B or A)
+                    // must be assigned before this runs.
+                    dataTable.Rows[z2][z1] = data.Where(z => z.周岁 == age && sx.Contains(z.学区) && !本地学校.Contains(z.就读学校)).Count();
+                    dataTable.Rows[z2 + 1][z1++] = data.Where(z => z.周岁 == age && sx.Contains(z.学区) && !本地学校.Contains(z.就读学校) && z.性别 == "女").Count();
                 }
                 z2 += 2;
             }
@@ -458,10 +449,10 @@ namespace StudentsDAL
 
             sheet.GetRow(2).GetCell(0).SetCellValue(xiang);
             sheet.GetRow(2).GetCell(5).SetCellValue(nian.ToString() + "--" + (nian + 1));
-            // The 备注 test passes anyone whose note is not one of the six lkgh values, or is null
+            // The 备注 test passes anyone whose note is not one of the six lkgh11 values, or is null
             // or empty. Only 残疾 code "c02" is counted, and 是否固定户口 is not filtered here, unlike the
             // other reports.
-            var data = db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && cun.Contains(z.落户村) && z.周岁 == 15&&(!lkgh.Contains(z.备注) || (z.备注==null || z.备注=="")) && z.残疾=="c02").ToList();
+            var data = db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && cun.Contains(z.落户村) && z.周岁 == 15&&(!lkgh11.Contains(z.备注) || (z.备注==null || z.备注=="")) && z.残疾=="c02").ToList();
             List<string> wenhua = new List<string>()
             {
                 "08",

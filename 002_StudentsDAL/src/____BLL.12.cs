@@ -5,14 +5,9 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using NPOI.XWPF.UserModel;
-using Provider;
 using SqlSugar;
 using SqlSugar.Extensions;
-using StudentsDAL.DAO;
 using StudentsDAL.Models;
-using StudentsDAL.ViewModels;
-using StudentsDAL.ViewModels.TableModel;
-using StudentsDAL.ViewModels.TeacherModels;
 using System.Data;
 using System.IO;
 using System.Linq.Expressions;
@@ -23,21 +18,16 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> B;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-        
-        private readonly string[] lkgh = new string[] { "63", "64", "62", "成才院校", "119", "违法犯罪", "114", "终止学习", "115", "毕业工作", "死亡", "失踪", "违法犯罪-未收容教育", "违法犯罪-收容教育", "违法犯罪-监管", "90", "失联", "失联-建议关联成绩", "失联-未成人数", "失能", "终止学习-毕业", "终止学习-成才", "终止学习-读涉外", "终止学习-继续初中教育完成年限数", "终止学习-完成初中", "终止学习-完成小学", "终止学习-其他", "115-1", "115-2", "115-3", "115-4", "115-5", "115-6", "115-7", "115-8", "115-9", "115-10", "115-11", "115-12", "115-13", "115-14", "115-15", "115-16", "115-17", "115-18", "115-19", "115-20", "115-21", "115-22", "115-23", "115-24", "115-25", "失能" };
+        private readonly string[] lkgh12 = new string[] { "63", "64", "62", "成才院校", "119", "违法犯罪", "114", "终止学习", "115", "毕业工作", "死亡", "失踪", "违法犯罪-未收容教育", "违法犯罪-收容教育", "违法犯罪-监管", "90", "失联", "失联-建议关联成绩", "失联-未成人数", "失能", "终止学习-毕业", "终止学习-成才", "终止学习-读涉外", "终止学习-继续初中教育完成年限数", "终止学习-完成初中", "终止学习-完成小学", "终止学习-其他", "115-1", "115-2", "115-3", "115-4", "115-5", "115-6", "115-7", "115-8", "115-9", "115-10", "115-11", "115-12", "115-13", "115-14", "115-15", "115-16", "115-17", "115-18", "115-19", "115-20", "115-21", "115-22", "115-23", "115-24", "115-25", "失能" };
 
         /// <summary>
         /// 十五失能儿童
         /// </summary>
         /// <param name="tpath"></param>
         /// <returns></returns>
-        public string 十五失能儿童统计(string tpath)
+        public string 十五失能儿童统计(string tpath) => 失能统计(tpath, 15);
+        public string 十七失能儿童统计(string tpath) => 失能统计(tpath, 17);
+        private string 失能统计(string tpath, int age)
         {
             var workbook = ExcelHelperBase.SheetCopy(sheetName, tpath, "");//创建新表工作簿
             DataTable dtresult = new DataTable();
@@ -49,7 +39,7 @@ namespace StudentsDAL
             dtresult.Rows.Add(dataRow2);
 
 
-            List<string> list2 = ["15", "合计"];
+            List<string> list2 = [age.ToString(), "合计"];
             int scc = 0;
             foreach (var item in list2)
             {
@@ -64,13 +54,13 @@ namespace StudentsDAL
             sheet.GetRow(1).GetCell(1).SetCellValue(nian.ToString() + "--" + (nian + 1).ToString());
 
             // Rows count only if the change field is null, empty or contains "增加", and the remark
-            // is empty or outside lkgh; the age filter here is exactly 15 and the year must equal
+            // is empty or outside lkgh12; the age filter here is exactly age and the year must equal
             // nian.
-            var list = db.Queryable<AncardModel>().Where(x => (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && x.数据库年份 == nian  && cun.Contains(x.落户村) && x.周岁 == 15 && (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == ""))).ToList();
+            var list = db.Queryable<AncardModel>().Where(x => (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && x.数据库年份 == nian  && cun.Contains(x.落户村) && x.周岁 == age && (!lkgh12.Contains(x.备注) || (x.备注 == null || x.备注 == ""))).ToList();
             // Row 0 counts children with disability code s01 and row 1 counts the girls among
             // them; the "合计" column copies the only age column.
-            dtresult.Rows[0][0] = list.Where(x => x.周岁 == 15 && x.残疾 == "s01").Count();
-            dtresult.Rows[1][0] = list.Where(x => x.周岁 == 15 && x.残疾 == "s01" && x.性别 == "女").Count();
+            dtresult.Rows[0][0] = list.Where(x => x.周岁 == age && x.残疾 == "s01").Count();
+            dtresult.Rows[1][0] = list.Where(x => x.周岁 == age && x.残疾 == "s01" && x.性别 == "女").Count();
             dtresult.Rows[0][1] = dtresult.Rows[0][0];
             dtresult.Rows[1][1] = dtresult.Rows[1][0];
 
@@ -124,7 +114,7 @@ namespace StudentsDAL
             // Like the disabled-children query, but this one also requires 是否固定户口 == "是". Only
             // age, sex, disability, district, school and education level are projected, and the
             // CI… predicates receive the whole projection.
-            var anList = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == ""))
+            var anList = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh12.Contains(x.备注) || (x.备注 == null || x.备注 == ""))
                     && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 >= 15 && x.周岁 <= 15)
                     .Select(x => new m<int, string, string, string, string, string>(x.周岁, x.性别, x.残疾, x.学区, x.就读学校, x.文化程度)).ToList();
                 int hh = 0;
@@ -197,8 +187,8 @@ namespace StudentsDAL
                     j++;
                     list.Clear();
                     list = ["A3", "A4"];
-                    dtresult.Rows[age - 15 + hh][j] = anList.Where(x => CIiscz(x.id, age)).Count();
-                    dtresult.Rows[age - 14 + hh][j] = anList.Where(x => CIiscxx(x.id, age)).Count();
+                    dtresult.Rows[age - 15 + hh][j] = anList.Where(x => CIisdz(x.id, age)).Count();
+                    dtresult.Rows[age - 14 + hh][j] = anList.Where(x => CIiscdz(x.id, age)).Count();
                     j++;
                     dtresult.Rows[age - 15 + hh][j] = anList.Where(x => CImainljs(x.id, age)).Count();
                     dtresult.Rows[age - 14 + hh][j] = anList.Where(x => CIsenljs(x.id, age)).Count();
@@ -212,7 +202,7 @@ namespace StudentsDAL
                     list.Add("013");
                     list.Add("014");
                     dtresult.Rows[age - 15 + hh][j] = anList.Where(x => CIisdx(x.id, age)).Count();
-                    dtresult.Rows[age - 14 + hh][j] = anList.Where(x => CIisdx(x.id, age)).Count();
+                    dtresult.Rows[age - 14 + hh][j] = anList.Where(x => CIiscdx(x.id, age)).Count();
                     j++;
                     int yr = 0; int xr = 0;
                     // When this runs j is 18, so the loop sums columns 7 through 10. Column 17 is
@@ -275,6 +265,43 @@ namespace StudentsDAL
                     workbook.Write(fs, false);
                 return tpath;
         }
+
+        // 十五岁统计的判断函数，每对对应十三到十五统计（____BLL.10.cs）里同样条件的一列：前一个数男，后一个数女。
+        // 第7到10列是初中（B），第11到14列是小学（A），与上面 list 的取值和入学率所加的第7到10列一致。
+        private bool CImain(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男";
+        private bool CIsen(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女";
+        private bool CImaincan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "是";
+        private bool CIsencan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "是";
+        private bool CImainnocan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
+        private bool CIsennocan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
+        private bool CImainzc(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "视力";
+        private bool CIsenzc(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "视力";
+        private bool CImainfj(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "听力";
+        private bool CIsenfj(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "听力";
+        private bool CIiswr(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.学区 == "正常儿童";
+        private bool CIiszr(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.学区 == "正常儿童";
+        private bool CIisxx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.就读学校);
+        private bool CIiscxx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.就读学校);
+        private bool CIismz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.学区);
+        private bool CIiscmz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.学区);
+        private bool CIiszq(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && B.Contains(x.就读学校);
+        private bool CIiscz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && B.Contains(x.就读学校);
+        private bool CIisgz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
+        private bool CIiscgz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
+        private bool CIisgx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.就读学校);
+        private bool CIiscgx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.就读学校);
+        private bool CIisjm(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.学区);
+        private bool CIiscjm(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.学区);
+        private bool CIissp(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && A.Contains(x.就读学校);
+        private bool CIisxxby(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && A.Contains(x.就读学校);
+        private bool CIisdz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
+        private bool CIiscdz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
+        private bool CImainljs(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "文盲";
+        private bool CIsenljs(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "文盲";
+        private bool CIismain(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "小学";
+        private bool CIissen(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "小学";
+        private bool CIisdx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
+        private bool CIiscdx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
 
 
     }

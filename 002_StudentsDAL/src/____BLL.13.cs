@@ -12,15 +12,8 @@ using System.Linq;
 using static System.Net.Mime.MediaTypeNames;
 namespace StudentsDAL
 {
-    public class 报表列表BLL
+    public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-        private readonly string[] lkgh;
-        private static readonly SqlSugarClient db;
         // tpath 存储路径
         public string 小学生统计表(string tpath)
         {

@@ -1,5 +1,3 @@
-using Dm;
-
 using Masuit.Tools;
 using Masuit.Tools.Files;
 using MiniExcelLibs;
@@ -10,23 +8,15 @@ using NPOI.XSSF.UserModel;
 using SqlSugar;
 using SqlSugar.Extensions;
 using StudentsDAL.Models;
-using StudentsDAL.Models.api;
 using System.Data;
-using ZstdSharp.Unsafe;
 
 
 namespace StudentsDAL
 {
-    public class 报表列表BLL
+    public partial class 报表列表BLL
     {
-        public List<string> A = new List<string> { "斜桥镇中心小学", "斜桥镇第二小学", "沈圩村新庄小学", "圩镇府前小学" };
-        public List<string> cun = new List<string> { "建设村", "永明村", "双安村", "映庄湾", "新庄村", "太平墩", "顾桥村", "向大村", "双灯村" };
-        public int nian;
-        public string sheetName;
-        public string xiang;
-        private readonly string[] lkgh = { "（离开高寿区二村）", "（离开高寿区七村）", "（已离开高寿区八村永安村组）", "（已离开高寿镇城东村建桥六组）" };
+        private readonly string[] lkgh14 = { "（离开高寿区二村）", "（离开高寿区七村）", "（已离开高寿区八村永安村组）", "（已离开高寿镇城东村建桥六组）" };
 
-        private static readonly SqlSugarClient db = DB.db;
         public string 小学外来就读统计(string tpath)
         {
             XSSFWorkbook workbook = ExcelHelperBase.SheetCopy(this.sheetName, tpath, "");
@@ -53,7 +43,7 @@ namespace StudentsDAL
             // For example, nian 2023 shows as "2023--2024".
             A.SetCellValue(this.nian + "--" + (this.nian + 1));
             //基本班数据
-            List<AncardModel> list = db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == this.nian && z.周岁 <= 25 && this.A.Contains(z.就读学校) && (!this.lkgh.Contains(z.备注) || (z.备注 == null || z.备注 == ""))).ToList();
+            List<AncardModel> list = db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == this.nian && z.周岁 <= 25 && this.A.Contains(z.就读学校) && (!this.lkgh14.Contains(z.备注) || (z.备注 == null || z.备注 == ""))).ToList();
             int l = 0;
             //固定户口外来
             dt.Rows[l][0] = list.Where(x => x.周岁 <= 6 && x.学区 == "A2" && x.是否固定户口 == "否").Count();

@@ -19,13 +19,7 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> B;
-        public string sheetName;
-        public string xiang;
-        public int nian;
-        public List<string> cun;
-        readonly string[] lkgh = { "转出", "转村", "休学", "入异地教育学校开学", "迁出", "外出上学", "侨户", "失踪", "死亡", "离校未复学" };
+        readonly string[] lkgh15 = { "转出", "转村", "休学", "入异地教育学校开学", "迁出", "外出上学", "侨户", "失踪", "死亡", "离校未复学" };
 
         public string 中学生统计表(string tpath)
         {
@@ -64,11 +58,11 @@ namespace StudentsDAL
 
 
             // Only records whose household change is empty or an increase, from the chosen year
-            // and schools, aged 25 or under, and whose remark is not a leave reason from lkgh are
+            // and schools, aged 25 or under, and whose remark is not a leave reason from lkgh15 are
             // counted. Everything below works on this in-memory list.
             List<AncardModel> ancards= db.Queryable<AncardModel>()
                 .Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "")
-                       && z.数据库年份 == nian && B.Contains(z.就读学校) && z.周岁 <= 25 && (!lkgh.Contains(z.备注) || (z.备注==null || z.备注=="")
+                       && z.数据库年份 == nian && B.Contains(z.就读学校) && z.周岁 <= 25 && (!lkgh15.Contains(z.备注) || (z.备注==null || z.备注=="")
                        
                        
                        )).ToList();

@@ -13,18 +13,6 @@ namespace StudentsDAL
     /// </summary>
     public partial class 报表列表BLL
     {
-        #region 公共变量
-        /// <summary>
-        /// 当前操作年份
-        /// </summary>
-        public int nian = 0;
-
-        /// <summary>
-        /// 当前操作表格名称
-        /// </summary>
-        public string sheetName;
-        #endregion
-
         #region 花名册导出  
         /// <summary>
         /// 导出花名册

@@ -9,8 +9,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.IO;
-using System.Windows.Forms;
-using 民政送评残疾人信息卡.FormModels;
 namespace StudentsDAL
 {
     public partial class 报表列表BLL

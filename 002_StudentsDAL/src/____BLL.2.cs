@@ -1,4 +1,3 @@
-using LOR.LORCORE;
 using SqlSugar;
 using StudentsDAL.Models;
 using System.Data;

@@ -6,6 +6,11 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
+        /// <summary>
+        /// 周岁法、周岁法四类所统计的儿童，由调用方传入
+        /// </summary>
+        public List<AncardModel> zhuce;
+
         #region 周岁法
         /// <summary>
         /// 特教

@@ -20,13 +20,6 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public string sheetName;
-        public List<string> A;
-        public List<string> B;
-        public List<string> cun;
-        public int nian;
-        public string xiang;
-
         /// <summary>
         /// Writes the rows of dtzong into the template sheet from row 5 and column 3, then derives
         /// totals, district figures and rates from the written cells, blanks zero cells and saves

@@ -18,10 +18,7 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string>? B, cun;
-        public string? sheetName, xiang;
-        public int nian;
-        readonly string[] lkgh = { "留控根户", "留控代理" };
+        readonly string[] lkgh4 = { "留控根户", "留控代理" };
         public string 初中超龄在中学就读统计(string tpath)
         {
             var book = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
@@ -169,7 +166,7 @@ namespace StudentsDAL
             mycell.SetCellValue(nian + "--" + (nian + 1));
             // Pupils are selected by the school they attend (B), not by their village. Remarks of
             // 留控根户 or 留控代理 are excluded, and an empty or null remark is kept.
-            var caesr = await db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.周岁 >= 10 && z.周岁 <= 18) && (!lkgh.Contains(z.备注) || (z.备注 == null || z.备注 == "")) && B.Contains(z.就读学校)).ToListAsync();
+            var caesr = await db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.周岁 >= 10 && z.周岁 <= 18) && (!lkgh4.Contains(z.备注) || (z.备注 == null || z.备注 == "")) && B.Contains(z.就读学校)).ToListAsync();
             int rowIndex = 2, cum, girls;
             for (int i = 10; i < 19; i++)
             {

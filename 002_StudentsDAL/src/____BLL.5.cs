@@ -15,26 +15,18 @@ namespace StudentsDAL
     /// Builds one report sheet from records already stored for the chosen year. Set A, cun, nian,
     /// sheetName and T before calling the report method, because every one of them is read there.
     /// </summary>
-    public class 报表列表BLL
+    public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public List<string> T;
-
         /// <summary>
         /// Records whose 备注 matches one of these codes are left out of every count. Null or empty
         /// 备注 is accepted explicitly.
         /// </summary>
-        private readonly string[] lkgh = new[]
+        private readonly string[] lkgh5 = new[]
         {
             "P010059", "P100009", "P100010", "P100011", "P100023", "P100024", "P100038", "P100039", "P100053", "P100056", "P100057", "P100058",
             "P100076",
             "P200008", "P200027", "P200071", "P200077", "P100085"
         };
-
-        private static readonly SqlSugarClient db = SqliteConn.GetInstance();
 
         /// <summary>
         /// Copies the template sheet into tpath, fills a 30-row grid with one column per age from 0
@@ -53,7 +45,7 @@ namespace StudentsDAL
             // Selects children with fixed residence whose 户口变动情况 is empty or mentions 增加, who are
             // aged 6 or under, who belong to year nian, and whose 落户村 is in cun. Every later count
             // filters this list in memory.
-            var ss11 = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (lkgh.Contains(x.备注) == false || x.备注 == null || x.备注 == "") && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加")) && x.周岁 <= 6 && x.数据库年份 == nian && cun.Contains(x.落户村)).ToList();
+            var ss11 = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (lkgh5.Contains(x.备注) == false || x.备注 == null || x.备注 == "") && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加")) && x.周岁 <= 6 && x.数据库年份 == nian && cun.Contains(x.落户村)).ToList();
             var zr = 0;
             for (var age = 0; age < 7; age++)
             {

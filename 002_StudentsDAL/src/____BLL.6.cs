@@ -14,18 +14,11 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {
-        public List<string> A = null;
-        public List<string> B = null;
-        public List<string> cun = null;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-
         /// <summary>
         /// Records whose 备注 matches any of these values are left out of every query; a null or
         /// empty 备注 is always kept.
         /// </summary>
-        private readonly string[] lkgh = new string[] { "非寒假返乡过渡期", "寒假双返过渡期", "借读报名不成功", "水电费", "去电费", "气电费", "外流人员" };
+        private readonly string[] lkgh6 = new string[] { "非寒假返乡过渡期", "寒假双返过渡期", "借读报名不成功", "水电费", "去电费", "气电费", "外流人员" };
 
         /// <summary>
         /// Fills one copy of the report sheet with counts for ages 0 to 6 in school district "A"
@@ -60,7 +53,7 @@ namespace StudentsDAL
             List<AncardModel> list = db.Queryable<AncardModel>().Where(x =>
                             x.是否固定户口 == "是" &&
                             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-                            (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == "")) &&
+                            (!lkgh6.Contains(x.备注) || (x.备注 == null || x.备注 == "")) &&
                             x.数据库年份 == nian &&
                             cun.Contains(x.落户村) &&
                             x.周岁 <= 6 &&
@@ -176,7 +169,7 @@ namespace StudentsDAL
             List<AncardModel> data = db.Queryable<AncardModel>().Where(x =>
            x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-            (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == "")) &&
+            (!lkgh6.Contains(x.备注) || (x.备注 == null || x.备注 == "")) &&
             x.数据库年份 == nian &&
             x.文化程度 == "08" &&
             columnContainsTerms.Contains(x.学区) &&
@@ -279,7 +272,10 @@ namespace StudentsDAL
         /// "B" or "B1" in a B school, "B" or "B1" elsewhere, then B2, B3 and B4 outside B schools.
         /// Columns 0 to 5 are ages 7 to 12, and column 6 is the row total.
         /// </summary>
-        public string 七到十二初中就读统计(string tpath)
+        public string 七到十二初中就读统计(string tpath) => 初中就读统计(tpath, 7, 12);
+        public string 十五初中就读统计(string tpath) => 初中就读统计(tpath, 15, 15);
+        public string 十七初中就读统计(string tpath) => 初中就读统计(tpath, 17, 17);
+        private string 初中就读统计(string tpath, int 起岁, int 止岁)
         {
             // 初始化Excel文档
             XSSFWorkbook xssfWorkbook = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
@@ -295,7 +291,7 @@ namespace StudentsDAL
                 dt.Rows.Add(rows[i]);
             }
 
-            string[] grades = { "7", "8", "9", "10", "11", "12", "合计" };
+            string[] grades = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToArray();
             foreach (string item in grades)
             {
                 dt.Columns.Add(item, typeof(double));
@@ -311,37 +307,37 @@ namespace StudentsDAL
                                                                     z.数据库年份 == nian &&
                                                                     (z.残疾 == null || z.残疾 == "") &&
                                                                     cun.Contains(z.落户村) &&
-                                                                    (z.周岁 >= 7 && z.周岁 <= 12) &&
-                                                                    (!lkgh.Contains(z.备注) || (z.备注 == null || z.备注 == ""))
+                                                                    (z.周岁 >= 起岁 && z.周岁 <= 止岁) &&
+                                                                    (!lkgh6.Contains(z.备注) || (z.备注 == null || z.备注 == ""))
                                                                     ).ToList();
 
             #region 统计数据
 
             string[] columnContainsTerms = { "B", "B1" };
 
-            // Age 7 maps to column 0. The district pairs always start at row 2 because rowIndex is
+            // Age 起岁 maps to column 0. The district pairs always start at row 2 because rowIndex is
             // reset on every pass.
-            for (int age = 7; age < 13; age++)
+            for (int age = 起岁; age <= 止岁; age++)
             {
                 int rowIndex = 2;
-                dt.Rows[rowIndex][age - 7] = List.Where(x => x.周岁 == age && columnContainsTerms.Contains(x.学区) && B.Contains(x.就读学校)).Count();
-                dt.Rows[rowIndex + 1][age - 7] = List.Where(x => x.周岁 == age && x.性别 == "女" && columnContainsTerms.Contains(x.学区) && B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex][age - 起岁] = List.Where(x => x.周岁 == age && columnContainsTerms.Contains(x.学区) && B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex + 1][age - 起岁] = List.Where(x => x.周岁 == age && x.性别 == "女" && columnContainsTerms.Contains(x.学区) && B.Contains(x.就读学校)).Count();
 
                 rowIndex += 2;
-                dt.Rows[rowIndex][age - 7] = List.Where(x => x.周岁 == age && columnContainsTerms.Contains(x.学区) && !B.Contains(x.就读学校)).Count();
-                dt.Rows[rowIndex + 1][age - 7] = List.Where(x => x.周岁 == age && x.性别 == "女" && columnContainsTerms.Contains(x.学区) && !B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex][age - 起岁] = List.Where(x => x.周岁 == age && columnContainsTerms.Contains(x.学区) && !B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex + 1][age - 起岁] = List.Where(x => x.周岁 == age && x.性别 == "女" && columnContainsTerms.Contains(x.学区) && !B.Contains(x.就读学校)).Count();
 
                 rowIndex += 2;
-                dt.Rows[rowIndex][age - 7] = List.Where(x => x.周岁 == age && x.学区 == "B2" && !B.Contains(x.就读学校)).Count(); // B2
-                dt.Rows[rowIndex + 1][age - 7] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B2" && !B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex][age - 起岁] = List.Where(x => x.周岁 == age && x.学区 == "B2" && !B.Contains(x.就读学校)).Count(); // B2
+                dt.Rows[rowIndex + 1][age - 起岁] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B2" && !B.Contains(x.就读学校)).Count();
 
                 rowIndex += 2;
-                dt.Rows[rowIndex][age - 7] = List.Where(x => x.周岁 == age && x.学区 == "B3" && !B.Contains(x.就读学校)).Count(); // B3
-                dt.Rows[rowIndex + 1][age - 7] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B3" && !B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex][age - 起岁] = List.Where(x => x.周岁 == age && x.学区 == "B3" && !B.Contains(x.就读学校)).Count(); // B3
+                dt.Rows[rowIndex + 1][age - 起岁] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B3" && !B.Contains(x.就读学校)).Count();
 
                 rowIndex += 2;
-                dt.Rows[rowIndex][age - 7] = List.Where(x => x.周岁 == age && x.学区 == "B4" && !B.Contains(x.就读学校)).Count(); // B4
-                dt.Rows[rowIndex + 1][age - 7] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B4" && !B.Contains(x.就读学校)).Count();
+                dt.Rows[rowIndex][age - 起岁] = List.Where(x => x.周岁 == age && x.学区 == "B4" && !B.Contains(x.就读学校)).Count(); // B4
+                dt.Rows[rowIndex + 1][age - 起岁] = List.Where(x => x.周岁 == age && x.性别 == "女" && x.学区 == "B4" && !B.Contains(x.就读学校)).Count();
 
                 rowIndex += 2;
             }

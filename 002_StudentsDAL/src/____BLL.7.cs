@@ -5,7 +5,7 @@ namespace StudentsDAL
     using System;
     using System.Data;
     using System.IO;
-    using Tools;
+    using static StudentsDAL.Tools;
     using System.Collections.Generic;
     using System.Linq;
     using System.Runtime.CompilerServices;
@@ -14,14 +14,6 @@ namespace StudentsDAL
 
     public partial class 报表列表BLL
     {
-        public List<string> A;
-        public List<string> B;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-        private readonly string[] lkgh;
-
         /// <summary>
         /// Fills the 16–18 report. Data rows 0–5 hold one pair per age, a total row then a row
         /// counting only 性别 "2"; rows 6–7 hold the sums of those pairs. The table is written from
@@ -233,15 +225,17 @@ namespace StudentsDAL
         /// Fills the 17-year-old disability report. It produces one data row, written at sheet row
         /// 7 from column 0. Column order in the list below is the order on the sheet.
         /// </summary>
-        public string 十七残疾儿童统计表(string tpath)
+        public string 十七残疾儿童统计表(string tpath) => 残疾统计表(tpath, 17, 17);
+        public string 残疾儿童统计表(string tpath) => 残疾统计表(tpath, 7, 15);
+        private string 残疾统计表(string tpath, int 起岁, int 止岁)
         {
             var wbb = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             var dt = new DataTable();
             var sb = wbb.GetSheet(sheetName);
 
             // Unlike the 16–18 report, this filter does not require a fixed household. It keeps
-            // only 17-year-olds whose 残疾 field is "c02".
-            var sql = db.Queryable<StudentsDAL.Models.AncardModel>().Where(x => (x.户口变动情况.Contains("增加") || x.户口变动情况 == "" || x.户口变动情况 == null) && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 == 17 && (!lkgh.Contains(x.备注) || x.备注 == "" || x.备注 == null) && x.残疾 == "c02");
+            // only ages 起岁 to 止岁 whose 残疾 field is "c02".
+            var sql = db.Queryable<StudentsDAL.Models.AncardModel>().Where(x => (x.户口变动情况.Contains("增加") || x.户口变动情况 == "" || x.户口变动情况 == null) && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 >= 起岁 && x.周岁 <= 止岁 && (!lkgh.Contains(x.备注) || x.备注 == "" || x.备注 == null) && x.残疾 == "c02");
             for (int i = 0; i < 1; i++)
             {
                 var dataRow = dt.NewRow();

@@ -1,4 +1,3 @@
-using DB;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using StudentsDAL.Models;
-using System.Reflection.Metadata;
 using System.Security.Cryptography.X509Certificates;
 using Masuit.Tools;
 using System.Runtime.CompilerServices;
@@ -18,10 +16,7 @@ namespace StudentsDAL
 {
     public partial class 报表列表BLL
     {      
-        public List<string> A, B, cun;
-        public int nian;
-        public string sheetName, xiang;
-       private readonly string[] lkgh = new string[] { "XX720", "XX1100", "XX2000", "XX2001", "XX2200", "XX2800", "XX2900", "XX2901", "XX4000", "XX5000", "XX5001", "XX5100", "XX6000", "XX6100", "XX6300", "XX7500" };
+       private readonly string[] lkgh8 = new string[] { "XX720", "XX1100", "XX2000", "XX2001", "XX2200", "XX2800", "XX2900", "XX2901", "XX4000", "XX5000", "XX5001", "XX5100", "XX6000", "XX6100", "XX6300", "XX7500" };
        /// <summary>
        /// Builds the 17-year-old sheet as two table rows of 22 columns, then copies them into the
        /// template starting at row 5, column 2, and saves over tpath.
@@ -51,8 +46,8 @@ namespace StudentsDAL
 
             // Keeps only fixed-household records whose change status is empty, null or contains
             // "增加", for the chosen year and villages, aged exactly 17, and drops remarks listed in
-            // lkgh.
-            var res = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == "")) && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 == 17)
+            // lkgh8.
+            var res = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh8.Contains(x.备注) || (x.备注 == null || x.备注 == "")) && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 == 17)
                 .Select(x => new
                 {
                     x.周岁,
@@ -251,7 +246,7 @@ namespace StudentsDAL
             List<string> B = new List<string> { "B", "B1" };
             // Unlike the 17-year-old query, this one also requires 文化程度 "08", a "B"/"B1" district
             // and no disability.
-            var res = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh.Contains(x.备注) || (x.备注 == null || x.备注 == "")) && x.数据库年份 == nian && x.文化程度 == "08" && B.Contains(x.学区) && cun.Contains(x.落户村)&&(x.残疾 == null || x.残疾 == "") && x.周岁 >= 13 && x.周岁 <= 15).ToList();
+            var res = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh8.Contains(x.备注) || (x.备注 == null || x.备注 == "")) && x.数据库年份 == nian && x.文化程度 == "08" && B.Contains(x.学区) && cun.Contains(x.落户村)&&(x.残疾 == null || x.残疾 == "") && x.周岁 >= 13 && x.周岁 <= 15).ToList();
             
             int T = 0;
             for (int age = 13; age <= 15; age++)    //13 14 15 的年龄

@@ -12,15 +12,12 @@ using System.Linq;
 
 namespace StudentsDAL
 {
-    public class 报表列表BLL
+    public partial class 报表列表BLL
     {
-        private static readonly SqlSugarClient db;
-        public List<string> cun;
-        public int nian;
-        public string sheetName;
-        public string xiang;
-
-        public string 十三到十五初中毕业统计(string tpath)
+        public string 十三到十五初中毕业统计(string tpath) => 初中毕业统计(tpath, 13, 15);
+        public string 十五初中毕业统计(string tpath) => 初中毕业统计(tpath, 15, 15);
+        public string 十七初中毕业统计(string tpath) => 初中毕业统计(tpath, 17, 17);
+        private string 初中毕业统计(string tpath, int 起岁, int 止岁)
         {
             XSSFWorkbook wb = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             DataTable dt = new DataTable();
@@ -30,18 +27,12 @@ namespace StudentsDAL
             {
                 DataRow dataRow = dt.NewRow(); dt.Rows.Add(dataRow);
             }
-            List<string> lie =
-[
-                "13",
-                "14",
-                "15",
-                "合计",
-];
+            List<string> lie = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             var p = 0;
             foreach (var item in lie)
             {
                 // The index suffix keeps column names unique ("130", "141", "152", "合计3"). Columns
-                // 0 to 2 hold ages 13 to 15, and column 3 holds the total.
+                // 0 to 2 hold ages 13 to 15, and column 3 holds the total (for the 13 to 15 band).
                 dt.Columns.Add(item + p, typeof(double));
                 p++;
             }
@@ -58,19 +49,19 @@ namespace StudentsDAL
             
             // Residents counted must have a fixed household, a change entry that is empty or
             // contains 增加, the report year, a village in cun, no disability, one of the listed
-            // schooling codes, a district containing C, D or E, and an age from 13 to 15.
+            // schooling codes, a district containing C, D or E, and an age from 起岁 to 止岁.
             var ss = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && ((z.户口变动情况 == null) || z.户口变动情况.Contains("增加") || (z.户口变动情况 == ("")))
-                           && z.数据库年份 == nian && cun.Contains(z.落户村) && (z.残疾 == null || z.残疾 == "") && lie.Contains(z.文化程度) && (z.学区.Contains('C') || z.学区.Contains('D') || z.学区.Contains('E')) && z.周岁 >= 13 && z.周岁 <= 15).ToList();
+                           && z.数据库年份 == nian && cun.Contains(z.落户村) && (z.残疾 == null || z.残疾 == "") && lie.Contains(z.文化程度) && (z.学区.Contains('C') || z.学区.Contains('D') || z.学区.Contains('E')) && z.周岁 >= 起岁 && z.周岁 <= 止岁).ToList();
             // x sums all residents and x1 sums girls across the ages. For example, counts of 3, 5
             // and 2 give 10.
             var x = 0; var x1 = 0;
-            for (int age = 13; age < 16; age++)
+            for (int age = 起岁; age <= 止岁; age++)
             {
                 {
-                    dt.Rows[0][age - 13] = ss.Where(x => x.周岁 == age).Count();
-                    x += (dt.Rows[0][age - 13]).ObjToInt();
-                    dt.Rows[1][age - 13] = ss.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                    x1 += (dt.Rows[1][age - 13]).ObjToInt();
+                    dt.Rows[0][age - 起岁] = ss.Where(x => x.周岁 == age).Count();
+                    x += (dt.Rows[0][age - 起岁]).ObjToInt();
+                    dt.Rows[1][age - 起岁] = ss.Where(x => x.周岁 == age && x.性别 == "女").Count();
+                    x1 += (dt.Rows[1][age - 起岁]).ObjToInt();
                 }
             }
             dt.Rows[0][dt.Columns.Count - 1] = x;
@@ -113,7 +104,9 @@ namespace StudentsDAL
             }
             return tpath;
         }
-        public string 十三到十五失能儿童统计(string tpath)
+        public string 十三到十五失能儿童统计(string tpath) => 失能儿童统计(tpath, 13, 15);
+        public string 七到十二失能儿童统计(string tpath) => 失能儿童统计(tpath, 7, 12);
+        private string 失能儿童统计(string tpath, int 起岁, int 止岁)
         {
             XSSFWorkbook wb = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             DataTable dt = new DataTable();
@@ -123,7 +116,7 @@ namespace StudentsDAL
             {
                 DataRow dataRow = dt.NewRow(); dt.Rows.Add(dataRow);
             }
-            var lie = new List<string> { "13", "14", "15", "合计", };
+            var lie = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
             var p = 0;
             foreach (var item in lie)
             {
@@ -135,14 +128,14 @@ namespace StudentsDAL
 
             // Disability is not filtered here. The loop below keeps only code s01.
             var ss = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && ((z.户口变动情况 == null) || z.户口变动情况.Contains("增加") || (z.户口变动情况 == ("")))
-                           && z.数据库年份 == nian && z.周岁 >= 13 && z.周岁 <= 15 && cun.Contains(z.落户村)).ToList();
+                           && z.数据库年份 == nian && z.周岁 >= 起岁 && z.周岁 <= 止岁 && cun.Contains(z.落户村)).ToList();
             var x = 0; var x1 = 0;
-            for (int age = 13; age < 16; age++)
+            for (int age = 起岁; age <= 止岁; age++)
             {
-                dt.Rows[0][age - 13] = ss.Where(x => x.周岁 == age && x.残疾 == "s01").Count();
-                x += (dt.Rows[0][age - 13]).ObjToInt();
-                dt.Rows[1][age - 13] = ss.Where(x => x.周岁 == age && x.残疾 == "s01" && x.性别 == "女").Count();
-                x1 += (dt.Rows[1][age - 13]).ObjToInt();
+                dt.Rows[0][age - 起岁] = ss.Where(x => x.周岁 == age && x.残疾 == "s01").Count();
+                x += (dt.Rows[0][age - 起岁]).ObjToInt();
+                dt.Rows[1][age - 起岁] = ss.Where(x => x.周岁 == age && x.残疾 == "s01" && x.性别 == "女").Count();
+                x1 += (dt.Rows[1][age - 起岁]).ObjToInt();
             }
             dt.Rows[0][dt.Columns.Count - 1] = x;
             dt.Rows[1][dt.Columns.Count - 1] = x1;

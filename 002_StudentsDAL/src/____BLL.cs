@@ -3,7 +3,6 @@ using NPOI.SS.Formula.Functions;
 using NPOI.SS.UserModel;
 using NPOI.XWPF.UserModel;
 using SqlSugar;
-using StudentsDAL.Helpers;
 using StudentsDAL.Models;
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,6 @@ namespace StudentsDAL
         public string sheetName;
         public List<string> T;
         public string xiang;
-        private static readonly SqlSugarClient db;
         /// <summary>
         /// Holds both letter cases of kgh.
         /// </summary>

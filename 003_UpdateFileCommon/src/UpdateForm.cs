@@ -21,7 +21,7 @@ namespace UpdateFileCommon
     public class UpdateForm : Form
     {
         private WebClient? client;
-        private string ServerPath = "https://updates.example/updatefile/";
+        private string ServerPath = System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "updatefile/";
         private int fileIndex;
         private int fileListCount;
         private bool update;
@@ -46,7 +46,7 @@ namespace UpdateFileCommon
                 DirectoryInfo directory = new(AppDomain.CurrentDomain.BaseDirectory);
                 var files = directory.GetFiles("*.*", SearchOption.AllDirectories);
 
-                var (needsUpdate, updatedFileList) = await CheckAndUpdateFiles("https://updates.example/getFileMD5.php", files);
+                var (needsUpdate, updatedFileList) = await CheckAndUpdateFiles(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "getFileMD5.php", files);
                 if (needsUpdate)
                 {
                     fileList = updatedFileList;
@@ -113,7 +113,7 @@ namespace UpdateFileCommon
                     foreach (var file in files)
                     {
                         var item = file.FullName;
-                        var str = item[files.First().DirectoryName!.Length..].TrimStart('\\');
+                        var str = item[files.First().DirectoryName!.Length..].TrimStart(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '\\');
                         oldFilesDB[str] = GetFileMD5(file.FullName);
                     }
 
@@ -209,11 +209,11 @@ namespace UpdateFileCommon
                         server_path = new Uri(ServerPath + result[fileIndex]);
                         local_path = AppDomain.CurrentDomain.BaseDirectory;
                         lblRemark.Text = string.Format("正在下载第 {0} 个文件{1}（共 {2} 个）", fileIndex + 1, result[fileIndex], result.Count);
-                        local_path += "UpdateProgramDic\\";
+                        local_path += "UpdateProgramDic" + Path.DirectorySeparatorChar;
                         if (result[fileIndex].Contains('\\'))
                         {
                             file_path = result[fileIndex].Trim().Split('\\');
-                            local_path += file_path[0] + "\\";
+                            local_path += file_path[0] + Path.DirectorySeparatorChar;
                         }
                         if (!Directory.Exists(local_path))
                         {
@@ -226,7 +226,7 @@ namespace UpdateFileCommon
                         if (fileList[fileIndex].Name.Contains('\\'))
                         {
                             file_path = fileList[fileIndex].Name.Trim().Split('\\');
-                            local_path += file_path[0] + "\\";
+                            local_path += file_path[0] + Path.DirectorySeparatorChar;
                         }
                         if (!IsInsideBaseDirectory(local_path))
                         {
