@@ -154,6 +154,7 @@ namespace Students
                     query = query.Where(x => banjiList.Contains(x.班级));
                 }
 
+                ds.Tables.Add(query.ToDataTable()); // 导出全部用
                 RalleTixPage1_PageChanged(sender, e);
             }
             catch (Exception ex)

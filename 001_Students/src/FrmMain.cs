@@ -18,16 +18,16 @@ namespace Students
             Controls.Add(tabs);
             UIPage[] pages =
             [
-                // new 系统管理(),
-                // new 分班工具(),
-                // new 成绩表BLL(),
-                // new 统计报表(),
-                // new AncardBLL(),
-                // new Frm用户(),
-                // new 健康体检(),
-                // new 考场安排(),
-                // new 就读证明(),
-                // new 到效率(),
+                new 系统管理(),
+                new 分班工具(),
+                new 成绩表BLL(),
+                new 统计报表(),
+                new AncardBLL(),
+                new Frm用户(),
+                new 健康体检(),
+                new 考场安排(),
+                new 就读证明(),
+                new 到效率(),
             ];
             foreach (var page in pages)
             {

@@ -34,7 +34,7 @@ namespace Students
             }
             string pass1 = LoginBLL.MD5(passjiu.Text.Trim());
             string pass2 = LoginBLL.MD5(passxin.Text.Trim());
-            bool isAccess = LoginBLL.修改密码(pass1, pass2, user.Text.Trim());
+            bool isAccess = LoginBLL.修改密码(user.Text.Trim(), pass1, pass2);
             if (!isAccess)
             {
                 UIMessageBox.Show("用户名或密码错误", "登录提示", UIStyle.Blue, UIMessageBoxButtons.OK);

@@ -208,14 +208,14 @@ namespace Students
         {
             if (_event.WaitOne(0))
             {
-                // PageChanged is raised here on a thread-pool thread, while the first, last,
-                // page-size and jump paths raise it on the UI thread.
+                // The check runs on a thread-pool thread; the page change is invoked on the UI
+                // thread, like the first, last, page-size and jump paths.
                 Task.Run(() =>
                 {
                     if (CurrentPage > 1)
                     {
                         // 转到上一页
-                        CurrentPage--;
+                        this.Invoke(() => { CurrentPage--; });
                         // The gate stays closed after a page change and reopens only when the host
                         // calls UpdateUI.
                         Thread.Sleep(300);
@@ -269,7 +269,7 @@ namespace Students
                     if (CurrentPage < TotalPages)
                     {
                         //转到下一页
-                        CurrentPage++;
+                        this.Invoke(() => { CurrentPage++; });
                         Thread.Sleep(300);
                     }
                     else

@@ -31,8 +31,8 @@ namespace Students
 
             Dgv到效率.DataSource = null;
             daochu = "未到校学生花名册";
-            // Left join from students, so students with no absence record still produce rows whose
-            // absence columns are empty.
+            // Left join from students; the date filter below is on t2.时间, so students with no
+            // absence record in the range (NULL 时间) drop out and only absence rows are listed.
             var r = db.Queryable<学生Model>().LeftJoin<到效率Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
             // "请选择学校" is the placeholder row inserted at index 0 during initialisation; selecting
             // it means no school filter.
@@ -40,8 +40,8 @@ namespace Students
             {
                 r = r.Where(i => i.学校名称 == Cbo学校.Text);
             }
-            // The filtered query returned here is discarded, so the date range does not narrow the
-            // result; only the school filter reassigned into r applies.
+            // The returned query is not kept, but the query changes in place, so the date range
+            // applies as well as the school filter.
             r.Where((t1, t2) => t2.时间.Date <= DateTime.Parse(DtimeEnd.Value.ToString()).Date && t2.时间.Date >= DateTime.Parse(DtimeStart.Value.ToString()).Date);
             try
             {
@@ -185,6 +185,44 @@ namespace Students
 
             }
             Sugar.sqlclose();
+        }
+
+        private void Btn统计_Click(object sender, EventArgs e)
+        {
+            Dgv到效率.DataSource = null;
+            daochu = "到校率统计";
+            var r = db.Queryable<学生Model>();
+            if (!string.IsNullOrEmpty(Cbo学校.Text) && Cbo学校.Text != "请选择学校")
+            {
+                r = r.Where(i => i.学校名称 == Cbo学校.Text);
+            }
+            try
+            {
+                // A pupil with records on several days in the range counts once as absent.
+                var absent = db.Queryable<到效率Model>().Where(x => x.时间.Date <= DtimeEnd.Value.Date && x.时间.Date >= DtimeStart.Value.Date).Select(x => x.身份证号码).ToList();
+                DataTable data = new DataTable();
+                data.Columns.Add("学校名称");
+                data.Columns.Add("年级");
+                data.Columns.Add("班级");
+                data.Columns.Add("学生人数", typeof(int));
+                data.Columns.Add("未到校人数", typeof(int));
+                data.Columns.Add("到校率");
+                foreach (var g in r.ToList().GroupBy(x => new { x.学校名称, x.年级, x.班级 }))
+                {
+                    int count = g.Count();
+                    int miss = g.Count(x => absent.Contains(x.身份证号码));
+                    data.Rows.Add(g.Key.学校名称, g.Key.年级, g.Key.班级, count, miss, ((count - miss) * 100.0 / count).ToString("0.00") + "%");
+                }
+                Dgv到效率.DataSource = data;
+            }
+            catch (Exception ex)
+            {
+                UIMessageBox.ShowError(ex.Message);
+            }
+            finally
+            {
+                Sugar.sqlclose();
+            }
         }
 
         private void 到效率_Initialize(object sender, EventArgs e)

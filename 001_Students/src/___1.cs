@@ -821,7 +821,7 @@ GROUP BY 学校名称, 年级, 班级";
             DataTable table1;
             if (dgv成绩表.Rows.Count > 1)
             {
-                table1 = (DataTable)dgv成绩表.DataSource;
+                table1 = ((DataTable)dgv成绩表.DataSource).Copy();
             }
             else
             {

@@ -5,7 +5,6 @@ using NPOI.XSSF.UserModel;
 using SqlSugar;
 using StudentsDAL;
 using StudentsDAL.Models;
-using StudentsDAL.student;
 using System.Data;
 using System.Windows.Forms;
 
@@ -255,7 +254,7 @@ namespace Students
                         // Kindergarten grades keep only their first character. For example, grade
                         // "大班" with class "2" gives "大2班", while grade "3" with class "2" gives
                         // "3年级2班" in the else branch.
-                        sheet.GetRow(7).GetCell(17).SetCellValue(string.Concat(row["年级"].ToString().AsSpan(0, 1), row["班级"].ToString(), "班"));
+                        sheet.GetRow(7).GetCell(17).SetCellValue(string.Concat(row["年级"].ToString().Substring(0, 1), row["班级"].ToString(), "班"));
                     }
                     else
                     {

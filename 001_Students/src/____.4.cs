@@ -958,7 +958,7 @@ public partial class 统计报表 : UIPage
         if (openFile.ShowDialog() == DialogResult.Cancel)
             return;
         var dt = ExcelHelperBase.ExcelToTable(openFile.FileName, 0);
-        FolderBrowserDialog saveFile = new() { Description = "请选择照片所在地", UseDescriptionForTitle = true };
+        FolderBrowserDialog saveFile = new() { Description = "请选择照片所在地" };
         if (saveFile.ShowDialog() == DialogResult.Cancel)
             return;
         // The folder path ends with a separator so the BLL methods can append file names to it.

@@ -175,7 +175,7 @@ namespace Students
                         }
                         if (rows1.Length > 0)
                         {
-
+                            tableTemp.Clear();
                             foreach (var row1 in rows1)
                             {
                                 tableTemp.ImportRow(row1);

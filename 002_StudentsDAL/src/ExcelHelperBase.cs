@@ -113,7 +113,7 @@ namespace StudentsDAL
         /// <param name="rowNum">第几行</param>
         /// <param name="rowHeight">行高度</param>
         /// <returns></returns>
-        public static IRow CreateRow(ISheet sheet, int rowNum, float rowHeight)
+        public static IRow CreateRow(ISheet sheet, int rowNum, float rowHeight = 25)
         {
             IRow row = sheet.CreateRow(rowNum);
             // The height is in points, and it is set on the row itself rather than through a

@@ -12,6 +12,8 @@ using DbType = SqlSugar.DbType;
 
 namespace StudentsDAL
 {
+    public delegate void WeatherChangedCallback(int total, int done);
+
     public class 生活补助BLL
     {
         public event WeatherChangedCallback? WeatherChanged;

@@ -226,6 +226,7 @@ namespace StudentsDAL
         /// 7 from column 0. Column order in the list below is the order on the sheet.
         /// </summary>
         public string 十七残疾儿童统计表(string tpath) => 残疾统计表(tpath, 17, 17);
+        // Ages 7 to 15, the band of the 7-15周岁残疾儿童花名册 roster.
         public string 残疾儿童统计表(string tpath) => 残疾统计表(tpath, 7, 15);
         private string 残疾统计表(string tpath, int 起岁, int 止岁)
         {

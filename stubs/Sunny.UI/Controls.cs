@@ -12,6 +12,14 @@ namespace Sunny.UI
         public Font TipsFont { get; set; }
         public string TipsText { get; set; }
         public Rectangle ZoomScaleRect { get; set; }
+
+        /// <summary>Mono 不画放不下的文字（如 23 像素高的 12 号字按钮）：这时自己居中画，不裁剪</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (TextRenderer.MeasureText(Text, Font).Height > Height - 8)
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoClipping);
+        }
     }
 
     public class UISymbolButton : UIButton
@@ -238,6 +246,28 @@ namespace Sunny.UI
         public int SelectedIndex { get; set; } = -1;
         public Color StripeOddColor { get; set; }
         public UIStyle Style { get; set; }
+
+        /// <summary>Mono 绑定数据源、逐列添加时按 AllCells 调列宽会越界：绑定完成后再按所设方式调一次</summary>
+        public new DataGridViewAutoSizeColumnsMode AutoSizeColumnsMode { get; set; }
+
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            if (AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.None) AutoResizeColumns(AutoSizeColumnsMode);
+        }
+
+        /// <summary>Mono 不按字体加高行和列标题，文字放不下时整格不画：高度随所设字体</summary>
+        protected override void OnDefaultCellStyleChanged(EventArgs e)
+        {
+            base.OnDefaultCellStyleChanged(e);
+            RowTemplate.Height = Math.Max(RowTemplate.Height, (DefaultCellStyle.Font ?? Font).Height + 9);
+        }
+
+        protected override void OnColumnHeadersDefaultCellStyleChanged(EventArgs e)
+        {
+            base.OnColumnHeadersDefaultCellStyleChanged(e);
+            ColumnHeadersHeight = Math.Max(ColumnHeadersHeight, (ColumnHeadersDefaultCellStyle.Font ?? Font).Height + 9);
+        }
     }
 
     public class UIDatetimePicker : DateTimePicker
@@ -341,6 +371,13 @@ namespace Sunny.UI
         public void SelectAll() => boxes.ForEach(b => b.Checked = true);
 
         public void ReverseSelected() => boxes.ForEach(b => b.Checked = !b.Checked);
+
+        /// <summary>设计器在加入选项之后才设 Padding，勾选框随之下移</summary>
+        protected override void OnPaddingChanged(EventArgs e)
+        {
+            base.OnPaddingChanged(e);
+            for (int i = 0; i < boxes.Count; i++) boxes[i].Top = Padding.Top + 4 + i * 34;
+        }
 
         private void Rebuild()
         {

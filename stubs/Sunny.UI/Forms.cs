@@ -91,7 +91,7 @@ namespace Sunny.UI
         }
     }
 
-    /// <summary>编辑框的描述；最后一个 bool 都表示编辑框可用，checkEmpty 表示确定时不能为空</summary>
+    /// <summary>编辑框的描述；最后一个 bool 都表示编辑框可用（日期框除外），checkEmpty 表示确定时不能为空</summary>
     public class UIEditOption
     {
         internal enum EditType { Text, Password, Combobox, Date, Integer }
@@ -122,8 +122,9 @@ namespace Sunny.UI
         public void AddCombobox(string key, string label, string[] items, int selectedIndex = 0, bool enabled = true)
             => Add(key, label, EditType.Combobox, selectedIndex, false, enabled, items);
 
-        public void AddDate(string key, string label, DateTime value, bool checkEmpty = false, bool enabled = true)
-            => Add(key, label, EditType.Date, value, checkEmpty, enabled);
+        /// <summary>日期框总是可用：到效率的编辑传 (true, false) 后仍按改过的日期查重，第 5 个 bool 在这里不起作用</summary>
+        public void AddDate(string key, string label, DateTime value, bool checkEmpty = false, bool b5 = true)
+            => Add(key, label, EditType.Date, value, checkEmpty, true);
 
         public void AddInteger(string key, string label, int value, bool checkEmpty = false, bool enabled = true)
             => Add(key, label, EditType.Integer, value, checkEmpty, enabled);

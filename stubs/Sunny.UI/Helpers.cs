@@ -29,44 +29,27 @@ namespace Sunny.UI
         public static bool IsNullOrEmpty(this string s) => string.IsNullOrEmpty(s);
     }
 
-    /// <summary>提示、通知和等待窗所在的专用界面线程：任何线程、Application.Run 之前都能调用</summary>
+    /// <summary>提示、通知和等待窗在程序的界面线程上显示：界面线程（含 Application.Run 之前）直接执行，
+    /// 线程池线程转到第一个已创建句柄的窗体；没有这样的窗体时不显示。只用一个界面线程，因为 libgdiplus 不能多线程绘制。</summary>
     internal static class UiThread
     {
-        private static Control host;
-        private static readonly object gate = new object();
-
-        private static Control Host
+        private static bool Target(out Control host)
         {
-            get
-            {
-                lock (gate)
-                {
-                    if (host == null)
-                    {
-                        var ready = new ManualResetEvent(false);
-                        var t = new Thread(() =>
-                        {
-                            var c = new Control();
-                            _ = c.Handle;
-                            host = c;
-                            ready.Set();
-                            Application.Run();
-                        }) { IsBackground = true, Name = "UI tips" };
-                        t.SetApartmentState(ApartmentState.STA);
-                        t.Start();
-                        ready.WaitOne();
-                    }
-                    return host;
-                }
-            }
+            host = null;
+            if (!Thread.CurrentThread.IsThreadPoolThread) return true;
+            try { host = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.IsHandleCreated && !(f is TipForm)); }
+            catch (InvalidOperationException) { }
+            return host != null;
         }
 
-        public static void Post(Action a) => Host.BeginInvoke(a);
+        public static void Post(Action a)
+        {
+            if (Target(out Control h)) { if (h == null) a(); else h.BeginInvoke(a); }
+        }
 
         public static void Send(Action a)
         {
-            Control h = Host;
-            if (h.InvokeRequired) h.Invoke(a); else a();
+            if (Target(out Control h)) { if (h == null || !h.InvokeRequired) a(); else h.Invoke(a); }
         }
     }
 

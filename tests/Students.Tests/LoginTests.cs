@@ -25,7 +25,9 @@ namespace Students.Tests
         {
             var staged = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateProgramDic");
             Directory.CreateDirectory(staged);
-            var before = Application.OpenForms.Cast<Form>().ToList();
+            // The program runs its own UI thread here: hide the windows of the tests' UI thread so only one thread paints.
+            var before = Ui.Get(() => Application.OpenForms.Cast<Form>().ToList());
+            Ui.Run(() => before.ForEach(f => f.Hide()));
             var main = new Thread(() => typeof(FrmLogin).Assembly.GetType("Students.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
