@@ -34,7 +34,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 0;
-            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            List<string> attribes = 年龄列(起岁, 止岁);
             int p = 0;
             foreach (var att in attribes)
             {
@@ -107,7 +107,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 2;
-            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            List<string> attribes = 年龄列(起岁, 止岁);
             foreach (var att in attribes)
             {
                 dataTable.Columns.Add(att, typeof(double));
@@ -238,7 +238,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 0;
-            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            List<string> attribes = 年龄列(起岁, 止岁);
             int p = 0;
             foreach (var att in attribes)
             {
@@ -304,7 +304,7 @@ namespace StudentsDAL
             }
             int z1 = 0; //每列数量总和
             int z2 = 2;
-            List<string> attribes = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            List<string> attribes = 年龄列(起岁, 止岁);
             foreach (var att in attribes)
             {
                 dataTable.Columns.Add(att, typeof(double));

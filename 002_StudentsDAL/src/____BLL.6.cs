@@ -291,7 +291,7 @@ namespace StudentsDAL
                 dt.Rows.Add(rows[i]);
             }
 
-            string[] grades = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToArray();
+            string[] grades = 年龄列(起岁, 止岁).ToArray();
             foreach (string item in grades)
             {
                 dt.Columns.Add(item, typeof(double));

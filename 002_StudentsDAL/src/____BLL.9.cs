@@ -27,7 +27,7 @@ namespace StudentsDAL
             {
                 DataRow dataRow = dt.NewRow(); dt.Rows.Add(dataRow);
             }
-            List<string> lie = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            List<string> lie = 年龄列(起岁, 止岁);
             var p = 0;
             foreach (var item in lie)
             {
@@ -116,7 +116,7 @@ namespace StudentsDAL
             {
                 DataRow dataRow = dt.NewRow(); dt.Rows.Add(dataRow);
             }
-            var lie = Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
+            var lie = 年龄列(起岁, 止岁);
             var p = 0;
             foreach (var item in lie)
             {

@@ -34,6 +34,11 @@ namespace StudentsDAL
               .Where(x => x.周岁 >= 0 && x.周岁 <= 25);
            
         }
+
+        /// <summary>
+        /// 年龄段各表的列名：起岁到止岁每岁一列，最后一列合计
+        /// </summary>
+        private static List<string> 年龄列(int 起岁, int 止岁) => Enumerable.Range(起岁, 止岁 - 起岁 + 1).Select(a => a.ToString()).Append("合计").ToList();
   
     }
 }
