@@ -207,7 +207,7 @@ namespace Students
                 data.Columns.Add("学生人数", typeof(int));
                 data.Columns.Add("未到校人数", typeof(int));
                 data.Columns.Add("到校率");
-                foreach (var g in r.ToList().GroupBy(x => new { x.学校名称, x.年级, x.班级 }))
+                foreach (var g in r.ToList().GroupBy(x => new { x.学校名称, x.年级, x.班级 }).OrderBy(g => g.Key.学校名称).ThenBy(g => g.Key.年级).ThenBy(g => g.Key.班级))
                 {
                     int count = g.Count();
                     int miss = g.Count(x => absent.Contains(x.身份证号码));

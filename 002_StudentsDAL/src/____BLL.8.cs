@@ -64,20 +64,20 @@ namespace StudentsDAL
                 int col = 0;   //列索引
 
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.性别 == "男").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.性别 == "男").Count();
 
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && (x.性别 == "女" && (x.残疾 != null && x.残疾 != ""))).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && (x.性别 == "男" && (x.残疾 != null && x.残疾 != ""))).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && (x.性别 == "男" && (x.残疾 != null && x.残疾 != ""))).Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 != null && x.学区 != "").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 != null && x.学区 != "").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 != null && x.学区 != "").Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "175").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 == "175").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "175").Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "106").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 == "106").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "106").Count();
                 col++;
                 // Column 5 is column 3 divided by column 2, only when column 2 is not zero;
                 // otherwise it stays DBNull and is written as 0. Example: 30 in column 3 and 120
@@ -88,7 +88,7 @@ namespace StudentsDAL
                     myDT.Rows[age + k + 1][col] = (double)Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 2].ToString(), 0)) / Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 3].ToString(), 0));
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "73").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 == "73").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "73").Count();
 
                 // This list is replaced before it is read, so column 7 counts the "B"/"B1"
                 // districts.
@@ -97,39 +97,39 @@ namespace StudentsDAL
                 list.Clear();
                 list = new List<string> { "B", "B1" };
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区)).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区) && x.就读学校 == "XX935").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区) && x.就读学校 == "XX935").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区) && x.就读学校 == "XX935").Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "107").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 == "107").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "107").Count();
 
                 list.Clear();
                 list = new List<string> { "B3", "B4" };
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区)).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
                 // Column 11 is skipped and never set, so it is written as 0.
                 col++;
                 col++;
                 list = new List<string> { "A", "A1" };
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区)).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区) && x.就读学校 == "XX942").Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区) && x.就读学校 == "XX942").Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区) && x.就读学校 == "XX942").Count();
                 col++;
                 list.Clear();
                 list = new List<string> { "A2", "A3", "A4" };
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.学区)).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.学区)).Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "62" && (x.就读学校 == "XX709" || x.就读学校 == "XX747")).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && x.学区 == "62" && (x.就读学校 == "XX709" || x.就读学校 == "XX747")).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "62" && (x.就读学校 == "XX709" || x.就读学校 == "XX747")).Count();
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && (x.学区 == "96" || x.学区 == "97")).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && (x.学区 == "96" || x.学区 == "97")).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && (x.学区 == "96" || x.学区 == "97")).Count();
                 col++;
                 list.Clear();
                 list.Add("011");
@@ -137,7 +137,7 @@ namespace StudentsDAL
                 list.Add("013");
                 list.Add("014");
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && list.Contains(x.就读学校)).Count();
-                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age - 1 && list.Contains(x.就读学校)).Count();
+                myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && list.Contains(x.就读学校)).Count();
                 col++;
                 myDT.Rows[age + k][col] = 0;                          //民汉兼授
                 myDT.Rows[(age + k) + 1][col] = 0;

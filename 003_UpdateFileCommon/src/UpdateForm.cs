@@ -183,10 +183,10 @@ namespace UpdateFileCommon
             {
                 foreach (string item in commonFile)
                 {
-                    if (fileList.Any(x => x.Name.Trim().Contains(item.Trim())))
+                    foreach (var found in fileList.FindAll(x => x.Name.Trim().Contains(item.Trim())))
                     {
-                        fileList.Remove(fileList.Find(x => x.Name.Trim().Contains(item.Trim()))!);
-                        result.Add(item);
+                        fileList.Remove(found);
+                        result.Add(found.Name.Trim());
                     }
                 }
             }

@@ -49,7 +49,8 @@ namespace SqlSugar
                 var o = m.Expression == null ? null : Eval(m.Expression);
                 return m.Member is FieldInfo f ? f.GetValue(o) : ((PropertyInfo)m.Member).GetValue(o);
             }
-            return Expression.Lambda(e).Compile().DynamicInvoke();
+            // called directly, not by DynamicInvoke, so an exception keeps its own message
+            return Expression.Lambda<Func<object>>(Expression.Convert(e, typeof(object))).Compile()();
         }
 
         string Value(object v)

@@ -34,7 +34,7 @@ namespace Students.Tests
             var sheet = Sheet(path, "就读证明");
             Assert.Equal(new[] { "张三", "男", "汉族", "某镇", "320000201501010011", "一小", "王老师", "0515-1", "2132000001", "G320000201501010011", "3年级2班" },
                 new[] { Cell(sheet, 1, 2), Cell(sheet, 1, 8), Cell(sheet, 1, 13), Cell(sheet, 2, 3), Cell(sheet, 2, 13), Cell(sheet, 5, 3), Cell(sheet, 6, 3), Cell(sheet, 6, 14), Cell(sheet, 7, 3), Cell(sheet, 7, 8), Cell(sheet, 7, 17) });
-            Assert.Equal(new DateTime(2015, 1, 1), sheet.GetRow(1).GetCell(18).DateCellValue);
+            Assert.Equal("2015-01-01", new DataFormatter().FormatCellValue(sheet.GetRow(1).GetCell(18)));
         }
 
         [Fact]

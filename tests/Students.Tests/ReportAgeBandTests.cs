@@ -86,6 +86,9 @@ namespace Students.Tests
             // 17岁失能统计: s01 of 17 (all, girls, 合计); 备注 死亡 and age 15 left out
             var t = Table(bll, "17岁失能统计", bll.十七失能儿童统计);
             Assert.Equal(new[] { "1", "1", "1" }, new[] { t(2, 1), t(3, 1), t(2, 2) });
+            // 17岁统计: girls (sheet row 5) and boys (row 6) of 17 in 总数, disabled boys; the girl outside a fixed household left out
+            t = Table(bll, "17岁统计", bll.十七岁统计);
+            Assert.Equal(new[] { "1", "3", "1" }, new[] { t(5, 2), t(6, 2), t(6, 3) });
             // 17岁初中毕业统计表: 011-014 with a C/D/E 学区
             t = Table(bll, "17岁初中毕业统计表", bll.十七初中毕业统计);
             Assert.Equal(new[] { "2", "1", "2" }, new[] { t(4, 1), t(5, 1), t(4, 2) });

@@ -219,6 +219,7 @@ namespace Students.Tests
         public void T9_Statistics_CountsPupilsAbsentAndRatePerClass()
         {
             Seed();
+            Sugar.Sqlite().Insertable(new 学生Model { 学校名称 = "一小", 年级 = "一年级", 班级 = "0班", 姓名 = "辛", 身份证号码 = "650101201508080080" }).ExecuteCommand();
             DataTable dt = null;
             var shown = Ui.Run(() =>
             {
@@ -227,8 +228,8 @@ namespace Students.Tests
                 dt = Grid(page);
             });
             Assert.Empty(shown);
-            // 1班: 甲 absent on two days counts once, 乙's 03-20 is out of range; 2班: 丁 and 戊; 二小 filtered out
-            Assert.Equal(new[] { "一小 一年级 1班 3 1 66.67%", "一小 一年级 2班 3 2 33.33%" },
+            // in 学校名称, 年级, 班级 order (0班 was added last); 1班: 甲 absent on two days counts once, 乙's 03-20 is out of range; 2班: 丁 and 戊; 二小 filtered out
+            Assert.Equal(new[] { "一小 一年级 0班 1 0 100.00%", "一小 一年级 1班 3 1 66.67%", "一小 一年级 2班 3 2 33.33%" },
                 dt.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
         }
 
