@@ -253,14 +253,32 @@ namespace Sunny.UI
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             base.OnDataBindingComplete(e);
+            FitRows();
             if (AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.None) AutoResizeColumns(AutoSizeColumnsMode);
         }
 
-        /// <summary>Mono 不按字体加高行和列标题，文字放不下时整格不画：高度随所设字体</summary>
         protected override void OnDefaultCellStyleChanged(EventArgs e)
         {
             base.OnDefaultCellStyleChanged(e);
-            RowTemplate.Height = Math.Max(RowTemplate.Height, (DefaultCellStyle.Font ?? Font).Height + 9);
+            FitRows();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            FitRows();
+        }
+
+        /// <summary>Mono 不按字体加高行和列标题，文字放不下时整格不画：行高至少随所设字体。
+        /// 设计器可能在字体之后才设 RowTemplate.Height，所以创建句柄和绑定数据时再调一次</summary>
+        private void FitRows()
+        {
+            int height = (DefaultCellStyle.Font ?? Font).Height + 9;
+            if (RowTemplate.Height < height) RowTemplate.Height = height;
+            foreach (DataGridViewRow row in Rows)
+            {
+                if (row.Height < height) row.Height = height;
+            }
         }
 
         protected override void OnColumnHeadersDefaultCellStyleChanged(EventArgs e)
@@ -423,10 +441,12 @@ namespace Sunny.UI
             RaiseEnter();
         }
 
+        /// <summary>运行库在切换中途（OnSelecting）就发 Enter；处理程序在其中切回别的选项卡时，外层切换随后仍显示原来要进入的页：这里只显示选中的页</summary>
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
             if (Created) RaiseEnter();
+            foreach (TabPage p in TabPages) ((Control)p).Visible = p == SelectedTab;
         }
 
         /// <summary>选中的选项卡还没收到 Enter 时（有的运行库选中时不发）补发一次</summary>

@@ -94,7 +94,8 @@ namespace Sunny.UI
                     ? new Point(area.Right - f.Width - 12, area.Bottom - f.Height - 12)
                     : new Point(area.Left + (area.Width - f.Width) / 2, area.Top + area.Height / 4);
                 var timer = new System.Windows.Forms.Timer { Interval = Math.Max(delay, 100) };
-                timer.Tick += (s, e) => { timer.Dispose(); f.Close(); };
+                // Mono 在模态窗口打开期间禁用其余窗体并忽略它们的 Close：到时直接释放
+                timer.Tick += (s, e) => { timer.Dispose(); f.Dispose(); };
                 f.Show();
                 timer.Start();
             });

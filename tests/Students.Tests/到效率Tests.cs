@@ -233,6 +233,22 @@ namespace Students.Tests
                 dt.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
         }
 
+        /// <summary>Mono draws a cell's text only where the whole line fits in the row less its border and a 3 px inset;
+        /// the designer sets RowTemplate.Height (25) after the grid's font, and the rows must still fit a line of it.</summary>
+        [Fact]
+        public void Grid_RowsFitALineOfTheirFont()
+        {
+            Seed();
+            var (heights, line) = Ui.Get(() =>
+            {
+                var page = Open();
+                Field<Button>(page, "Btn统计").PerformClick();
+                var dgv = Field<DataGridView>(page, "Dgv到效率");
+                return (dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Height).ToList(), TextRenderer.MeasureText("一小", dgv.DefaultCellStyle.Font).Height);
+            });
+            Assert.All(heights, h => Assert.True(h - 4 >= line, $"{h} px row, {line} px line"));
+        }
+
         [Fact]
         public void DuplicateDay_AddAndEditRefuseASecondRecordOnTheSameDay()
         {
