@@ -51,10 +51,11 @@ namespace Students.Tests
             db.Insertable(new AncardModel { 户号 = "H1", 姓名 = "张父", 关系 = "父子", 周岁 = 40, 家庭地址 = "工厂", 数据库年份 = 2024, 身份证号码 = "3200001984" }).ExecuteCommand();
             db.Insertable(new AncardModel { 户号 = "H1", 姓名 = "张姐", 关系 = "姐弟", 周岁 = 12, 就读学校 = "一中", 数据库年份 = 2024, 身份证号码 = "3200002012" }).ExecuteCommand();
             db.Insertable(new AncardModel { 户号 = "H1", 姓名 = "旧年", 关系 = "母子", 周岁 = 38, 数据库年份 = 2023, 身份证号码 = "3200001986" }).ExecuteCommand();
-            using (var bmp = new System.Drawing.Bitmap(4, 4))
+            Ui.Run(() =>
             {
+                using var bmp = new System.Drawing.Bitmap(4, 4);
                 bmp.Save(Path.Combine(dir, "320000201501010011.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-            }
+            });
             var bll = new 生活补助BLL();
             var progress = new List<string>();
             bll.WeatherChanged += (total, done) => progress.Add(total + "/" + done);

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reflection;
 using Xunit;
 
@@ -20,29 +21,49 @@ namespace Students.Tests
 
         private static void Login(FrmLogin f) => Press(Ui.Find<Button>(f, b => b.Name == "btnLogin"));
 
+        /// <summary>Entry point of Students.Tests.exe, which the start test runs as its own process: runs Program.Main on this
+        /// thread and, once the login window is shown, prints its title and whether UpdateProgram.bat was written, then presses 取消.</summary>
+        [STAThread]
+        public static void Main()
+        {
+            Console.OutputEncoding = new System.Text.UTF8Encoding(false);
+            bool pressed = false;
+            Application.Idle += (s, e) =>
+            {
+                var login = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (login == null || pressed)
+                {
+                    return;
+                }
+                pressed = true;
+                Console.WriteLine("title=" + login.Text);
+                Console.WriteLine("bat=" + File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateProgram.bat")));
+                Control Cancel(Control c) => c.Name == "btnCancel" ? c : c.Controls.Cast<Control>().Select(Cancel).FirstOrDefault(x => x != null);
+                ((Button)Cancel(login)).PerformClick();
+            };
+            typeof(FrmLogin).Assembly.GetType("Students.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        }
+
         [Fact]
         public void Start_ShowsLoginWindow_AndCancelEndsTheProgram()
         {
-            var staged = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateProgramDic");
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            var staged = Path.Combine(bin, "UpdateProgramDic");
             Directory.CreateDirectory(staged);
-            // The program runs its own UI thread here: hide the windows of the tests' UI thread so only one thread paints.
-            var before = Ui.Get(() => Application.OpenForms.Cast<Form>().ToList());
-            Ui.Run(() => before.ForEach(f => f.Hide()));
-            var main = new Thread(() => typeof(FrmLogin).Assembly.GetType("Students.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
-            main.SetApartmentState(ApartmentState.STA);
-            main.Start();
-            FrmLogin login = null;
-            for (int i = 0; i < 200 && login == null; i++)
+            // The program runs as its own process (Main above), so each process paints from one UI thread.
+            using var p = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(LoginTests).Assembly.Location + "\"")
             {
-                Thread.Sleep(100);
-                login = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible && !before.Contains(f));
+                WorkingDirectory = bin, UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8
+            });
+            var output = p.StandardOutput.ReadToEndAsync();
+            bool ended = p.WaitForExit(60000);
+            if (!ended)
+            {
+                p.Kill();
             }
-            Assert.NotNull(login);
-            Assert.Equal("学生管理系统", login.Text);
-            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateProgram.bat")));
-            login.Invoke(new Action(() => Ui.Find<Button>(login, b => b.Name == "btnCancel").PerformClick()));
-            Assert.True(main.Join(10000));
             Directory.Delete(staged);
+            Assert.True(ended, "取消 did not end the program");
+            Assert.Equal(["title=学生管理系统", "bat=False"], output.Result.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("title=") || l.StartsWith("bat=")));
         }
 
         [Fact]

@@ -36,10 +36,11 @@ namespace Students.Tests
             var port = FreePort();
             UpdateServer.Program.Listen(server, port.ToString());
 
-            using var form = Ui.Get(() => new UpdateForm());
+            var form = Ui.Get(() => new UpdateForm());
             var check = typeof(UpdateForm).GetMethod("CheckAndUpdateFiles", BindingFlags.Instance | BindingFlags.NonPublic)!;
             var files = new DirectoryInfo(local).GetFiles("*.*", SearchOption.AllDirectories);
             var (update, list) = await (Task<(bool, List<UpdateFileInfo0>)>)check.Invoke(form, [$"http://127.0.0.1:{port}/getFileMD5.php", files])!;
+            Ui.Run(form.Dispose);
 
             Assert.True(update);
             Assert.Equal(["Resources\\新.txt", "Students.exe"], list.Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));

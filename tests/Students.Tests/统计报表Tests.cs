@@ -160,10 +160,11 @@ namespace Students.Tests
             var ds = new DataSet();
             ds.Tables.Add(dt);
             ExcelHelperBase.ExportToExcel(ds, "", dir + "残疾儿童模板.xlsx");
-            using (var bmp = new System.Drawing.Bitmap(20, 30))
+            Ui.Run(() =>
             {
+                using var bmp = new System.Drawing.Bitmap(20, 30);
                 bmp.Save(dir + "110101201001010011.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
-            }
+            });
             var table = ExcelHelperBase.ExcelToTable(dir + "残疾儿童模板.xlsx", 0);
             报表列表BLL.残疾档案(dir, table);
             报表列表BLL.申请(dir, table);
