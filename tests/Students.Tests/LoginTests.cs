@@ -24,7 +24,7 @@ namespace Students.Tests
         /// <summary>Entry point of Students.Tests.exe, which the start test runs as its own process: runs Program.Main on this
         /// thread and, once the login window is shown, prints its title and whether UpdateProgram.bat was written, then presses 取消.</summary>
         [STAThread]
-        public static void Main()
+        private static void Main()
         {
             Console.OutputEncoding = new System.Text.UTF8Encoding(false);
             bool pressed = false;
