@@ -45,7 +45,7 @@ namespace Students.Tests
         }
 
         [Fact]
-        public void Start_ShowsLoginWindow_AndCancelEndsTheProgram()
+        public async Task Start_ShowsLoginWindow_AndCancelEndsTheProgram()
         {
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             var staged = Path.Combine(bin, "UpdateProgramDic");
@@ -63,7 +63,7 @@ namespace Students.Tests
             }
             Directory.Delete(staged);
             Assert.True(ended, "取消 did not end the program");
-            Assert.Equal(["title=学生管理系统", "bat=False"], output.Result.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("title=") || l.StartsWith("bat=")));
+            Assert.Equal(["title=学生管理系统", "bat=False"], (await output).Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("title=") || l.StartsWith("bat=")));
         }
 
         [Fact]
