@@ -253,7 +253,6 @@ namespace Sunny.UI
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
             base.OnDataBindingComplete(e);
-            FitRows();
             if (AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.None) AutoResizeColumns(AutoSizeColumnsMode);
         }
 
@@ -270,7 +269,7 @@ namespace Sunny.UI
         }
 
         /// <summary>Mono 不按字体加高行和列标题，文字放不下时整格不画：行高至少随所设字体。
-        /// 设计器可能在字体之后才设 RowTemplate.Height，所以创建句柄和绑定数据时再调一次</summary>
+        /// 设计器可能在字体之后才设 RowTemplate.Height，所以创建句柄时再调一次（也调高此前绑定的行）</summary>
         private void FitRows()
         {
             int height = (DefaultCellStyle.Font ?? Font).Height + 9;
