@@ -262,7 +262,7 @@ namespace Students
             {
 
                 // The third argument writes the column names as the header row of the sheet.
-                MiniExcel.SaveAs(saveFileDialog1.FileName, dt, true, "Sheet1", ExcelType.UNKNOWN, null, false);
+                MiniExcel.SaveAs(saveFileDialog1.FileName, dt, true, "Sheet1", ExcelType.UNKNOWN, null, true);
 
                 if (UIMessageBox.ShowAsk("数据已导出，是否打开？"))
                 {
@@ -330,7 +330,7 @@ namespace Students
             try
             {
 
-                MiniExcel.SaveAs(saveFileDialog1.FileName, ds.Tables[0], true, "Sheet1", ExcelType.UNKNOWN, null, false);
+                MiniExcel.SaveAs(saveFileDialog1.FileName, ds.Tables[0], true, "Sheet1", ExcelType.UNKNOWN, null, true);
 
                 if (UIMessageBox.ShowAsk("数据已导出，是否打开？"))
                 {

@@ -283,7 +283,7 @@ namespace Students
                     return;
                 }
                 string newpath = saveFileDialog.FileName;
-                MiniExcel.SaveAs(newpath, dt, true, "成绩表", ExcelType.UNKNOWN, null, false);
+                MiniExcel.SaveAs(newpath, dt, true, "成绩表", ExcelType.UNKNOWN, null, true);
                 if (UIMessageBox.Show("成绩表导出成功！,是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
                 {
                     Process ps = new Process();

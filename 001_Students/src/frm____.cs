@@ -48,7 +48,7 @@ namespace Students
             {
                 FormEx.ShowErrorDialog(this, $"文件已被打开，请关闭后重试！");
             }
-            MiniExcel.SaveAs(path, dt, printHeader: true, "Sheet1", excelType: ExcelType.UNKNOWN);
+            MiniExcel.SaveAs(path, dt, printHeader: true, "Sheet1", excelType: ExcelType.UNKNOWN, overwriteFile: true);
             if (UIMessageBox.Show($"导出成功！,是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
             {
                 ExcelHelperBase.ExcelOpen(path);

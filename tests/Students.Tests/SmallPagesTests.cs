@@ -207,7 +207,11 @@ namespace Students.Tests
         public void F1_DownloadsTheTemplate()
         {
             var path = Path.Combine(Ui.Workspace(), "模板.xlsx");
-            Assert.Contains("导出成功！,是否打开", Ui.Run(() => Click(Ui.Page<分班工具>(), "btn导出模板"), Ui.File(path), Ui.No));
+            var page = Ui.Get(() => Ui.Page<分班工具>());
+            Assert.Contains("导出成功！,是否打开", Ui.Run(() => Click(page, "btn导出模板"), Ui.File(path), Ui.No));
+            // a second export into the same file writes over it once the replace is confirmed
+            File.WriteAllText(path, "");
+            Assert.Contains("导出成功！,是否打开", Ui.Run(() => Click(page, "btn导出模板"), Ui.File(path), Ui.Ok, Ui.No));
             Assert.Equal(new[] { "姓名", "身份证号码", "性别" }, MiniExcel.GetColumns(path, useHeaderRow: true));
         }
 

@@ -69,7 +69,9 @@ namespace Students.Tests
                     answered[f] = DateTime.Now;
                     if (queue.Count > 0)
                     {
-                        queue.Dequeue()(f);
+                        // answered after this tick: a modal window opened by the answer (a replace prompt) would stop the timer
+                        var answer = queue.Dequeue();
+                        f.BeginInvoke(new Action(() => answer(f)));
                     }
                     else
                     {
