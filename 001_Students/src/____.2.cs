@@ -264,9 +264,7 @@ namespace Students
                 // The template is sheet 0. It must stay until every copy has been made, and it is
                 // removed just before writing so it is not part of the saved file.
                 workbook.RemoveAt(0);//删掉模板
-                // FileMode.Open throws if the file does not exist, so the workbook call above must
-                // already have created it at path.
-                using (var stream = new FileStream(path, FileMode.Open, FileAccess.Write))
+                using (var stream = new FileStream(path, FileMode.Create, FileAccess.Write))
                 {
                     workbook.Write(stream, false);
                 }

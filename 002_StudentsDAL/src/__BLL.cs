@@ -41,7 +41,7 @@ namespace StudentsDAL
             }
             sheet.GetRow(7).GetCell(8).SetCellValue(ds[0].学籍号);
             sheet.GetRow(7).GetCell(17).SetCellValue(ds[0].年级 + "年级" + ds[0].班级 + "班");
-            using (FileStream stream = new(savePath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new(savePath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(stream);
                 //关闭流，释放资源；在使用完这个流后一定要关闭，否则文件会无法打开；

@@ -73,8 +73,8 @@ namespace StudentsDAL
 
                 }
                
-               // SheetCopy is given the target path here and the same path is reopened with
-               // FileMode.Open when saving, so the file must exist once this call returns.
+               // SheetCopy is given the target path here and the same path is rewritten with
+               // FileMode.Create when saving.
                var book = ExcelHelperBase.SheetCopy("困难学生申请表", mulu +$"\\{xuexiao}\\申请表\\困难学生申请表{ n * p-p}--{nn}.xlsx");
 
                 ISheet newSheet = book.GetSheet("困难学生申请表");
@@ -256,10 +256,10 @@ namespace StudentsDAL
                 book.RemoveAt(0);
                 // using var keeps both streams open until the end of this loop pass, after both
                 // workbooks are written.
-                using var fs = new FileStream(mulu + $"\\{xuexiao}\\申请表\\困难学生申请表{n * p-p}--{nn}.xlsx", FileMode.Open, FileAccess.Write);
+                using var fs = new FileStream(mulu + $"\\{xuexiao}\\申请表\\困难学生申请表{n * p-p}--{nn}.xlsx", FileMode.Create, FileAccess.Write);
                 book.Write(fs, false);
                 book1.RemoveAt(0);
-                using var fs1 = new FileStream(mulu + $"\\{xuexiao}\\认定表\\困难学生认定表{n * p - p}--{nn}.xlsx", FileMode.Open, FileAccess.Write);
+                using var fs1 = new FileStream(mulu + $"\\{xuexiao}\\认定表\\困难学生认定表{n * p - p}--{nn}.xlsx", FileMode.Create, FileAccess.Write);
                 book1.Write(fs1, false);
 
 

@@ -254,9 +254,8 @@ namespace StudentsDAL
                 }
             }
 
-            // FileMode.Open needs tpath to already exist. The workbook built from the template is
-            // written over that same file.
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            // The workbook built from the template is written over that same file.
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 output.Write(fs, false);
             }

@@ -73,9 +73,8 @@ namespace StudentsDAL
                 }
             }
 
-            // FileMode.Open requires that tpath already exists. The workbook is written over the
-            // file that was opened for the template copy.
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            // The workbook is written over the file that was opened for the template copy.
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);//向打开的这个xls文件中写入并保存。
             }
@@ -208,7 +207,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);//向打开的这个xls文件中写入并保存。
             }
@@ -272,7 +271,7 @@ namespace StudentsDAL
                         sheet.GetRow(m + 4).GetCell(n + 1).SetCellValue(Convert.ToDouble(dataTable.Rows[m][n]));
                 }
             }
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);//向打开的这个xls文件中写入并保存。
             }
@@ -399,7 +398,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);//向打开的这个xls文件中写入并保存。
             }
@@ -504,7 +503,7 @@ namespace StudentsDAL
                     sheet.GetRow(m + 7).GetCell(n).SetCellValue(Convert.ToDouble(dataTable.Rows[m][n].ObjToDecimal()));
                 }
             }
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);//向打开的这个xls文件中写入并保存。
             }

@@ -77,8 +77,7 @@ namespace StudentsDAL
                     sheet.GetRow(r + 2).GetCell(j + 1).SetCellValue(Convert.ToDouble(dtresult.Rows[r][j]));
                 }
             }
-            // FileMode.Open requires the file to exist already.
-            using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                 workbook.Write(fs, false);
             return tpath;
         }
@@ -259,9 +258,8 @@ namespace StudentsDAL
                         sheet.GetRow(r + 6).GetCell(j + 2).SetCellValue(Convert.ToDouble(dtresult.Rows[r][j]));
                     }
                 }
-                // The workbook is written back over the same file without truncation. If the new
-                // content is shorter than the old file, trailing bytes from the old file remain.
-                using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                // The workbook is written back over the same file.
+                using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                     workbook.Write(fs, false);
                 return tpath;
         }

@@ -278,7 +278,7 @@ namespace StudentsDAL
             }
 
             // The workbook is written back to the file that SheetCopy prepared at tpath.
-            using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wb2.Write(fs, false);
             }

@@ -156,7 +156,7 @@ namespace StudentsDAL
             }
 
             // The workbook is written back over the same template copy at tpath.
-            using (FileStream transferFileStream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream transferFileStream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(transferFileStream, false);
             }

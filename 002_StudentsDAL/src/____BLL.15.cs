@@ -281,7 +281,7 @@ namespace StudentsDAL
 
             // The file at tpath is overwritten in place with the filled workbook, and the same
             // path is returned.
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wk.Write(fs, false);
             }

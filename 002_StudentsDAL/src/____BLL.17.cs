@@ -79,9 +79,8 @@ namespace StudentsDAL
                 index++;
             }
 
-            // FileMode.Open requires tpath to exist already; opening with write access does not
-            // truncate, so the workbook bytes overwrite the file from its start.
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            // FileMode.Create truncates tpath, so the workbook bytes replace the whole file.
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs, false);//向打开的这个Excel文件中写入内容
             }

@@ -81,7 +81,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(Convert.ToDouble(dt4.Rows[i][j]));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -125,7 +125,7 @@ namespace StudentsDAL
                                 }
                             }
                             sh.GetRow(4).GetCell(6).SetCellValue(7);
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -184,7 +184,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 6).GetCell(j + 2).SetCellValue(dt.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }    
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -213,7 +213,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(dt1.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -248,7 +248,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(dt4.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -294,7 +294,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt6.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -329,7 +329,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt7.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -366,7 +366,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt8.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -428,7 +428,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 6).GetCell(j + 2).SetCellValue(dt9.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -457,7 +457,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(dt10.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -490,7 +490,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(dt4.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -529,7 +529,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt11.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -564,7 +564,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt12.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -602,7 +602,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 5).GetCell(j + 2).SetCellValue(dt13.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -661,7 +661,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 6).GetCell(j + 2).SetCellValue(dt14.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -690,7 +690,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 2).SetCellValue(dt15.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -721,7 +721,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 3).SetCellValue(dt16.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }
@@ -752,7 +752,7 @@ namespace StudentsDAL
                                     sh.GetRow(i + 4).GetCell(j + 3).SetCellValue(dt17.Rows[i][j].ToString().ToDouble(0));
                                 }
                             }
-                            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+                            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
                             {
                                 book.Write(stream, false);
                             }

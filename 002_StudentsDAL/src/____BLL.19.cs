@@ -143,7 +143,7 @@ namespace StudentsDAL
             // This drops the template so that only the per-child sheets are saved. It assumes the
             // template is the first sheet of the workbook.
             workbook.RemoveAt(0);
-            using FileStream fileStream = new FileStream(path + "一人一案.xlsx", FileMode.Open, FileAccess.Write);
+            using FileStream fileStream = new FileStream(path + "一人一案.xlsx", FileMode.Create, FileAccess.Write);
             workbook.Write(fileStream, false);
         }
         #endregion
@@ -186,7 +186,7 @@ namespace StudentsDAL
                 sheet1.GetRow(7).GetCell(4).SetCellValue(row["家庭住址"].ToString());
             }
             workbook.RemoveAt(0);
-            using FileStream fileStream = new FileStream(path + "家长申请.xlsx", FileMode.Open, FileAccess.Write);
+            using FileStream fileStream = new FileStream(path + "家长申请.xlsx", FileMode.Create, FileAccess.Write);
             workbook.Write(fileStream, false);
         }
         #endregion

@@ -304,8 +304,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            // FileMode.Open requires tpath to exist already.
-            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(stream, false);
             }
@@ -400,7 +399,7 @@ namespace StudentsDAL
                 }
             }
 
-            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(stream, false);
             }
@@ -502,7 +501,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(stream, false);
             }

@@ -141,7 +141,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (var file = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var file = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 book.Write(file, false);
             }
@@ -245,7 +245,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (var file = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var file = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wb.Write(file, false);
             }

@@ -117,7 +117,7 @@ namespace StudentsDAL
 
 
             // 保存Excel文件
-            using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 xssfWorkbook.Write(fs);
             }
@@ -260,7 +260,7 @@ namespace StudentsDAL
                 }
             }
             // 保存Excel文件
-            using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 xssfWorkbook.Write(fs);
             }
@@ -426,7 +426,7 @@ namespace StudentsDAL
                 }
             }
             // 保存Excel文件
-            using (var fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 xssfWorkbook.Write(fs);
             }

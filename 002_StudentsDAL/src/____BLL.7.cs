@@ -213,8 +213,8 @@ namespace StudentsDAL
                     sheet.GetRow(i8 + 11).GetCell(i9 + 2).SetCellValue(Convert.ToDouble(dataTable.Rows[i8][i9]));
                 }
             }
-            // FileMode.Open requires tpath to exist already. SheetCopy is given the same path.
-            using (FileStream fileStream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            // SheetCopy is given the same path.
+            using (FileStream fileStream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 Hssfworkbook.Write(fileStream, false);
             }
@@ -341,7 +341,7 @@ namespace StudentsDAL
                 }
             }
 
-            using (FileStream fileStream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fileStream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wbb.Write(fileStream, false);
             }

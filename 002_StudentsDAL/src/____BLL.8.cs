@@ -199,8 +199,7 @@ namespace StudentsDAL
                     sheet.GetRow(i+5).GetCell(j+2).SetCellValue((myDT.Rows[i][j]).ObjToDecimal().ToDouble());
                 }
             }
-            // FileMode.Open requires tpath to exist already.
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 file.Write(fs, false);
             }
@@ -332,7 +331,7 @@ namespace StudentsDAL
                     }
                 }
             }
-            using (FileStream fs = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 file.Write(fs, false);
             }

@@ -98,7 +98,7 @@ namespace StudentsDAL
 
 
             // The workbook is written back over the file it was loaded from.
-            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wb.Write(stream, false);
             }
@@ -167,7 +167,7 @@ namespace StudentsDAL
             }
 
 
-            using (FileStream stream = new FileStream(tpath, FileMode.Open, FileAccess.Write))
+            using (FileStream stream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
                 wb.Write(stream, false);
             }
