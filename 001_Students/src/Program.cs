@@ -83,6 +83,8 @@ namespace Students
                     Application.Exit();
                     //启动替换文件的程序
                     System.Diagnostics.Process.Start(path);
+                    //消息循环尚未启动，Application.Exit 不会结束进程，在此直接退出
+                    Environment.Exit(0);
                 }
             }
         }
@@ -95,8 +97,7 @@ namespace Students
             {
 
                 var response = client.GetAsync(url);
-                response.Wait();
-                var result = response.GetAwaiter().GetResult();
+                var result = await response;
                 result.EnsureSuccessStatusCode();
 
                 if (result.IsSuccessStatusCode)
@@ -171,7 +172,7 @@ namespace Students
                     return null;
                 }
             }
-            catch (HttpRequestException ex)
+            catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException)
             {
                 MessageBox.Show("请求失败。错误信息：" + ex.Message);
                 return null;

@@ -95,10 +95,8 @@ namespace Students
             }
             catch (Exception err)
             {
+                // Rows inserted before the failure remain.
                 UIMessageBox.ShowError(err.Message);
-                // The exception is rethrown after the message box, so an import failure still
-                // propagates out of the click handler; rows inserted before the failure remain.
-                throw;
             }
             finally
             {

@@ -204,9 +204,9 @@ namespace Students
                     // durations. For example, 1.2 s and 0.8 s give 2.00.
                     stopwatch.Restart();
                     UIFormServiceHelper.SetWaitFormDescription(this, "正在读取【" + sheetName + "】数据...");
-                    // The target table is emptied before its sheet is read. If a sheet fails, its
-                    // table is left empty and the rows already copied from earlier sheets stay.
-                    db.DbMaintenance.TruncateTable(sheetName);
+                    // A supported target table is emptied before its sheet is read. If a sheet fails,
+                    // its table is left empty and the rows already copied from earlier sheets stay.
+                    if (sheetName is "Ancard" or "学校" or "学生" or "学生变动情况") db.DbMaintenance.TruncateTable(sheetName);
                     switch (sheetName)
                     {
                         case "Ancard":
@@ -217,21 +217,21 @@ namespace Students
                             UIFormServiceHelper.SetWaitFormDescription(this, "正在写入【" + sheetName + "】数据...");
                             // The rows are materialized into a list so the bulk copy gets a fixed
                             // set of rows.
-                            await db.Fastest<AncardModel>().BulkCopyAsync(ancardData.ToList()).ConfigureAwait(false);
+                            await db.Fastest<AncardModel>().BulkCopyAsync(ancardData.ToList());
                             count += ancardData.Count();
                             break;
                         case "学校":
 
                             var gradeData = await MiniExcel.QueryAsync<学校Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
                             UIFormServiceHelper.SetWaitFormDescription(this, "正在写入【" + sheetName + "】数据...");
-                            await db.Fastest<学校Model>().BulkCopyAsync(gradeData.ToList()).ConfigureAwait(false);
+                            await db.Fastest<学校Model>().BulkCopyAsync(gradeData.ToList());
                             count += gradeData.Count();
                             break;
                         case "学生":
                             var xueshengData = await MiniExcel.QueryAsync<学生Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
 
                             UIFormServiceHelper.SetWaitFormDescription(this, "正在写入【" + sheetName + "】数据...");
-                            await db.Fastest<学生Model>().BulkCopyAsync(xueshengData.ToList()).ConfigureAwait(false);
+                            await db.Fastest<学生Model>().BulkCopyAsync(xueshengData.ToList());
                             count += xueshengData.Count();
                             break;
                         case "学生变动情况":
@@ -239,7 +239,7 @@ namespace Students
                             var 学生变动情况Data = await MiniExcel.QueryAsync<学生变动情况Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
 
                             UIFormServiceHelper.SetWaitFormDescription(this, "正在写入【" + sheetName + "】数据...");
-                            await db.Fastest<学生变动情况Model>().BulkCopyAsync(学生变动情况Data.ToList()).ConfigureAwait(false);
+                            await db.Fastest<学生变动情况Model>().BulkCopyAsync(学生变动情况Data.ToList());
                             count += 学生变动情况Data.Count();
                             break;
                         default:
@@ -310,10 +310,8 @@ namespace Students
             }
             catch (Exception ex)
             {
+                UIFormServiceHelper.HideWaitForm(this);
                 UIMessageBox.Show(ex.Message);
-                // The message is shown first, then the exception is rethrown to the caller. The
-                // finally block still closes the connection.
-                throw;
             }
             finally
             {

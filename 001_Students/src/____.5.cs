@@ -142,7 +142,7 @@ namespace Students
                 foreach (DataRow row in dt考场安排.Rows)
                 {
 
-                    DataTable dtbj = db.Queryable<学生Model>().Where(x => x.学校名称 == row["学校名称"].ToString() && x.年级 == row["年级"].ToString() && x.班级 == row["班级"].ToString()).Select(" 学校名称,年级,班级,姓名,民族,学籍号 as 考号,身份证号码").ToDataTable();
+                    DataTable dtbj = db.Queryable<学生Model>().Where(x => x.学校名称 == row["学校名称"].ToString() && (x.在校状况 == "在校" || x.在校状况 == "转入") && x.年级 == row["年级"].ToString() && x.班级 == row["班级"].ToString()).Select(" 学校名称,年级,班级,姓名,民族,学籍号 as 考号,身份证号码").ToDataTable();
 
                     dtbj.Columns.Add("考场号");
                     dtbj.Columns.Add("座位号");
@@ -387,8 +387,8 @@ namespace Students
                     num++;
                 }
             }
-            // The loop keeps retrying until the file can be created. Each failure shows a warning
-            // and waits for the user to close the file that is in use.
+            // The loop keeps retrying while the file is in use. Each time it shows a warning
+            // and waits for the user to close the file; any other failure goes to the caller.
             while (true)
             {
                 try
@@ -399,7 +399,7 @@ namespace Students
                     }
 
                 }
-                catch (Exception)
+                catch (IOException) when (ExcelHelperBase.FileIsOpen(Savepath))
                 {
                     MessageBox.Show($"文件被占用，请先关闭{Savepath}文件", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                     continue;

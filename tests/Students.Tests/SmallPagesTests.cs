@@ -142,9 +142,9 @@ namespace Students.Tests
             var dir = Ui.Workspace();
             Arrange(dir, out var result);
             var rows = ExcelHelperBase.ExcelToTable(result, 1).Rows.Cast<DataRow>().Select(r => $"{r["年级"]}{r["班级"]}{r["姓名"]}:{r["考场号"]}-{r["座位号"]}@{r["考点位置"]}").ToList();
-            // all pupils of a class are seated (丁 moved away too); each room numbers on from its own last seat,
-            // so 戊 is room 1's second seat although room 2 already has three
-            Assert.Equal(new[] { "31甲:1-1@东楼", "31乙:2-1@西楼", "31丙:2-2@西楼", "31丁:2-3@西楼", "32戊:1-2@东楼", "32己:2-4@西楼", "41庚:2-5@西楼" }, rows);
+            // the pupils at school are seated (丁 moved away); each room numbers on from its own last seat,
+            // so 戊 is room 1's second seat although room 2 already has two
+            Assert.Equal(new[] { "31甲:1-1@东楼", "31乙:2-1@西楼", "31丙:2-2@西楼", "32戊:1-2@东楼", "32己:2-3@西楼", "41庚:2-4@西楼" }, rows);
             Assert.Equal("一中考场安排表", ExcelHelperBase.ExcelToTable(result).Columns[0].ColumnName);
         }
 
@@ -160,10 +160,12 @@ namespace Students.Tests
             // each pupil: a caption row, then a value row (民族 left out)
             Assert.Equal("学校名称|年级|班级|姓名|考号|身份证号码|考场号|座位号|考点位置", string.Join("|", wb.GetSheet("2").GetRow(0).Cells));
             Assert.Equal("一中|3|1|乙|X乙|ID乙|2|1|西楼", string.Join("|", wb.GetSheet("2").GetRow(1).Cells));
-            // a blank row between two pupils: 丙 on rows 3 and 4, the fifth pupil 庚 on rows 12 and 13
+            // a blank row between two pupils: 丙 on rows 3 and 4, the fourth pupil 庚 on rows 9 and 10
             Assert.Null(wb.GetSheet("2").GetRow(2));
             Assert.Equal("丙", wb.GetSheet("2").GetRow(4).GetCell(3).ToString());
-            Assert.Equal("庚", wb.GetSheet("2").GetRow(13).GetCell(3).ToString());
+            Assert.Equal("庚", wb.GetSheet("2").GetRow(10).GetCell(3).ToString());
+            // a folder that does not exist: the error is shown at once
+            Assert.Contains("Could not find a part of the path", string.Join("|", Ui.Run(() => Click(page, "btn打印"), Ui.File(Path.Combine(dir, "无", "座位表.xlsx")))));
             // after K1 the grid holds the planning sheet, which is not printed
             Prepare(page, dir, "准备2.xlsx");
             Assert.Contains("请先确认数据是否正确", Ui.Run(() => Click(page, "btn打印")));

@@ -140,6 +140,14 @@ namespace Students.Tests
             var added = Records().Where(r => r.类别 == "旷课").Select(r => r.身份证号码 + " " + r.时间.ToString("MM-dd"));
             Assert.Equal(new[] { C + " 03-07", F + " 03-08" }, added);
             Assert.Equal(8, Records().Count);
+            // a date that is no date: the error is shown and the page stays
+            sheet.GetRow(1).GetCell(4).SetCellValue("某天");
+            using (var fs = File.Create(path))
+            {
+                wb.Write(fs);
+            }
+            Assert.Single(Ui.Run(() => Field<Button>(Ui.Page<到效率>(), "Btn数据").PerformClick(), Ui.File(path), Ui.Ok));
+            Assert.Equal(8, Records().Count);
         }
 
         [Fact]

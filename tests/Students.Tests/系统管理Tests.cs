@@ -89,6 +89,7 @@ namespace Students.Tests
         {
             Ui.Workspace();
             AddSchools("旧校");
+            Sugar.Sqlite().Insertable(new 成绩表Model { 姓名 = "旧生" }).ExecuteCommand();
             var path = Temp("导入.xlsx");
             var sheets = new Dictionary<string, object>
             {
@@ -96,6 +97,8 @@ namespace Students.Tests
                 ["学校"] = new[] { new { 学校名称 = "一小", 标识码 = "01" }, new { 学校名称 = "一中", 标识码 = "02" } },
                 ["学生"] = new[] { new { 学校名称 = "一小", 年级 = "一年级", 姓名 = "张三", 出生日期 = new DateTime(2017, 9, 1) } },
                 ["学生变动情况"] = new[] { new { 变动时间 = new DateTime(2024, 9, 1), 变动类型 = "转入", 现学校 = "一小" } },
+                // a table the import does not support keeps its rows
+                ["成绩表"] = new[] { new { 姓名 = "新生" } },
             };
             MiniExcel.SaveAs(path, sheets);
             // The import finishes on its own after the click (async void); its closing tip is collected while pumping.
@@ -106,7 +109,9 @@ namespace Students.Tests
             Ui.Pump(1500);
             Sunny.UI.UIMessageBox.Shown -= record;
             Assert.Equal("此操作会覆盖原数据，是否继续？", msgs.First());
+            Assert.Contains("此表不支持导入【成绩表】", msgs);
             Assert.StartsWith("全部数据导入完成，共5行数据,用时:", msgs.Last());
+            Assert.Equal("旧生", Assert.Single(Sugar.Sqlite().Queryable<成绩表Model>().ToList()).姓名);
             Assert.Equal(["一小", "一中"], Schools());
             var db = Sugar.Sqlite();
             var pupil = Assert.Single(db.Queryable<学生Model>().ToList());
@@ -178,6 +183,10 @@ namespace Students.Tests
             Assert.Contains("清空成功", msgs);
             Assert.Empty(Schools());
             Assert.Equal(0, Sugar.Sqlite().Queryable<学生Model>().Count());
+            // a table that cannot be emptied: its error is shown and the wait window closed
+            Sugar.Sqlite().Ado.ExecuteCommand("DROP TABLE 学生变动情况");
+            Assert.Contains("no such table", string.Join("|", Run(["学生变动情况"], "cbo清空", Ui.Ok)));
+            Assert.DoesNotContain(Ui.Get(() => Application.OpenForms.Cast<Form>().ToList()), f => f.Visible && f.Name == "UIWaitForm");
         }
 
         [Fact]
