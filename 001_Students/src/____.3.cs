@@ -35,9 +35,9 @@ namespace Students
 
                 var filePath = saveFileDialog.FileName;
                 var fi = new FileInfo(filePath);
-                // This loops until the old file is gone. Each failed delete shows a blocking
-                // message, and the user must close the file before the next try. A successful
-                // delete breaks out.
+                // This loops until the old file is gone. Each delete that fails because the file is
+                // in use shows a blocking message, and the user must close the file before the next
+                // try. A successful delete breaks out; any other failure goes to the caller.
                 while (fi.Exists)
                 {
                     try
@@ -45,7 +45,7 @@ namespace Students
                         fi.Delete();
                         break;
                     }
-                    catch (Exception)
+                    catch (IOException)
                     {
                         MessageBox.Show(string.Format("文件被占用，请先关闭{0}文件", filePath), "错误提示", MessageBoxButtons.OK,
                              MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
@@ -357,15 +357,15 @@ namespace Students
 
             UIFormServiceHelper.ShowWaitForm(this, "系统正在处理中，请稍候...");
             FileInfo fi = new FileInfo(excelpath);
-            // This repeats until the target file can be deleted. A failure shows a blocking
-            // message and tries again, and success breaks.
+            // This repeats until the target file can be deleted. A failure because the file is in
+            // use shows a blocking message and tries again, and success breaks.
             while (fi.Exists)
             {
                 try
                 {
                     fi.Delete();
                 }
-                catch (Exception)
+                catch (IOException)
                 {
                     MessageBox.Show(string.Format("文件被占用，请先关闭{0}文件", excelpath), "错误提示", MessageBoxButtons.OK,
                          MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
