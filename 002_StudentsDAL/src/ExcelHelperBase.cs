@@ -794,14 +794,14 @@ namespace StudentsDAL
                                 newCell.CellStyle = bodyStyle;
                                 break;
 
-                            // Int64 and Int16 values are parsed as int. An Int64 outside the int
-                            // range fails TryParse and is written as 0.
+                            // Int64 and Int16 values are parsed as long, so an Int64 outside the int
+                            // range keeps its value.
                             case "System.Int16": //整型
                             case "System.Int32":
                             case "System.Int64":
                             case "System.Byte":
-                                int intV = 0;
-                                int.TryParse(drValue, out intV);
+                                long intV = 0;
+                                long.TryParse(drValue, out intV);
                                 newCell.SetCellValue(intV);
                                 newCell.CellStyle = bodyStyle;
                                 break;

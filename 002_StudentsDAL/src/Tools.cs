@@ -111,9 +111,12 @@ namespace StudentsDAL
                     }
                     else
                     {
+                        // 与 Select 排序一致：同类型按值比较，字符串按表的区域和大小写设置比较
                         iCompare = objDest == DBNull.Value
                             ? 1
-                            : string.Compare(objSrc.ToString(), objDest.ToString(), false);
+                            : Math.Sign(objSrc is string || objSrc.GetType() != objDest.GetType()
+                                ? string.Compare(objSrc.ToString(), objDest.ToString(), !dtSrc.CaseSensitive, dtSrc.Locale)
+                                : System.Collections.Comparer.Default.Compare(objSrc, objDest));
                     }
                     if (iCompare != 0)
                     {

@@ -212,9 +212,9 @@ namespace StudentsDAL
             }
             var dk2 = 0;
             var dk3 = 0;
-            // The total rows use columns 8 to 15 as the numerator for column 19. The per-age rows
-            // instead use columns 12 to 15 plus column 18.
-            for (int i = 8; i < 16; i++)
+            // As on the per-age rows, the total rows use columns 12 to 15 plus column 18 as the
+            // numerator for column 19.
+            for (int i = 12; i < 16; i++)
             {
               
                 dk2 += Convert.ToInt32(dt.Rows[合计行][i]);
@@ -223,6 +223,8 @@ namespace StudentsDAL
                  dk3 += Convert.ToInt32(dt.Rows[合计行 + 1][i]);
 
             }
+            dk2 += Convert.ToInt32(dt.Rows[合计行][18]);
+            dk3 += Convert.ToInt32(dt.Rows[合计行 + 1][18]);
             // Column 19 on a total row is only overwritten when its column 6 total is non-zero.
             // Otherwise the value from the summing loop stays.
             if (Convert.ToInt32(dt.Rows[合计行][6]) != 0)

@@ -34,23 +34,23 @@ namespace StudentsDAL
                 {
                     case "小学生花名册":
 
-                        // Two alternatives are joined by a top-level OR. Fixed residents of
-                        // district A or A1 are kept, and so are non-fixed residents of A2 to A4,
-                        // provided both attend a listed primary school. Rows whose change field is
-                        // null, empty or contains 增加 stay, so people recorded as moved out (减少)
-                        // drop out.
-                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where  数据库年份={nian}  and ( 是否固定户口='是'    and   (学区='A'  or  学区='A1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and  (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')     and 就读学校 in ("+ xiao + $")  )   or   ( 是否固定户口='否'    and    (学区='A2'  or  学区='A3'   or  学区='A4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'    and    (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')    and 就读学校 in ("+ xiao + ")  )";
+                        // Two alternatives are joined by an OR in one bracket, so the year and the
+                        // note filters apply to both. Fixed residents of district A or A1 are kept,
+                        // and so are non-fixed residents of A2 to A4, provided both attend a listed
+                        // primary school. Rows whose change field is null, empty or contains 增加
+                        // stay, so people recorded as moved out (减少) drop out.
+                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where  数据库年份={nian}  and (( 是否固定户口='是'    and   (学区='A'  or  学区='A1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and  (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')     and 就读学校 in ("+ xiao + $")  )   or   ( 是否固定户口='否'    and    (学区='A2'  or  学区='A3'   or  学区='A4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'    and    (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')    and 就读学校 in ("+ xiao + ")  ))";
                         break;
                     case "中学生花名册":
 
                         // Same shape as the primary roster, with districts B/B1 for fixed
                         // residents and B2 to B4 for non-fixed ones, limited to the middle-school
                         // list.
-                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where 数据库年份={nian}  and ( 是否固定户口='是'    and   (学区='B'  or  学区='B1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and      (户口变动情况  is  null or 户口变动情况 like '%增加%' or 户口变动情况=''  )    and   就读学校 IN ("+ zhong + ") ) or    ( 是否固定户口='否'    and    (学区='B2'  or  学区='B3'   or  学区='B4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'    and     (户口变动情况  is  null or 户口变动情况 like '%增加%' or 户口变动情况=''  )   and   就读学校 IN("+ zhong + ") )";
+                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where 数据库年份={nian}  and (( 是否固定户口='是'    and   (学区='B'  or  学区='B1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and      (户口变动情况  is  null or 户口变动情况 like '%增加%' or 户口变动情况=''  )    and   就读学校 IN ("+ zhong + ") ) or    ( 是否固定户口='否'    and    (学区='B2'  or  学区='B3'   or  学区='B4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'    and     (户口变动情况  is  null or 户口变动情况 like '%增加%' or 户口变动情况=''  )   and   就读学校 IN("+ zhong + ") ))";
                         break;
                     case "幼儿园学生花名册":
                         // Same shape again, with the T districts and the kindergarten list.
-                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where  数据库年份={nian}  and ( 是否固定户口='是'    and   (学区='T'  or  学区='T1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and    (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')    and 就读学校 in ("+ you + ") )    or   ( 是否固定户口='否'    and    (学区='T2'  or  学区='T3'   or  学区='T4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'     and     (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')  and   就读学校  in("+ you + ") )";
+                        sql = $"select ID,姓名,户籍,性别,民族,关系,出生日期,周岁,学区,年级,班级,残疾,残疾类别,文化程度,家庭地址,户口所在地,就读学校,备注,村号,身份证号码 from Ancard where  数据库年份={nian}  and (( 是否固定户口='是'    and   (学区='T'  or  学区='T1' )  and 年级  is not null  and 班级  is not null  and  文化程度='08'    and    (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')    and 就读学校 in ("+ you + ") )    or   ( 是否固定户口='否'    and    (学区='T2'  or  学区='T3'   or  学区='T4' )    and 年级  is not null  and 班级  is not null  and  文化程度='08'     and     (户口变动情况 is NULL or 户口变动情况 like '%增加%' or 户口变动情况='')  and   就读学校  in("+ you + ") ))";
                         break;
                     case "户口变动减少人员花名册":
                         // Only fixed residents whose change field contains 减少 are kept, limited to

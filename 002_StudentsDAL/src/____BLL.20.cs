@@ -100,13 +100,12 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            // The 智残 row carries nwhs, the female "s01" count, while the 目残 row below carries
-            // zwhs, the all-sex "s01" count.
+            // The 智残 row, like the 目残 row below, carries zwhs, the all-sex "s01" count.
             m = m.Add(new m<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "智残",
-                性别 = nwhs.ToString(),
+                性别 = zwhs.ToString(),
                 节点 = "1",
             });
 
@@ -459,11 +458,11 @@ namespace StudentsDAL
             && x.文化程度 == "07"
             );
 
-            // list is tested against 文化程度 here, not 学区, and the C/D/E substring tests apply to any
-            // 学区. A null 学区 throws inside Contains unless list.Contains(x.文化程度) is already true.
+            // The list districts plus every C/D/E 学区. A null 学区 throws inside Contains unless
+            // list.Contains(x.学区) is already true.
             var xlertong = zhuce.Count(x => x.周岁 == age
             && (x.残疾 == "" || x.残疾 == null)
-            && (list.Contains(x.文化程度) ||
+            && (list.Contains(x.学区) ||
             x.学区.Contains('C') ||
             x.学区 .Contains('D') || 
             x.学区.Contains('E')
@@ -472,7 +471,7 @@ namespace StudentsDAL
 
             var xlertong_女 = zhuce.Count(x => x.周岁 == age && x.性别 == "女"
             && (x.残疾 == "" || x.残疾 == null)
-            && (list.Contains(x.文化程度) ||
+            && (list.Contains(x.学区) ||
             x.学区.Contains('C') ||
             x.学区.Contains('D') ||
             x.学区.Contains('E')
@@ -550,8 +549,9 @@ namespace StudentsDAL
             var total_板仓_nv = zhuce.Count(x => x.周岁 == age && (x.残疾 == null || x.残疾 == "") && list.Contains(x.学区)
             && (A.Contains(x.就读学校)) && x.性别 == "女"); //小学_板仓女人数
 
-            // The same predicate as xlertong, split by sex; it is not restricted to list
-            // districts, so these rows may also be counted in the totals above.
+            // The city-south rows (学区 with C, D or E), split by sex; list holds 学区 codes, so the
+            // 文化程度 test adds none. They are not restricted to list districts, so these rows may
+            // also be counted in the totals above.
             var 学龄城南_nan = zhuce.Count(x => x.周岁 == age && (x.残疾 == null || x.残疾 == "") && (list.Contains(x.文化程度) ||
             x.学区.Contains('C') ||
             x.学区 .Contains('D') || 
@@ -583,13 +583,13 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            // Female 小学 is total_nv minus the female B rows, not the female share of 小学_良庄人数_最后.
-            // For instance 8 - 3 = 5.
+            // Female 小学 is the female share of 小学_良庄人数_最后: total_nv minus the female 板仓
+            // and 学龄城南 rows. For instance 8 - 3 - 1 = 4.
             m = m.Add(new m<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学",
-                性别 = (total_nv - 小学_良庄_f).ToString(),
+                性别 = (total_nv - total_板仓_nv - 学龄城南_nv).ToString(),
                 节点 = "2",
             });
 

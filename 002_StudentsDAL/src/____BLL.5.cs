@@ -61,9 +61,9 @@ namespace StudentsDAL
                 zr++;
                 st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.性别 == "女" && x.残疾 == "s01").Count();
                 zr++;
-                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.文化程度 == "08" && x.学区.Contains('T') && (x.就读学校 != null || x.就读学校 != "")).Count();
+                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.文化程度 == "08" && x.学区.Contains('T') && (x.就读学校 != null && x.就读学校 != "")).Count();
                 zr++;
-                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.性别 == "女" && x.文化程度 == "08" && x.学区.Contains('T') && (x.就读学校 != null || x.就读学校 != "")).Count();
+                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.性别 == "女" && x.文化程度 == "08" && x.学区.Contains('T') && (x.就读学校 != null && x.就读学校 != "")).Count();
                 zr++;
                 // Row 6 is (row 4 + row 2) / row 0. Row 4 is enrolled children in the T area, and
                 // row 2 is the s01 count. For example, 8 enrolled plus 2 with s01 out of 20
@@ -148,9 +148,9 @@ namespace StudentsDAL
                 // The A area follows the same layout as T, from row 18 on. A1 with A replaces T1
                 // with T, and A2 replaces T2. The last cell written is row 29, which is why 30
                 // rows were created.
-                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.文化程度 == "08" && x.学区.Contains('A') && (x.就读学校 != null || x.就读学校 != "")).Count();
+                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.文化程度 == "08" && x.学区.Contains('A') && (x.就读学校 != null && x.就读学校 != "")).Count();
                 zr++;
-                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.性别 == "女" && x.文化程度 == "08" && x.学区.Contains('A') && (x.就读学校 != null || x.就读学校 != "")).Count();
+                st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x => x.周岁 == age && x.性别 == "女" && x.文化程度 == "08" && x.学区.Contains('A') && (x.就读学校 != null && x.就读学校 != "")).Count();
                 zr++;
 
                 st.Rows[zr][st.Columns.Count - 1] = ss11.Where(x =>

@@ -140,7 +140,6 @@ namespace StudentsDAL
 				"A",
 				"A1"
 			};
-                cloum++;
                 dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区);
                 dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区 && r.性别 == "2");
                 cloum++;
@@ -169,7 +168,8 @@ namespace StudentsDAL
                 cloum++;
                 dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3);
                 dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
+                // The check goes to the last column, 误差; 非正规教育毕业 and 参加学习班脱盲人数 are not counted.
+                cloum = dataTable.Columns.Count - 1;
                 // The check column is total minus columns 1 and 2 minus every column from 6 on.
                 // For example, total 20, columns 1 and 2 being 1 and 2, and a later sum of 15 give
                 // 2. A zero result means every person fell into exactly one counted column.

@@ -89,13 +89,15 @@ namespace Students.Tests
             dt.Columns.Add("姓名", typeof(string));
             dt.Columns.Add("数量", typeof(int));
             dt.Columns.Add("日期", typeof(DateTime));
-            dt.Rows.Add("张三", 3, new DateTime(2024, 9, 1));
+            dt.Columns.Add("编号", typeof(long));
+            dt.Rows.Add("张三", 3, new DateTime(2024, 9, 1), 5000000000L);
             var ds = new DataSet();
             ds.Tables.Add(dt);
             ExcelHelperBase.ExportByServer(ds, "标题", Path.Combine(dir, "导出.xlsx"));
             var sheet = Sheet(Path.Combine(dir, "导出.xlsx"), "名单");
             Assert.Equal(new[] { "标题", "姓名", "张三", "3" }, new[] { Cell(sheet, 0, 0), Cell(sheet, 1, 0), Cell(sheet, 2, 0), Cell(sheet, 2, 1) });
             Assert.Equal(new DateTime(2024, 9, 1), sheet.GetRow(2).GetCell(2).DateCellValue);
+            Assert.Equal(5000000000d, sheet.GetRow(2).GetCell(3).NumericCellValue);
 
             // A small .xls: sheet 0 has a header and rows, sheet 1 is the ExportByTemp target.
             var xls = new HSSFWorkbook();
@@ -146,6 +148,24 @@ namespace Students.Tests
 
             Assert.Equal("320003", ds.Tables["减少"].Rows.Cast<DataRow>().Single()["身份证号码"]);
             Assert.Equal("名320004", ds.Tables["增加"].Rows.Cast<DataRow>().Single()["姓名"]);
+
+            // numeric keys and keys differing only by letter case match in the order Select sorts them
+            DataTable Keys(params object[] ids)
+            {
+                var t = new DataTable();
+                t.Columns.Add("号", ids[0].GetType());
+                foreach (var id in ids)
+                {
+                    t.Rows.Add(id);
+                }
+                return t;
+            }
+            ds = Tools.CompareDt(Keys(9, 10), Keys(10), "号", "号");
+            Assert.Equal(new object[] { 9 }, ds.Tables["增加"].Rows.Cast<DataRow>().Select(r => r["号"]));
+            Assert.Empty(ds.Tables["减少"].Rows);
+            ds = Tools.CompareDt(Keys("A", "b"), Keys("a", "B"), "号", "号");
+            Assert.Empty(ds.Tables["增加"].Rows);
+            Assert.Empty(ds.Tables["减少"].Rows);
         }
 
         [Fact]
@@ -160,7 +180,7 @@ namespace Students.Tests
                 {
                     Child(7, "男", "s01", "B2", "", ""), Child(7, "女", "c02", "B2", "", "07"),
                     Child(7, "男", "", "B2", "外校", "10"), Child(7, "女", null, "A2", "一中", "07"),
-                    Child(7, "女", "", "A2", "一小", "07"), Child(7, "男", "", "C", "", ""), Child(8, "男", "", "B2", "外校", "10"),
+                    Child(7, "女", "", "A2", "一小", "07"), Child(7, "女", "", "C", "", ""), Child(8, "男", "", "B2", "外校", "10"),
                 },
             };
 
@@ -168,13 +188,13 @@ namespace Students.Tests
             var sl = bll.周岁法四类(7, new List<string> { "A2" }).ToLookup(x => x.就读学校, x => x.性别);
             var xn = bll.虚拟数据();
 
-            // 周岁法: disability codes, then 普通 (no code), 小学 (普通 in B2 outside B), 在读 (07), 学龄儿童 (10); node-2 rows carry "女"
+            // 周岁法: disability codes (智残 and 目残 both all s01), then 普通 (no code), 小学 (普通 in B2 outside B), 在读 (07), 学龄儿童 (10); node-2 rows carry "女"
             var z1 = zs.Where(x => x.节点 == "1").ToDictionary(x => x.就读学校, x => x.性别);
-            Assert.Equal(new[] { "0", "1", "1", "0", "1", "4", "1", "2", "1" }, new[] { "智残", "目残", "齿残", "齿残_文盲", "齿残_在读", "普通", "小学", "小学_在读", "学龄儿童" }.Select(k => z1[k]));
+            Assert.Equal(new[] { "1", "1", "1", "0", "1", "4", "1", "2", "1" }, new[] { "智残", "目残", "齿残", "齿残_文盲", "齿残_在读", "普通", "小学", "小学_在读", "学龄儿童" }.Select(k => z1[k]));
             Assert.Equal(36, zs.Length);
             Assert.All(zs.Where(x => x.节点 == "2"), x => Assert.Equal("女", x.性别));
-            // 周岁法四类 over district A2: B/A school splits, 小学 = totals - 板仓 - city-south (学区 C), female 小学 = girls - girls in B
-            Assert.Equal(new[] { "2", "1", "0", "1", "1", "1", "1", "1", "1", "0" },
+            // 周岁法四类 over district A2: B/A school splits, 学龄儿童 = A2 and city-south (学区 C), 小学 = totals - 板仓 - city-south, female alike
+            Assert.Equal(new[] { "2", "3", "0", "0", "1", "1", "1", "1", "0", "1" },
                 new[] { sl["小学_在读"].First(), sl["学龄儿童"].First(), sl["小学"].First(), sl["小学"].Last(), sl["小学_良庄"].First(), sl["小学_良庄"].Last(), sl["梁楼小学"].Last(), sl["小学_板仓_f"].First(), sl["开发区"].First(), sl["开发区"].Last() });
             Assert.Equal(36, xn.Length);
             Assert.All(xn, x => Assert.Equal("3 0", x.周岁 + " " + x.性别));

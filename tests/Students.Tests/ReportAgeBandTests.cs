@@ -69,13 +69,17 @@ namespace Students.Tests
         public void Fifteen_CountsMiddleSchoolPupilsAndPrimaryLeavers()
         {
             var bll = Page(Child(15, "女", 学区: "B", 学校: "一中"), Child(15, 学区: "B1", 学校: "外中"), Child(15, 学区: "B", 学校: "一中", 备注: "外流人员"),
-                Child(14, 学区: "B", 学校: "一中"), Child(15, 文化: "010"), Child(15, "女", 学区: "A", 文化: "010"));
+                Child(14, 学区: "B", 学校: "一中"), Child(15, 文化: "010"), Child(15, "女", 学区: "A", 文化: "010"),
+                Child(13, 学区: "正常儿童", 学校: "B"), Child(13, 学区: "正常儿童", 学校: "A"));
             // 15岁初中就读统计表: B in a listed school (row 6), B/B1 elsewhere (row 8), total 2 of whom 1 girl; 备注 外流人员 left out
             var t = Table(bll, "15岁初中就读统计表", bll.十五初中就读统计);
             Assert.Equal(new[] { "1", "1", "2", "1" }, new[] { t(6, 2), t(8, 2), t(4, 3), t(5, 3) });
             // 15岁小学毕业未升统计表: 010 with no 学区 counts, the girl with a 学区 does not
             t = Table(bll, "15岁小学毕业未升统计表", bll.十五小学毕业未升学统计);
             Assert.Equal(new[] { "1", "", "1" }, new[] { t(4, 1), t(5, 1), t(4, 2) });
+            // 13--15统计 入学率 (column 21): 13-year-old boys (row 10) and the boys' total (row 16) both take columns 12-15 and 18 over 正常儿童
+            t = Table(bll, "13--15统计", bll.十三到十五统计);
+            Assert.Equal(new[] { "2", "0.5", "2", "3" }, new[] { t(10, 8), t(10, 21), t(16, 8), t(16, 21) });
         }
 
         [Fact]
@@ -92,6 +96,18 @@ namespace Students.Tests
             // 17岁初中毕业统计表: 011-014 with a C/D/E 学区
             t = Table(bll, "17岁初中毕业统计表", bll.十七初中毕业统计);
             Assert.Equal(new[] { "2", "1", "2" }, new[] { t(4, 1), t(5, 1), t(4, 2) });
+            // 16-18统计表: 011-014 under 初中毕业 (column 17) for 16 (row 11), 17 (row 13) and 合计 (row 17); the check in 误差 (column 20)
+            t = Table(bll, "16-18统计表", bll.十六到十八统计);
+            Assert.Equal(new[] { "1", "0", "0", "-1", "3", "4" }, new[] { t(11, 17), t(11, 18), t(11, 19), t(11, 20), t(13, 17), t(17, 17) });
+        }
+
+        [Fact]
+        public void ZeroToSix_CountsEnrolledOnlyWithASchool()
+        {
+            var bll = Page(Child(4, 学区: "T", 文化: "08", 学校: "一幼"), Child(5, 学区: "T", 文化: "08"), Child(6, 学区: "A1", 文化: "08", 学校: "一小"), Child(6, 学区: "A", 文化: "08"));
+            // 0--6统计 合计 (column 10): 总人数 (row 4), 幼儿园就读 (row 8), 小学就读 (row 22); no school recorded is not enrolled
+            var t = Table(bll, "0--6统计", bll.零到六岁统计);
+            Assert.Equal(new[] { "4", "1", "1" }, new[] { t(4, 10), t(8, 10), t(22, 10) });
         }
 
         [Fact]

@@ -117,7 +117,8 @@ namespace Students.Tests
         {
             var dir = Ui.Workspace();
             Insert(Kid(2024, "丁", 9, "女", "A", "一小", "4"), Kid(2024, "丙", 8, "男", "A", "一小", "3"), Kid(2024, "子", 7, "男", "A", "二小", "2", 村: "村2"),
-                Kid(2024, "癸", 10, "男", "A", "一小", "5", 备注: "kgh"), Kid(2024, "丑", 11, "男", "A", "一小", "5", 村: "村3"), Kid(2024, "戊", 13, "男", "B", "一中", "7"), Kid(2023, "丙", 7, "男", "A", "一小", "2"));
+                Kid(2024, "癸", 10, "男", "A", "一小", "5", 备注: "kgh"), Kid(2024, "丑", 11, "男", "A", "一小", "5", 村: "村3"), Kid(2024, "戊", 13, "男", "B", "一中", "7"), Kid(2023, "丙", 7, "男", "A", "一小", "2"),
+                Kid(2024, "辰", 14, "女", "B1", "一中", "8", 备注: "kgh"), Kid(2024, "巳", 5, "女", "T", "一幼", "大班"), Kid(2024, "午", 4, "男", "T1", "一幼", "中班", 备注: "kgh"));
             var bll = Bll("7-12岁学龄儿童花名册");
             var path = Path.Combine(dir, "r.xlsx");
             bll.花名册("7-12岁学龄儿童花名册", path);
@@ -125,6 +126,13 @@ namespace Students.Tests
             // A1 name, I3 year, A4 count; rows from 5 ordered by 就读学校 then 周岁, 序号 renumbered
             Assert.Equal(new[] { "7-12岁学龄儿童花名册", "2024", "3" }, new[] { t(0, 0), t(2, 8), t(3, 0) });
             Assert.Equal(new[] { "1 丙 8", "2 丁 9", "3 子 7", "" }, Enumerable.Range(4, 4).Select(r => (t(r, 0) + " " + t(r, 1) + " " + t(r, 7)).Trim()));
+            // the school rosters leave kgh out of the fixed residents too (丑 counts: these rosters take no village list)
+            foreach (var (roster, names) in new[] { ("小学生花名册", "丙,丁,丑"), ("中学生花名册", "戊"), ("幼儿园学生花名册", "巳") })
+            {
+                bll.花名册(roster, path = Path.Combine(dir, roster + ".xlsx"));
+                t = Cells(path, roster);
+                Assert.Equal(names, string.Join(",", Enumerable.Range(4, 4).Select(r => t(r, 1)).Where(n => n != "")));
+            }
         }
 
         [Fact]
