@@ -187,11 +187,12 @@ namespace StudentsDAL
                 }
             }
             // Blanks every numeric zero on the whole sheet, including zeros that came from the
-            // template. GetRow returns null for rows that have no cells.
+            // template. GetRow returns null for rows that have no cells, and those are skipped.
             for (int i = 0; i <= sheet.LastRowNum; i++)
             {
                 // 获取行
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
 
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {
@@ -383,6 +384,7 @@ namespace StudentsDAL
             {
                 // 获取行
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
 
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {

@@ -212,15 +212,15 @@ namespace StudentsDAL
                         xr += dtresult.Rows[age - 14 + hh][i].ObjToInt();
                     }
                     yr += Tools.ParseInteger.ParseInt(dtresult.Rows[age - 15 + hh][17].ToString(), 0);
-                    // The guard reads column j-13 (5) but the divisor is column j-12 (6); the
-                    // values are stored as decimal.
-                    if (dtresult.Rows[age - 15 + hh][j - 13].ObjToInt() != 0)
+                    // The guard reads the divisor, column j-12 (6); the values are stored as
+                    // decimal.
+                    if (dtresult.Rows[age - 15 + hh][j - 12].ObjToInt() != 0)
                     {
                         decimal b = yr.ObjToDecimal() / dtresult.Rows[age - 15 + hh][j - 12].ObjToDecimal();
                         dtresult.Rows[age - 15 + hh][j] = b;
                     }
                     xr += Tools.ParseInteger.ParseInt(dtresult.Rows[age - 14 + hh][17].ToString(), 0);
-                    if (dtresult.Rows[age - 14 + hh][j - 13].ObjToInt() != 0)
+                    if (dtresult.Rows[age - 14 + hh][j - 12].ObjToInt() != 0)
                     {
                         decimal b = xr.ObjToDecimal() / dtresult.Rows[age - 14 + hh][j - 12].ObjToDecimal();
                         dtresult.Rows[age - 14 + hh][j] = b;

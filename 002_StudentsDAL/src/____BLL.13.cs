@@ -262,6 +262,7 @@ namespace StudentsDAL
             for (int i = 0; i <= sheet.LastRowNum; i++)
             {
                 IRow row1 = sheet.GetRow(i);
+                if (row1 == null) continue;
                 // LastCellNum is one past the last cell index. GetCell returns null for that
                 // position, and the null check below covers it.
                 for (int j = 0; j <= row1.LastCellNum; j++)

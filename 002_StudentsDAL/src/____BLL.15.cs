@@ -261,6 +261,7 @@ namespace StudentsDAL
             for (int i = 0; i <= sheet.LastRowNum; i++)
             {
                 IRow rowss = sheet.GetRow(i);
+                if (rowss == null) continue;
                 for (int j = 0; j <= rowss.LastCellNum; j++)
                 {
                     ICell cell = rowss.GetCell(j);

@@ -295,6 +295,7 @@ namespace StudentsDAL
             for (int i = 0; i < sheet.LastRowNum; i++)
             {
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
                 for (int j = 0; j < row.LastCellNum; j++)
                 {
                     ICell cell = row.GetCell(j);
@@ -492,6 +493,7 @@ namespace StudentsDAL
             for (int rowIndex = 0; rowIndex <= sheet.LastRowNum; rowIndex++)
             {
                 IRow row = sheet.GetRow(rowIndex);
+                if (row == null) continue;
                 for (int cellIndex = 0; cellIndex <= row.LastCellNum; cellIndex++)
                 {
                     ICell cell = row.GetCell(cellIndex);

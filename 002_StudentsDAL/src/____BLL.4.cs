@@ -130,6 +130,7 @@ namespace StudentsDAL
             for (int i = 0; i <= tmpsheet.LastRowNum; i++)
             {
                 IRow row = tmpsheet.GetRow(i);
+                if (row == null) continue;
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {
                     ICell cell = row.GetCell(j);
@@ -236,6 +237,7 @@ namespace StudentsDAL
             for (int i = 0; i <= tmpsheet.LastRowNum; i++)
             {
                 IRow row = tmpsheet.GetRow(i);
+                if (row == null) continue;
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {
                     ICell cell = row.GetCell(j);

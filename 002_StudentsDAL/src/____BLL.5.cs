@@ -263,6 +263,7 @@ namespace StudentsDAL
             for (int j = 0; j <= sheet.LastRowNum; j++) //对工作表的每一行
             {
                 NPOI.SS.UserModel.IRow row = sheet.GetRow(j);
+                if (row == null) continue;
                 for (int k = 0; k <= row.LastCellNum; k++)//对每一列
                 {
                     NPOI.SS.UserModel.ICell cell = row.GetCell(k); //EXCEL中单元格

@@ -103,6 +103,7 @@ namespace StudentsDAL
             for (int rowNum = 0; rowNum <= sheet.LastRowNum; rowNum++)
             {
                 var row = sheet.GetRow(rowNum);
+                if (row == null) continue;
                 // The loop goes one past the last cell index, and the null check covers cells that
                 // do not exist.
                 for (int colNum = 0; colNum <= row.LastCellNum; colNum++)
@@ -250,6 +251,7 @@ namespace StudentsDAL
             for (int rowNum = 0; rowNum <= sheet.LastRowNum; rowNum++)
             {
                 var row = sheet.GetRow(rowNum);
+                if (row == null) continue;
                 for (int colNum = 0; colNum <= row.LastCellNum; colNum++)
                 {
                     var cell = row.GetCell(colNum);
@@ -416,6 +418,7 @@ namespace StudentsDAL
             for (int rowNum = 0; rowNum <= sheet.LastRowNum; rowNum++)
             {
                 var row = sheet.GetRow(rowNum);
+                if (row == null) continue;
                 for (int colNum = 0; colNum <= row.LastCellNum; colNum++)
                 {
                     var cell = row.GetCell(colNum);

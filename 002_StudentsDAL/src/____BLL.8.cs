@@ -317,6 +317,7 @@ namespace StudentsDAL
             for (int n = 0; n <= sheet.LastRowNum; n++)//去除0
             {
                 NPOI.SS.UserModel.IRow r = sheet.GetRow(n);//获取行
+                if (r == null) continue;
                 // LastCellNum is one past the last cell, so the final GetCell can return null,
                 // which the null check handles.
                 for (int o = 0; o <= r.LastCellNum; o++)//遍历某一行的每行单元格

@@ -86,6 +86,7 @@ namespace StudentsDAL
             for (int i = 0; i <= sheet.LastRowNum; i++)
             {
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {
                     ICell cell = row.GetCell(j);
@@ -156,6 +157,7 @@ namespace StudentsDAL
             for (int i = 0; i <= sheet.LastRowNum; i++)
             {
                 IRow row = sheet.GetRow(i);
+                if (row == null) continue;
                 for (int j = 0; j <= row.LastCellNum; j++)
                 {
                     ICell cell = row.GetCell(j);

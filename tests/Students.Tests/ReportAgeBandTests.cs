@@ -16,6 +16,7 @@ namespace Students.Tests
         private static 报表列表BLL Page(params AncardModel[] rows)
         {
             Ui.Workspace();
+            EmptyTopRowInTemplate();
             var db = Sugar.Sqlite();
             foreach (var row in rows)
             {
@@ -34,6 +35,25 @@ namespace Students.Tests
             bll.B.Add("一中");
             bll.T.Add("一幼");
             return bll;
+        }
+
+        /// <summary>Every sheet of the workspace's template starts with an empty row: row 1 has no cells (its title cleared).</summary>
+        internal static void EmptyTopRowInTemplate()
+        {
+            var path = Path.Combine("Resources", "模板.xlsx");
+            XSSFWorkbook wb;
+            using (var fs = File.OpenRead(path))
+            {
+                wb = new XSSFWorkbook(fs);
+            }
+            for (int i = 0; i < wb.NumberOfSheets; i++)
+            {
+                wb.GetSheetAt(i).RemoveRow(wb.GetSheetAt(i).GetRow(0));
+            }
+            using (var fs = File.Create(path))
+            {
+                wb.Write(fs);
+            }
         }
 
         /// <summary>Runs one 统计项目 as 统计 does (nian, xiang, sheetName, then the method) and returns the written sheet's cells.</summary>
@@ -69,13 +89,19 @@ namespace Students.Tests
         public void Fifteen_CountsMiddleSchoolPupilsAndPrimaryLeavers()
         {
             var bll = Page(Child(15, "女", 学区: "B", 学校: "一中"), Child(15, 学区: "B1", 学校: "外中"), Child(15, 学区: "B", 学校: "一中", 备注: "外流人员"),
-                Child(14, 学区: "B", 学校: "一中"), Child(15, 文化: "010"), Child(15, "女", 学区: "A", 文化: "010"));
+                Child(14, 学区: "B", 学校: "一中"), Child(15, 文化: "010"), Child(15, "女", 学区: "A", 文化: "010"), Child(15, 残疾: "视力"));
             // 15岁初中就读统计表: B in a listed school (row 6), B/B1 elsewhere (row 8), total 2 of whom 1 girl; 备注 外流人员 left out
             var t = Table(bll, "15岁初中就读统计表", bll.十五初中就读统计);
             Assert.Equal(new[] { "1", "1", "2", "1" }, new[] { t(6, 2), t(8, 2), t(4, 3), t(5, 3) });
             // 15岁小学毕业未升统计表: 010 with no 学区 counts, the girl with a 学区 does not
             t = Table(bll, "15岁小学毕业未升统计表", bll.十五小学毕业未升学统计);
             Assert.Equal(new[] { "1", "", "1" }, new[] { t(4, 1), t(5, 1), t(4, 2) });
+            // 15岁小学就读统计表: the girl in 学区 A (转村 pair, rows 5/6) and the total (row 3)
+            t = Table(bll, "15岁小学就读统计表", bll.十五小学就读统计);
+            Assert.Equal(new[] { "1", "1", "1" }, new[] { t(3, 2), t(5, 2), t(6, 2) });
+            // 15岁统计: the boy with 视力 counts as disabled (row 6, 残疾人总数 and 入学残疾); no 正常儿童, so no 入学率
+            t = Table(bll, "15岁统计", bll.十五岁统计);
+            Assert.Equal(new[] { "1", "1", "1", "0" }, new[] { t(6, 4), t(6, 5), t(6, 7), t(6, 20) });
         }
 
         [Fact]

@@ -106,6 +106,7 @@ namespace Students.Tests
             var dir = Ui.Workspace();
             Insert(Kid(2024, "己", 13, "女", "B", "一中", "7"), Kid(2024, "庚", 14, "男", "B1", "一中", "8"), Kid(2024, "辛", 15, "男", "B", "一中", "9", 残疾: "c02"),
                 Kid(2024, "壬", 15, "男", "B3", "外中", "9"), Kid(2024, "癸", 14, "女", "B", "一中", "8", 村: "村3"), Kid(2023, "己", 12, "女", "A", "一小", "6"));
+            ReportAgeBandTests.EmptyTopRowInTemplate();
             var bll = Bll("13-15岁本乡镇中学就读儿童统计表");
             var t = Cells(bll.十三到十五本乡镇中学就读统计(Path.Combine(dir, "a.xlsx")), "13-15岁本乡镇中学就读儿童统计表");
             // disabled, B3 and a village not chosen are left out; rows 4-6 ages 13-15, row 7 合计; columns 7年级/女, 8年级/女, 9年级/女, 合计/女
