@@ -272,11 +272,11 @@ namespace StudentsDAL
             IWorkbook workbook = null;
             ISheet sheet = null;
             //DataTable数据转化为Excel表格
-            if (filePath.IndexOf(".xlsx") > 0)
+            if (filePath.IndexOf(".xlsx", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 workbook = new XSSFWorkbook();
             }
-            else if (filePath.IndexOf(".xls") > 0)
+            else if (filePath.IndexOf(".xls", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 workbook = new HSSFWorkbook();
             }
@@ -296,8 +296,8 @@ namespace StudentsDAL
                 foreach (DataColumn item in table.Columns)
                 {
                     // Widths are counted in UTF-8 bytes, so a CJK character counts as 3. A header
-                    // like "姓名" gives 6, and line 323 turns that into (6+1)*256 = 1792 units,
-                    // about 7 character widths.
+                    // like "姓名" gives 6, and SetColumnWidth below turns that into (6+1)*256 = 1792
+                    // units, about 7 character widths; a width stops at 255 characters.
                     arrColWidth[item.Ordinal] = Encoding.GetEncoding("utf-8").GetBytes(item.ColumnName.ToString()).Length;
                 }
                 for (int i = 0; i < table.Rows.Count; i++)
@@ -313,6 +313,8 @@ namespace StudentsDAL
                 }
                 #endregion
 
+                // One style and font serves every data row of the table.
+                ICellStyle cellStyle3 = CreateStyle(workbook, HorizontalAlignment.Center, VerticalAlignment.Center, 12);
                 foreach (DataRow row in table.Rows)
                 {
                     // Title and column headers are written only when the first data row is
@@ -331,9 +333,10 @@ namespace StudentsDAL
                             // ShrinkToFit/WrapText defaults apply.
                             ICellStyle cellStyle1 = CreateStyle(workbook, HorizontalAlignment.Center, VerticalAlignment.Center, 20, false, false, false, false);
                             headerRow.GetCell(0).CellStyle = cellStyle1;
-                            // The title merge spans every column of the table. With a single
-                            // column it covers just cell A1.
-                            sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, table.Columns.Count - 1));
+                            // The title merge spans every column of the table. A single column
+                            // needs no merge.
+                            if (table.Columns.Count > 1)
+                                sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, table.Columns.Count - 1));
                             rowIndex = 1;
                         }
 
@@ -348,15 +351,12 @@ namespace StudentsDAL
                             headerRow2.GetCell(dc.Ordinal).CellStyle = cellStyle2;
 
                             //设置列宽
-                            sheet.SetColumnWidth(dc.Ordinal, (arrColWidth[dc.Ordinal] + 1) * 256);
+                            sheet.SetColumnWidth(dc.Ordinal, Math.Min(arrColWidth[dc.Ordinal] + 1, 255) * 256);
                         }
                         rowIndex++;
                     }
 
                     IRow dataRow = CreateRow(sheet, rowIndex, 25);
-                    // A new style and font is created for every data row, so the workbook's style
-                    // count grows with the number of rows.
-                    ICellStyle cellStyle3 = CreateStyle(workbook, HorizontalAlignment.Center, VerticalAlignment.Center, 12);
 
                     foreach (DataColumn dc in table.Columns)
                     {
@@ -608,12 +608,11 @@ namespace StudentsDAL
             }
 
             ISheet sheet = hssfworkbook.GetSheetAt(0);
-            IRow headerRow = sheet.GetRow(0);
+            IRow headerRow = sheet.GetRow(fristRow);
             int cellCount = headerRow.LastCellNum;
 
-            // fristRow is used both as the first header column and, below, as the header row
-            // offset. Headers always come from sheet row 0.
-            for (int j = fristRow; j < cellCount; j++)
+            // fristRow is the header row; the data rows follow it.
+            for (int j = 0; j < cellCount; j++)
             {
                 ICell cell = headerRow.GetCell(j);
                 dt.Columns.Add(cell.ToString());
@@ -719,7 +718,8 @@ namespace StudentsDAL
                             font.FontHeightInPoints = 20;
                             titleStyle.SetFont(font);
                             headerRow.GetCell(0).CellStyle = titleStyle;
-                            sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, dt.Columns.Count - 1));
+                            if (dt.Columns.Count > 1)
+                                sheet.AddMergedRegion(new CellRangeAddress(0, 0, 0, dt.Columns.Count - 1));
                             rowIndex = 1;
                         }
 
@@ -745,7 +745,7 @@ namespace StudentsDAL
 
 
                             //设置列宽
-                            sheet.SetColumnWidth(column.Ordinal, (arrColWidth[column.Ordinal] + 1) * 256);
+                            sheet.SetColumnWidth(column.Ordinal, Math.Min(arrColWidth[column.Ordinal] + 1, 255) * 256);
                         }
                         rowIndex++;
 

@@ -14,7 +14,7 @@ namespace Students.Tests
         private static ISheet Sheet(string path, string name)
         {
             using var fs = File.OpenRead(path);
-            IWorkbook wb = path.EndsWith(".xls") ? new HSSFWorkbook(fs) : new XSSFWorkbook(fs);
+            IWorkbook wb = path.EndsWith(".xls", StringComparison.OrdinalIgnoreCase) ? new HSSFWorkbook(fs) : new XSSFWorkbook(fs);
             return name == null ? wb.GetSheetAt(0) : wb.GetSheet(name);
         }
 
@@ -96,6 +96,26 @@ namespace Students.Tests
             var sheet = Sheet(Path.Combine(dir, "导出.xlsx"), "名单");
             Assert.Equal(new[] { "标题", "姓名", "张三", "3" }, new[] { Cell(sheet, 0, 0), Cell(sheet, 1, 0), Cell(sheet, 2, 0), Cell(sheet, 2, 1) });
             Assert.Equal(new DateTime(2024, 9, 1), sheet.GetRow(2).GetCell(2).DateCellValue);
+
+            // One column under a title, a text of 300 bytes; then more rows than an .xls has styles, an upper-case extension.
+            var one = new DataTable("说明");
+            one.Columns.Add("说明", typeof(string));
+            one.Rows.Add(new string('长', 100));
+            var ds1 = new DataSet();
+            ds1.Tables.Add(one);
+            ExcelHelperBase.ExportByServer(ds1, "标题", Path.Combine(dir, "说明.xlsx"));
+            for (int i = 1; i < 4100; i++)
+            {
+                one.Rows.Add("短");
+            }
+            ExcelHelperBase.ExportToExcel(ds1, "标题", Path.Combine(dir, "说明.XLS"));
+            foreach (var s in new[] { Sheet(Path.Combine(dir, "说明.xlsx"), "说明"), Sheet(Path.Combine(dir, "说明.XLS"), "说明") })
+            {
+                Assert.Equal(new[] { "标题", "说明", new string('长', 100), 255 * 256 + "" }, new[] { Cell(s, 0, 0), Cell(s, 1, 0), Cell(s, 2, 0), s.GetColumnWidth(0) + "" });
+            }
+            // the header in row 1, under the title
+            var titled = ExcelHelperBase.Import(Path.Combine(dir, "说明.XLS"), 1);
+            Assert.Equal(new object[] { "说明", new string('长', 100), 4100 }, new object[] { titled.Columns[0].ColumnName, titled.Rows[0][0], titled.Rows.Count });
 
             // A small .xls: sheet 0 has a header and rows, sheet 1 is the ExportByTemp target.
             var xls = new HSSFWorkbook();
