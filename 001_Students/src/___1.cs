@@ -338,6 +338,8 @@ namespace Students
                 string banji = textClass.Text;
                 string name = textName.Text;//学生姓名
                 string sfz = textID.Text;//身份证号
+                // A new search starts at page 1, as the page of an earlier result may not exist.
+                ralleTixPage1.CurrentPage = 1;
                 // The query is rebuilt from scratch so that earlier filters do not pile up across
                 // searches.
                 query = StudentsDAL.Sugar.Sqlite().Queryable<dynamic>().AS("成绩表");
@@ -591,8 +593,8 @@ namespace Students
                 // keeps only rows with a real score, so a class where nobody sat this subject
                 // gives no row at all. Each rate is count × 100.0 / 实考人数, rounded to two places;
                 // the 100.0 forces real division. Example: 12 excellent out of 40 gives 30.00. 良好
-                // is [合格线, 良好线) and 待进 is [低分线, 合格线), so with the defaults 60/75/30 a score of 75
-                // counts as excellent only if it reaches 85, and not as 良好.
+                // is [良好线, 优秀线) and 待进 is [低分线, 合格线), so with the defaults 85/75/60/30 a score of
+                // 75 counts as 良好 and one of 85 as excellent, not as 良好.
                 string sql = $@"
 SELECT 学校名称, CAST(年级 AS TEXT) as 年级,
        CAST(班级 AS TEXT) as 班级,
@@ -613,8 +615,8 @@ SELECT 学校名称, CAST(年级 AS TEXT) as 年级,
        ROUND((COUNT(CASE WHEN {列名} = 0 AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) * 100.0 / COUNT(CASE WHEN {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END)), 2) as 零分率,
        COUNT(CASE WHEN {列名} BETWEEN 0 AND 9 AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) as 十分以下人数,
        ROUND((COUNT(CASE WHEN {列名} BETWEEN 0 AND 9 AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) * 100.0 / COUNT(CASE WHEN {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END)), 2) as 十分以下率,
-       COUNT(CASE WHEN {列名} >= @hg AND {列名} < @lh AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) as 良好人数,
-       ROUND((COUNT(CASE WHEN {列名} >= @hg AND {列名} < @lh AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) * 100.0 / COUNT(CASE WHEN {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END)), 2) as 良好率,
+       COUNT(CASE WHEN {列名} >= @lh AND {列名} < @yx AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) as 良好人数,
+       ROUND((COUNT(CASE WHEN {列名} >= @lh AND {列名} < @yx AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) * 100.0 / COUNT(CASE WHEN {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END)), 2) as 良好率,
        COUNT(CASE WHEN {列名} >= @df AND {列名} < @hg AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) as 待进人数,
        ROUND((COUNT(CASE WHEN {列名} >= @df AND {列名} < @hg AND {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END) * 100.0 / COUNT(CASE WHEN {列名} <> -1 AND {列名} IS NOT NULL THEN 1 END)), 2) as 待进率
 FROM 成绩表 AS T
@@ -623,6 +625,12 @@ GROUP BY 学校名称, 年级, 班级";
 
                 DataTable table = exSugar.Ado.GetDataTable(sql, parameters);
                 table.TableName = xk;//表名修改成学科
+                // No class has a real score in this subject: there is nothing to total, and the
+                // subject's sheet stays empty.
+                if (table.Rows.Count < 1)
+                {
+                    return table;
+                }
 
                 //计算分值
                 decimal maxScore = Convert.ToDecimal(table.Compute("MAX([最高分])", null), CultureInfo.InvariantCulture);

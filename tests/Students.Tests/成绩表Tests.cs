@@ -121,6 +121,8 @@ namespace Students.Tests
             Ui.Pump(800);
             Assert.Equal(new[] { 31L, 32L, 33L, 34L, 35L, 36L, 37L }, Grid(page).Rows.Cast<DataRow>().Select(r => (long)r["ID"]));
             Assert.Equal("    2/2   共37条", Pager(page));
+            // a new search shows its first page
+            Assert.Equal(new[] { "张一", "张二", "张三" }, Search(page, "一中", "7", "1"));
         }
 
         [Fact]
@@ -201,6 +203,9 @@ namespace Students.Tests
             Assert.Equal("班主任和任课老师评语：", sheet.GetRow(16).GetCell(0).StringCellValue);
             Assert.Equal("家长意见、建议与签字：", sheet.GetRow(18).GetCell(0).StringCellValue);
             Assert.Equal(25f, sheet.GetRow(15).HeightInPoints);
+            // the grid keeps its rows and columns: a second export works too
+            Assert.Equal((3, true), Ui.Get(() => (Grid(page).Rows.Count, Grid(page).Columns.Contains("ID"))));
+            Assert.StartsWith("【成绩单】导出成功： 3 条数据", Ui.Run(() => Click(page, "btn成绩单"), Ui.File(Path.Combine(dir, "成绩单2.xlsx")), Ui.No)[0]);
         }
 
         /// <summary>The 统计 button with the given school and subject ("" = 全部).</summary>
@@ -227,11 +232,16 @@ namespace Students.Tests
             Assert.Equal(new[] { "统计成功！,是否打开" }, shown);
             var sheet = Book(path).GetSheet("语文");
             Assert.Equal(3, sheet.LastRowNum);
-            var cols = new[] { "班级", "应考人数", "实考人数", "优秀人数", "优秀率", "及格人数", "及格率", "低分人数", "低分率", "最低分" };
-            // 1班: 90, 80 and an absent pupil (−1) who is neither counted as sat nor as a low score
-            Assert.Equal("1 3 2 1 50.00% 2 100.00% 0 0.00% 80", Cells(sheet, 1, cols));
-            Assert.Equal("2 2 2 0 0.00% 0 0.00% 1 50.00% 20", Cells(sheet, 2, cols));
-            Assert.Equal(" 5 4 1 25.00% 2 50.00% 1 25.00% 20", Cells(sheet, 3, cols));
+            var cols = new[] { "班级", "应考人数", "实考人数", "优秀人数", "优秀率", "及格人数", "及格率", "低分人数", "低分率", "最低分", "良好人数" };
+            // 1班: 90, 80 and an absent pupil (−1) who is neither counted as sat nor as a low score; 80 is 良好 (75 to 85)
+            Assert.Equal("1 3 2 1 50.00% 2 100.00% 0 0.00% 80 1", Cells(sheet, 1, cols));
+            Assert.Equal("2 2 2 0 0.00% 0 0.00% 1 50.00% 20 0", Cells(sheet, 2, cols));
+            Assert.Equal(" 5 4 1 25.00% 2 50.00% 1 25.00% 20 1", Cells(sheet, 3, cols));
+            // nobody of 一中 sat 语文: its sheet stays empty
+            Sugar.Sqlite().Ado.ExecuteCommand("UPDATE 成绩表 SET 语文 = -1 WHERE 学校名称 = '一中'");
+            path = Path.Combine(Environment.CurrentDirectory, "缺考.xlsx");
+            Assert.Equal(new[] { "统计成功！,是否打开" }, Statistics("一中", "语文", Ui.File(path), Ui.No));
+            Assert.Equal(0, Book(path).GetSheet("语文").PhysicalNumberOfRows);
         }
 
         [Fact]
