@@ -27,12 +27,13 @@ namespace Students
         {
             try
             {
+                bt = false;
                 var dt = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加"))).Distinct().Select(x => new { x.落户村, x.村号 }).OrderBy(x => x.村号).ToDataTable();
                 if (dt.Rows.Count < 1)
                 {
                     Sunny.UI.UIFormServiceHelper.HideWaitForm(this);
                     // bt marks that no qualifying residents exist. The export button refuses to
-                    // run while it is set.
+                    // run while it is set; each refill clears it first.
                     bt = true;
                     return;
                 }
@@ -173,10 +174,20 @@ namespace Students
             }
             // The wait form is shown from here on, and every exit path below hides it.
             Sunny.UI.UIFormServiceHelper.ShowWaitForm(this, "系统正在处理中，请稍候...");
-            ToExcel(path, canta, xuexiao, nianling, xuequ, nianfen);
-            // ToExcel writes the file only when at least one row matched, so a missing file is
-            // read as "no matching pupils".
-            if (!File.Exists(path))
+            bool written;
+            try
+            {
+                written = ToExcel(path, canta, xuexiao, nianling, xuequ, nianfen);
+            }
+            catch (Exception ex)
+            {
+                this.ShowErrorDialog(ex.Message);
+                Sunny.UI.UIFormServiceHelper.HideWaitForm(this);
+                return;
+            }
+            // ToExcel writes the file only when at least one row matched and says so; a file
+            // already at the path is not taken for the export.
+            if (!written)
             {
                 this.ShowErrorDialog("没有符合条件的学生!");
                 Sunny.UI.UIFormServiceHelper.HideWaitForm(this);
@@ -193,7 +204,8 @@ namespace Students
         /// 导出Excel
         /// </summary>
         /// <param name="path"></param>
-        public void ToExcel(string path, List<string> canta, List<string> xuexiao, List<int> nianling, List<string> xuequ, int nianfen)
+        /// <returns>false when no row matched and nothing was written</returns>
+        public bool ToExcel(string path, List<string> canta, List<string> xuexiao, List<int> nianling, List<string> xuequ, int nianfen)
         {
             // The base filter (fixed household, change status empty or containing "增加") matches
             // the one used to fill the dropdowns, so every option offered can produce rows. Keep
@@ -269,6 +281,7 @@ namespace Students
                     workbook.Write(stream, false);
                 }
             }
+            return da.Rows.Count > 0;
         }
     }
 }

@@ -155,8 +155,10 @@ namespace Students
                 foreach (DataRow nj in nianjiTable.Rows)
                 {
                     // The grade label is worked out again for each grade, because every grade gets
-                    // its own sheets in the same workbook.
+                    // its own sheets in the same workbook. A grade outside the chosen stage keeps its
+                    // own number as the label, so its sheet names differ from the other grades'.
                     nianji = nj["年级"].ToString();
+                    nianjistring = nianji;
                     switch (xueduan)
                     {
                         case "幼儿园":
@@ -229,7 +231,7 @@ namespace Students
             foreach (DataRow bj in bjs.Rows)
             {
                 var with = Sugar.Sqlite().Queryable<学生Model>();
-                with.Where(x => x.学校名称 == school && x.年级 == nianji && x.班级 == bj[0].ToString())
+                with.Where(x => x.学校名称 == school && (x.在校状况 == "在校" || x.在校状况 == "转入") && x.年级 == nianji && x.班级 == bj[0].ToString())
                     .Select(x => new { x.姓名, x.性别, x.民族, x.身份证号码, x.学籍号 });
 
                 if (!leibie)

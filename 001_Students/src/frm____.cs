@@ -90,7 +90,7 @@ namespace Students
             string path = sfd.FileName;
             try
             {
-                txtStudensCount.Cut();
+                txtStudensCount.Copy();
                 // Assumes an import has already bound a DataTable to the grid. Failures here, a
                 // zero class size and non-numeric input all end in the catch below.
                 DataTable dta = (DataTable)dgv分班.DataSource;

@@ -76,15 +76,29 @@ namespace Students.Tests
         public void J1_WithoutArchiveOrMatches_SaysSo()
         {
             var dir = Ui.Workspace();
-            Assert.Contains("请检查家庭文化档案是否已导入", Ui.Run(() => Click(Ui.Page<就读证明>(), "uiButton1")));
-            Insert(Child("甲一", "110101201803050011", "甲村", 6, "大班", "2"));
+            var page = Ui.Get(() => Ui.Page<就读证明>());
+            Assert.Contains("请检查家庭文化档案是否已导入", Ui.Run(() => Click(page, "uiButton1")));
+            // imported meanwhile: the next click refills the lists, the one after exports
+            Insert(Child("甲一", "110101201803050011", "甲村", 6, "大班", "2"), Child("甲一", "110101201803050011", "乙村", 6, "大班", "2"));
+            Assert.Contains("请检查家庭文化档案是否已导入", Ui.Run(() => Click(page, "uiButton1")));
+            // an older file of the chosen name is not taken for the export
+            var old = Path.Combine(dir, "无.xlsx");
+            File.WriteAllText(old, "");
             var msgs = Ui.Run(() =>
             {
-                var page = Ui.Page<就读证明>();
                 Field<Sunny.UI.UIComboTreeView>(page, "cbo数据库").Text = "2023";
                 Click(page, "uiButton1");
-            }, Ui.File(Path.Combine(dir, "无.xlsx")), Ui.Ok);
+            }, Ui.File(old), Ui.Ok, Ui.Ok);
             Assert.Contains("没有符合条件的学生!", msgs);
+            // the same ID number twice cannot name two sheets: the error is shown and the wait form closes
+            msgs = Ui.Run(() =>
+            {
+                Field<Sunny.UI.UIComboTreeView>(page, "cbo数据库").Text = "2024";
+                Click(page, "uiButton1");
+            }, Ui.File(Path.Combine(dir, "重.xlsx")), Ui.Ok);
+            Assert.DoesNotContain("已导出是否打开?", msgs);
+            Assert.Single(msgs);
+            Assert.False(Ui.Get(() => Application.OpenForms.Cast<Form>().Any(f => f.Name == "UIWaitForm")));
         }
 
         /// <summary>三年级: class 1 has 3 pupils at school (a fourth moved away), class 2 has 2; 四年级 class 1 has 1; another school has 1.</summary>
@@ -174,7 +188,8 @@ namespace Students.Tests
         {
             var dir = Ui.Workspace();
             Insert(Pupil("一小", "1", "1", "张三·张父"), Pupil("一小", "1", "1", "李四", "女"), Pupil("一小", "1", "2", "王五"), Pupil("一小", "2", "1", "赵六"),
-                Pupil("一小", "3", "1", "孙七", 状况: "转出"), Pupil("二小", "1", "1", "周八"));
+                Pupil("一小", "3", "1", "孙七", 状况: "转出"), Pupil("二小", "1", "1", "周八"), Pupil("一小", "1", "1", "郑九", 状况: "转出"),
+                Pupil("一小", "7", "1", "钱十"), Pupil("一小", "8", "1", "吴十一"));
             var all = Path.Combine(dir, "体检.xlsx");
             var one = Path.Combine(dir, "近视.xlsx");
             var msgs = Ui.Run(() =>
@@ -191,8 +206,10 @@ namespace Students.Tests
             }, Ui.File(all), Ui.No, Ui.File(one), Ui.No);
             Assert.Equal(2, msgs.Count(m => m == "是否打开文件"));
             var wb = Book(all);
-            // grade 3 has nobody at school, so it gets no sheet
-            Assert.Equal(new[] { "小学_一年级_1", "小学_一年级_2", "小学_二年级_1" }, Enumerable.Range(0, wb.NumberOfSheets).Select(wb.GetSheetName));
+            // grade 3 has nobody at school, so it gets no sheet; grades 7 and 8 are outside 小学 and keep their numbers
+            Assert.Equal(new[] { "小学_一年级_1", "小学_一年级_2", "小学_二年级_1", "小学_7_1", "小学_8_1" }, Enumerable.Range(0, wb.NumberOfSheets).Select(wb.GetSheetName));
+            // 郑九 has left: title, header and two pupils
+            Assert.Equal(3, wb.GetSheet("小学_一年级_1").LastRowNum);
             Assert.Equal("一小(小学一年级1班)", Cell(wb, "小学_一年级_1", 0, 0));
             Assert.Equal("姓名(必填)|性别(必填)|民族(必填)|身份证号码(必填)|学籍号(必填)|生源(必填)", string.Join("|", wb.GetSheet("小学_一年级_1").GetRow(1).Cells));
             Assert.Equal("李四|女|汉族|ID李四|X李四|乡村", string.Join("|", wb.GetSheet("小学_一年级_1").GetRow(3).Cells));
@@ -239,7 +256,9 @@ namespace Students.Tests
             var path = Path.Combine(dir, "分班" + balance + ".xlsx");
             msgs = Ui.Run(() =>
             {
+                // the size selected in its box, as after a double click on it
                 Field<Sunny.UI.UITextBox>(page, "txtStudensCount").Text = size.ToString();
+                Field<Sunny.UI.UITextBox>(page, "txtStudensCount").SelectAll();
                 Field<Sunny.UI.UIRadioButton>(page, balance ? "yes" : "uiRadioButton2").Checked = true;
                 Click(page, "btn分班");
             }, Ui.File(path), Ui.Ok, Ui.No);
