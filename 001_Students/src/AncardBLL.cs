@@ -350,9 +350,9 @@ namespace Students
         /// </summary>
         private void Cbo年份_TextChanged(object sender, EventArgs e)
         {
-            // The multi-select text separates the checked years with ";". That separator is turned
-            // into "','" here.
-            var nian = cbo年份.Text.Replace(";", "','");
+            // The multi-select text separates the checked years with ";". Every checked year is
+            // kept, so the lists offer the values of all of them; none checked leaves them empty.
+            var nian = cbo年份.Text.Split(';').Select(x => x.Trim()).ToList();
             try
             {
                 #region 将下拉内容保存入列表里
@@ -380,13 +380,11 @@ namespace Students
             catch (Exception )
             {
             }
-
-            if (nian.Length > 4) //如果里面多个年份，只能选单个去查询
-            {
-                nian = nian.Replace(" ", "");
-                nian = nian[..^2];
-                nian = "'" + nian;
-            }
+            // The lists are refilled for the years now checked, not added to the old entries.
+            cbokanta.Nodes.Clear();
+            cbo学校.Nodes.Clear();
+            cbo年级.Nodes.Clear();
+            cbo班级.Nodes.Clear();
 
 
             // Dropdown lists only offer values from rows marked 是 in 是否固定户口, for the selected
@@ -394,7 +392,7 @@ namespace Students
             var cantas = db.Queryable<AncardModel>().Distinct()
             .Where(x => x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-            x.数据库年份 == int.Parse(nian))
+            nian.Contains(x.数据库年份.ToString()))
             .Select(x => new { 落户村 = x.落户村, 村号 = x.村号 })
             .OrderBy("村号")
             .ToDataTable();
@@ -419,7 +417,7 @@ namespace Students
             var a1 = db.Queryable<AncardModel>().Distinct()
             .Where(x => x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-            x.数据库年份 == int.Parse(nian))
+            nian.Contains(x.数据库年份.ToString()))
             .Select(x => new { 学区 = x.学区, 就读学校 = x.就读学校 }).OrderBy("学区,就读学校")
             .ToDataTable();
             foreach (DataRow node in a1.Rows)
@@ -441,7 +439,7 @@ namespace Students
             var a = db.Queryable<AncardModel>().Distinct()
             .Where(x => x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-            x.数据库年份 == int.Parse(nian) && (x.年级 != "" || x.年级 != null))
+            nian.Contains(x.数据库年份.ToString()) && (x.年级 != "" || x.年级 != null))
             .Select(x => new { 年级 = x.年级 }).OrderBy("年级")
             .ToDataTable();
 
@@ -469,7 +467,7 @@ namespace Students
            .Where(x => declares1.LIST.Contains(x.学区) &&
             x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
-            x.数据库年份 == int.Parse(nian) &&
+            nian.Contains(x.数据库年份.ToString()) &&
             (x.班级 != "" || x.班级 != null)).Distinct();
 
             var a2 = ddd

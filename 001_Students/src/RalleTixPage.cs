@@ -245,8 +245,8 @@ namespace Students
             if (((UIComboBox)sender).SelectedText == "全部")
             {
                 // All records on one page, e.g. 4 pages of 30 gives a size of 120, which is at
-                // least Count.
-                pageSize = TotalPages * PageSize;
+                // least Count. With no data yet (0 pages) the size stays as it is.
+                pageSize = Math.Max(TotalPages, 1) * PageSize;
             }
             else
             {
@@ -297,8 +297,8 @@ namespace Students
         /// <param name="e">事件</param>
         private void BtnLast_Click(object sender, EventArgs e)
         {
-            //当前页设为最后一页
-            CurrentPage = TotalPages;
+            //当前页设为最后一页（无数据时 0 页，仍停在第 1 页）
+            CurrentPage = Math.Max(TotalPages, 1);
         }
 
         /// <summary>

@@ -85,6 +85,14 @@ namespace Students.Tests
             Assert.Equal(["一小", "二小", "职中"], Nodes(page, "cbo学校"));
             Assert.Equal(["一年级", "二年级"], Nodes(page, "cbo年级"));
             Assert.Equal(["1", "2"], Nodes(page, "cbo班级"));
+            // both years ticked: the lists hold the values of both; 2023 alone: only its own; none: empty
+            Ui.Run(() => Tick(page, "cbo年份", "2023"));
+            Assert.Equal([.. Villages, "北村"], Nodes(page, "cbokanta"));
+            Ui.Run(() => Field<Sunny.UI.UIComboTreeView>(page, "cbo年份").Nodes[0].Checked = false);
+            Assert.Equal(["北村"], Nodes(page, "cbokanta"));
+            Assert.Equal(["三小"], Nodes(page, "cbo学校"));
+            Ui.Run(() => Field<Sunny.UI.UIComboTreeView>(page, "cbo年份").Text = "");
+            Assert.Empty(Nodes(page, "cbokanta"));
         }
 
         [Fact]
@@ -159,6 +167,16 @@ namespace Students.Tests
             Ui.Run(() => { Field<ComboBox>(Pager(page), "cmbPageSize").SelectedIndex = 3; Wait(); });
             var (dt, pager) = Shown(page);
             Assert.Equal(("    1/1   共65条", 65, 90), (pager, dt.Rows.Count, Pager(page).PageSize));
+        }
+
+        [Fact]
+        public void R1_BeforeAnySearch_ShowAllAndLastPage_KeepSizeAndPage()
+        {
+            Ui.Workspace();
+            var page = Ui.Get(() => Ui.Page<AncardBLL>());
+            Ui.Run(() => { Field<ComboBox>(Pager(page), "cmbPageSize").SelectedIndex = 3; Wait(); });
+            Press(page, "btnLast");
+            Assert.Equal((30, 1), (Pager(page).PageSize, Pager(page).CurrentPage));
         }
 
         [Fact]
