@@ -46,7 +46,18 @@ namespace UpdateFileCommon
                 DirectoryInfo directory = new(AppDomain.CurrentDomain.BaseDirectory);
                 var files = directory.GetFiles("*.*", SearchOption.AllDirectories);
 
-                var (needsUpdate, updatedFileList) = await CheckAndUpdateFiles(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "getFileMD5.php", files);
+                bool needsUpdate;
+                List<UpdateFileInfo0> updatedFileList;
+                try
+                {
+                    (needsUpdate, updatedFileList) = await CheckAndUpdateFiles(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "getFileMD5.php", files);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("连接服务器出错：" + ex.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Close();
+                    return;
+                }
                 if (needsUpdate)
                 {
                     fileList = updatedFileList;
@@ -213,7 +224,7 @@ namespace UpdateFileCommon
                         if (result[fileIndex].Contains('\\'))
                         {
                             file_path = result[fileIndex].Trim().Split('\\');
-                            local_path += file_path[0] + Path.DirectorySeparatorChar;
+                            local_path += string.Join(Path.DirectorySeparatorChar.ToString(), file_path, 0, file_path.Length - 1) + Path.DirectorySeparatorChar;
                         }
                         if (!Directory.Exists(local_path))
                         {
@@ -226,7 +237,7 @@ namespace UpdateFileCommon
                         if (fileList[fileIndex].Name.Contains('\\'))
                         {
                             file_path = fileList[fileIndex].Name.Trim().Split('\\');
-                            local_path += file_path[0] + Path.DirectorySeparatorChar;
+                            local_path += string.Join(Path.DirectorySeparatorChar.ToString(), file_path, 0, file_path.Length - 1) + Path.DirectorySeparatorChar;
                         }
                         if (!IsInsideBaseDirectory(local_path))
                         {
@@ -242,7 +253,7 @@ namespace UpdateFileCommon
                         int _pathIndex = 0;
                         if (file_path.Length > 1)
                         {
-                            _pathIndex = 1;
+                            _pathIndex = file_path.Length - 1;
                         }
                         string target_path = local_path + file_path[_pathIndex].Replace("/", "\\");
                         if (!IsInsideBaseDirectory(target_path))
@@ -340,6 +351,16 @@ namespace UpdateFileCommon
         private void OnDownloadComplete(
             object? sender, AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled)
+            {
+                return;
+            }
+            if (e.Error != null)
+            {
+                MessageBox.Show("下载更新出错：" + e.Error.Message, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             fileIndex += 1;
             DownloadFile();
         }
