@@ -102,9 +102,9 @@ namespace StudentsDAL
             XSSFSheet mainTemplateWorkbookSheet = (XSSFSheet)mainTemplateWorkbook.GetSheet(sheetName);
             mainTemplateWorkbookSheet.CopyTo(book2, newSheetName, true, true);
 
-            // The copy is added to book2 under newSheetName. The returned sheet is the template's
-            // own sheet, not that copy, and tpath is overwritten with an empty workbook.
-            return mainTemplateWorkbookSheet;
+            // The copy is added to book2 under newSheetName and returned; tpath is overwritten
+            // with an empty workbook.
+            return (XSSFSheet)book2.GetSheet(newSheetName);
         }
         /// <summary>
         /// 创建新行

@@ -123,11 +123,11 @@ namespace StudentsDAL
                     }
 
                     string nianji = "";
-                    // Returning here stops the whole export, so the files for the current page and
-                    // the no-photo list are not written.
+                    // A subsidy row without a matching pupil keeps its sheets unfilled, and the
+                    // export goes on with the next row.
                     if (item.学校名称 == null)
                     {
-                        return;
+                        continue;
                     }
                     // Grades 7 to 9 are shown as 一 to 三年级 again; any other value leaves nianji
                     // empty.

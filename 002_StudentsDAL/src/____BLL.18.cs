@@ -20,6 +20,7 @@ namespace StudentsDAL
             {
                 string sql;
                 SqlSugarClient db = Sugar.Sqlite();
+                var pars = new { xx = xuexiao ?? "", nf = nf ?? "", nf1 = nf.ToInt32() - 1 };
                 if (xm != null)
                 {
                     switch (xm)
@@ -92,8 +93,8 @@ namespace StudentsDAL
                         case "教基3111_幼儿园":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = $"select  count(1) From Ancard where 就读学校='{xuexiao}' ";
-                            string[] sqltj5 = ["  ", " and 性别='女'", " and 民族<>'汉族'", " and 备注 like '%残疾%'", " and 周岁<2 ", " and 周岁=3"
+                            sql = "select  count(1) From Ancard where 就读学校=@xx ";
+                            string[] sqltj5 = ["  ", " and 性别='女'", " and 民族<>'汉族'", " and 备注 like '%残疾%'", " and 周岁<=2 ", " and 周岁=3"
                                 ," and 周岁=4"," and 周岁=5"," and 周岁>=6"];
 
                             DataTable dt5 = new DataTable();
@@ -107,16 +108,16 @@ namespace StudentsDAL
                             }
 
 
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='小班'", dt5, sqltj5, 0, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='小班' ", dt5, sqltj5, 2, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}'", dt5, sqltj5, 6, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 性别='女'", dt5, sqltj5, 7, " and 性别='女'");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='托班'", dt5, sqltj5, 8, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='小班'", dt5, sqltj5, 9, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='中班'", dt5, sqltj5, 10, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='大班'", dt5, sqltj5, 11, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='混合班'", dt5, sqltj5, 12, "");
-                            dt5 = GetCount(sql + $"and 数据库年份='{nf.ToInt32()-1}' and 年级='大班'", dt5, sqltj5, 13, "");
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='小班'", dt5, sqltj5, 0, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='小班' ", dt5, sqltj5, 2, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf", dt5, sqltj5, 6, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 性别='女'", dt5, sqltj5, 7, " and 性别='女'", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='托班'", dt5, sqltj5, 8, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='小班'", dt5, sqltj5, 9, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='中班'", dt5, sqltj5, 10, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='大班'", dt5, sqltj5, 11, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf and 年级='混合班'", dt5, sqltj5, 12, "", pars);
+                            dt5 = GetCount(sql + "and 数据库年份=@nf1 and 年级='大班'", dt5, sqltj5, 13, "", pars);
                             for (int i = 0; i < dt5.Rows.Count; i++)
                             {
                                 for (int j = 0; j < dt5.Columns.Count; j++)
@@ -135,7 +136,7 @@ namespace StudentsDAL
                         case "教基3040_幼儿园":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "'";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx";
                             string[] sqltj1 = [" ", " and 性别='女' ", " and 民族<>'汉族' "];
 
                             DataTable dt = new DataTable();
@@ -147,22 +148,22 @@ namespace StudentsDAL
                             {
                                 dt.Rows.Add();
                             }
-                            dt = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}'", dt, sqltj1, 0, "");
-                            dt = GetCount(sql + $" and 数据库年份='{nf}' and 年级='小班' ", dt, sqltj1, 2, "");
-                            dt = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}' and 年级='大班' ", dt, sqltj1, 8, "");
-                            dt = GetCount(sql + $" and 数据库年份='{nf}' ", dt, sqltj1, 16, "");
+                            dt = GetCount(sql + " and 数据库年份=@nf1", dt, sqltj1, 0, "", pars);
+                            dt = GetCount(sql + " and 数据库年份=@nf and 年级='小班' ", dt, sqltj1, 2, "", pars);
+                            dt = GetCount(sql + " and 数据库年份=@nf1 and 年级='大班' ", dt, sqltj1, 8, "", pars);
+                            dt = GetCount(sql + " and 数据库年份=@nf ", dt, sqltj1, 16, "", pars);
                             int nfh = nf.ToInt32()-1;
                             string ksrq = $"{nfh}" + "-10-1";
                             string jzrq = $"{nf}" + "-9-30";
                             sql = $"select count(1) From 学生变动情况 where 变动时间>'{DateTime.Parse(ksrq):yyyy-MM-dd}' and 变动时间<'{DateTime.Parse(jzrq):yyyy-MM-dd}'";
-                            dt = GetCount(sql + " and 变动类型 like '%复学%' and 现学校='" + xuexiao + "' ", dt, sqltj1, 3, "");
-                            dt = GetCount(sql + " and 变动类型 like '%转入%' and 现学校='" + xuexiao + "' ", dt, sqltj1, 4, "");
-                            dt = GetCount(sql + " and 变动类型 like '%其他%' and 现学校='" + xuexiao + "' ", dt, sqltj1, 6, "");
-                            dt = GetCount(sql + " and 变动类型 like '%休学%' and 原学校='" + xuexiao + "' ", dt, sqltj1, 10, "");
-                            dt = GetCount(sql + " and 变动类型 like '%退学%' and 原学校='" + xuexiao + "'", dt, sqltj1, 11, "");
-                            dt = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校='" + xuexiao + "' ", dt, sqltj1, 12, "");
-                            dt = GetCount(sql + " and 变动类型 like '%转出%' and 原学校='" + xuexiao + "'", dt, sqltj1, 13, "");
-                            dt = GetCount(sql + " and 变动类型 like '%其他%' and 原学校='" + xuexiao + "'", dt, sqltj1, 15, "");
+                            dt = GetCount(sql + " and 变动类型 like '%复学%' and 现学校=@xx ", dt, sqltj1, 3, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%转入%' and 现学校=@xx ", dt, sqltj1, 4, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%其他%' and 现学校=@xx ", dt, sqltj1, 6, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%休学%' and 原学校=@xx ", dt, sqltj1, 10, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%退学%' and 原学校=@xx", dt, sqltj1, 11, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校=@xx ", dt, sqltj1, 12, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%转出%' and 原学校=@xx", dt, sqltj1, 13, "", pars);
+                            dt = GetCount(sql + " and 变动类型 like '%其他%' and 原学校=@xx", dt, sqltj1, 15, "", pars);
                             for (int i = 0; i < dt.Rows.Count; i++)
                             {
                                 int zrzb = 0;
@@ -193,7 +194,7 @@ namespace StudentsDAL
                         case "教基3045_幼儿园":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 数据库年份=" + nf;
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 数据库年份=@nf";
                             string[] sqltj2 = [" ", " and 性别='女' "];
                             DataTable dt1 = new DataTable();
                             for (int i = 0; i < 9; i++)
@@ -204,8 +205,8 @@ namespace StudentsDAL
                             {
                                 dt1.Rows.Add();
                             }
-                            dt1 = GetCount(sql, dt1, sqltj2, 7, "");
-                            dt1 = GetCount(sql + " and 备注 like '%残疾%' ", dt1, sqltj2, 8, "");
+                            dt1 = GetCount(sql, dt1, sqltj2, 7, "", pars);
+                            dt1 = GetCount(sql + " and 备注 like '%残疾%' ", dt1, sqltj2, 8, "", pars);
                             for (int i = 0; i < dt1.Rows.Count; i++)
                             {
                                 for (int j = 0; j < dt1.Columns.Count; j++)
@@ -258,7 +259,7 @@ namespace StudentsDAL
                         case "教基3112_小学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' ";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx ";
                             string[] sqltj6 = [" ", " and 性别='女'", " and 民族<>'汉族'", " and 1=2", " and 是否寄宿生='是'", " and 是否随迁子女='是'"
                                 , " and 学区='A5' and 是否随迁子女='是'", " and 学区 in ('A3','A4') and 是否随迁子女='是'", " and 是否进城务工随迁子女='是'"
                                 , " and 学区='A5' and 是否进城务工随迁子女='是'", " and 学区 in ('A3','A4') and 是否进城务工随迁子女='是'", " and 是否留守儿童='是'"];
@@ -273,18 +274,18 @@ namespace StudentsDAL
                                 dt6.Rows.Add();
                             }
 
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf.ToInt32() - 1}' and 年级='6'", dt6, sqltj6, 0, " and 1=2");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级=1", dt6, sqltj6, 1, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级=1 ", dt6, sqltj6, 5,"");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}'", dt6, sqltj6, 6, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 性别='女'", dt6, sqltj6, 7, " and 性别='女'");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='1'", dt6, sqltj6, 8, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='2'", dt6, sqltj6, 9, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='3'", dt6, sqltj6, 10, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='4'", dt6, sqltj6, 11, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='5'", dt6, sqltj6, 12, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='6'", dt6, sqltj6, 13, "");
-                            dt6 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='6'", dt6, sqltj6, 14, "");
+                            dt6 = GetCount(sql + "and 数据库年份=@nf1 and 年级='6'", dt6, sqltj6, 0, " and 1=2", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级=1", dt6, sqltj6, 1, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级=1 ", dt6, sqltj6, 5,"", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf", dt6, sqltj6, 6, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 性别='女'", dt6, sqltj6, 7, " and 性别='女'", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='1'", dt6, sqltj6, 8, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='2'", dt6, sqltj6, 9, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='3'", dt6, sqltj6, 10, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='4'", dt6, sqltj6, 11, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='5'", dt6, sqltj6, 12, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='6'", dt6, sqltj6, 13, "", pars);
+                            dt6 = GetCount(sql + "and 数据库年份=@nf and 年级='6'", dt6, sqltj6, 14, "", pars);
                             
 
                             for (int i = 0; i < dt6.Rows.Count; i++)
@@ -302,7 +303,7 @@ namespace StudentsDAL
                         case "教基3113_小学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 数据库年份=" + nf;
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 数据库年份=@nf";
                             string[] sqltj7 = [" ", " and 周岁<6 ", " AND 周岁=6 ", " AND 周岁=7 ", " AND 周岁=8 ", " AND 周岁=9 "
                                 , " AND 周岁=10 "," AND 周岁=11 ", " AND 周岁=12 ", " AND 周岁=13 ", " AND 周岁=14 ", " AND 周岁>=15 "];
 
@@ -315,12 +316,12 @@ namespace StudentsDAL
                             {
                                 dt7.Rows.Add();
                             }
-                            dt7 = GetCount(sql + $" AND 年级=1", dt7, sqltj7, 0, "");
-                            dt7 = GetCount(sql, dt7, sqltj7, 1, "");
-                            dt7 = GetCount(sql + " AND 性别='女' ", dt7, sqltj7, 2, "");
+                            dt7 = GetCount(sql + $" AND 年级=1", dt7, sqltj7, 0, "", pars);
+                            dt7 = GetCount(sql, dt7, sqltj7, 1, "", pars);
+                            dt7 = GetCount(sql + " AND 性别='女' ", dt7, sqltj7, 2, "", pars);
                             for (int i = 3; i < 9; i++)
                             {
-                                dt7 = GetCount(sql + $" AND 年级={i-2} ", dt7, sqltj7, i, "");
+                                dt7 = GetCount(sql + $" AND 年级={i-2} ", dt7, sqltj7, i, "", pars);
                             }
                             for (int i = 0; i < dt7.Rows.Count; i++)
                             {
@@ -337,7 +338,7 @@ namespace StudentsDAL
                         case "教基3114_小学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "'  and 备注 like '%残疾%'";                           
+                            sql = "select  count(1) From Ancard where 就读学校=@xx  and 备注 like '%残疾%'";                           
                             string[] sqltj8 = [ "",  " and 备注 like '%残疾%'", " and 性别='女' " ," and 民族<>'汉族' ", " and 是否寄宿生='是' ", " and 备注 like '%视力残疾%' "
                                 , " and 备注 like '%听力残疾%' ", " and 备注 like '%言语残疾%' ", " and 备注 like '%肢体残疾%' ", " and 备注 like '%智力残疾%' ", " and 备注 like '%精神残疾%' "," and 备注 like '%多重残疾%' "];
 
@@ -350,14 +351,14 @@ namespace StudentsDAL
                             {
                                 dt8.Rows.Add();
                             }
-                            dt8 = GetCount(sql + $"and 数据库年份={nf.ToInt32() - 1} and 年级='6'", dt8, sqltj8, 0, "");
-                            dt8 = GetCount(sql + $"and 数据库年份={nf} and 年级=1", dt8, sqltj8, 1, "");
-                            dt8 = GetCount(sql + $"and 数据库年份={nf}", dt8, sqltj8, 2, "");
-                            dt8 = GetCount(sql + $"and 数据库年份={nf} and 性别='女' ", dt8, sqltj8, 3,"");
+                            dt8 = GetCount(sql + "and 数据库年份=@nf1 and 年级='6'", dt8, sqltj8, 0, "", pars);
+                            dt8 = GetCount(sql + "and 数据库年份=@nf and 年级=1", dt8, sqltj8, 1, "", pars);
+                            dt8 = GetCount(sql + "and 数据库年份=@nf", dt8, sqltj8, 2, "", pars);
+                            dt8 = GetCount(sql + "and 数据库年份=@nf and 性别='女' ", dt8, sqltj8, 3,"", pars);
 
                             for (int i = 4; i < 10; i++)
                             {
-                                dt8 = GetCount(sql + $"and 数据库年份={nf} and 年级={i - 3} ", dt8, sqltj8, i, "");
+                                dt8 = GetCount(sql + $"and 数据库年份=@nf and 年级={i - 3} ", dt8, sqltj8, i, "", pars);
                             }
                             for (int i = 0; i < dt8.Rows.Count; i++)
                             {
@@ -375,7 +376,7 @@ namespace StudentsDAL
 
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "'";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx";
                             string[] sqltj9 = [" ", " and 性别='女' ", " and 民族<>'汉族' "];
 
                             DataTable dt9 = new DataTable();
@@ -387,23 +388,23 @@ namespace StudentsDAL
                             {
                                 dt9.Rows.Add();
                             }
-                            dt9 = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}'", dt9, sqltj9, 0, "");
-                            dt9 = GetCount(sql + $" and 数据库年份='{nf}' and 年级='1' ", dt9, sqltj9, 2, "");
-                            dt9 = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}' and 年级='6' ", dt9, sqltj9, 8, "");
-                            dt9 = GetCount(sql + $" and 数据库年份='{nf}' ", dt9, sqltj9, 16, "");
+                            dt9 = GetCount(sql + " and 数据库年份=@nf1", dt9, sqltj9, 0, "", pars);
+                            dt9 = GetCount(sql + " and 数据库年份=@nf and 年级='1' ", dt9, sqltj9, 2, "", pars);
+                            dt9 = GetCount(sql + " and 数据库年份=@nf1 and 年级='6' ", dt9, sqltj9, 8, "", pars);
+                            dt9 = GetCount(sql + " and 数据库年份=@nf ", dt9, sqltj9, 16, "", pars);
 
                             nfh = nf.ToInt32() - 1;
                             ksrq = $"{nfh}" + "-10-1";
                             jzrq = $"{nf}" + "-9-30";
                             sql = $"select count(1) From 学生变动情况 where 变动时间>='{DateTime.Parse(ksrq):yyyy-MM-dd}' and 变动时间<='{DateTime.Parse(jzrq):yyyy-MM-dd}'";
-                            dt9 = GetCount(sql + " and 变动类型 like '%复学%' and 现学校='" + xuexiao + "' ", dt9, sqltj9, 3, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%转入%' and 现学校='" + xuexiao + "' ", dt9, sqltj9, 4, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%其他%' and 现学校='" + xuexiao + "' ", dt9, sqltj9, 6, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%休学%' and 原学校='" + xuexiao + "' ", dt9, sqltj9, 10, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%退学%' and 原学校='" + xuexiao + "'", dt9, sqltj9, 11, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校='" + xuexiao + "' ", dt9, sqltj9, 12, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%转出%' and 原学校='" + xuexiao + "'", dt9, sqltj9, 13, "");
-                            dt9 = GetCount(sql + " and 变动类型 like '%其他%' and 原学校='" + xuexiao + "'", dt9, sqltj9, 15, "");
+                            dt9 = GetCount(sql + " and 变动类型 like '%复学%' and 现学校=@xx ", dt9, sqltj9, 3, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%转入%' and 现学校=@xx ", dt9, sqltj9, 4, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%其他%' and 现学校=@xx ", dt9, sqltj9, 6, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%休学%' and 原学校=@xx ", dt9, sqltj9, 10, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%退学%' and 原学校=@xx", dt9, sqltj9, 11, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校=@xx ", dt9, sqltj9, 12, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%转出%' and 原学校=@xx", dt9, sqltj9, 13, "", pars);
+                            dt9 = GetCount(sql + " and 变动类型 like '%其他%' and 原学校=@xx", dt9, sqltj9, 15, "", pars);
 
 
                             for (int i = 0; i < dt9.Rows.Count; i++)
@@ -436,7 +437,7 @@ namespace StudentsDAL
                         case "教基3045_小学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 数据库年份=" + nf;
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 数据库年份=@nf";
                             string[] sqltj10 = [" ", " and 性别='女' "];
                             DataTable dt10 = new DataTable();
                             for (int i = 0; i < 9; i++)
@@ -447,8 +448,8 @@ namespace StudentsDAL
                             {
                                 dt10.Rows.Add();
                             }
-                            dt10 = GetCount(sql, dt10, sqltj10, 7, "");
-                            dt10 = GetCount(sql + " and 备注 like '%残疾%' ", dt10, sqltj10, 8, "");
+                            dt10 = GetCount(sql, dt10, sqltj10, 7, "", pars);
+                            dt10 = GetCount(sql + " and 备注 like '%残疾%' ", dt10, sqltj10, 8, "", pars);
 
                             for (int i = 0; i < dt10.Rows.Count; i++)
                             {
@@ -498,7 +499,7 @@ namespace StudentsDAL
                         case "教基3115_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' ";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx ";
                             string[] sqltj11 = [" ", " and 性别='女'", " and 民族<>'汉族'", " and 是否寄宿生='是'", " and 是否随迁子女='是'"
                                 , " and 学区='B5' and 是否随迁子女='是'", " and 学区 in ('B3','B4') and 是否随迁子女='是'", " and 是否进城务工随迁子女='是'"
                                 , " and 学区='B5' and 是否进城务工随迁子女='是'", " and 学区 in ('B3','B4') and 是否进城务工随迁子女='是'", " and 是否留守儿童='是'"];
@@ -513,15 +514,15 @@ namespace StudentsDAL
                                 dt11.Rows.Add();
                             }
 
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf.ToInt32() - 1}' and 年级='9'", dt11, sqltj11, 0, " and 1=2");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级=7", dt11, sqltj11, 1, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}'", dt11, sqltj11, 2, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 性别='女'", dt11, sqltj11, 3, " and 性别='女'");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='7'", dt11, sqltj11, 4, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='8'", dt11, sqltj11, 5, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='9'", dt11, sqltj11, 6, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='10'", dt11, sqltj11, 7, "");
-                            dt11 = GetCount(sql + $"and 数据库年份='{nf}' and 年级='9'", dt11, sqltj11, 8, "");
+                            dt11 = GetCount(sql + "and 数据库年份=@nf1 and 年级='9'", dt11, sqltj11, 0, " and 1=2", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级=7", dt11, sqltj11, 1, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf", dt11, sqltj11, 2, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 性别='女'", dt11, sqltj11, 3, " and 性别='女'", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级='7'", dt11, sqltj11, 4, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级='8'", dt11, sqltj11, 5, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级='9'", dt11, sqltj11, 6, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级='10'", dt11, sqltj11, 7, "", pars);
+                            dt11 = GetCount(sql + "and 数据库年份=@nf and 年级='9'", dt11, sqltj11, 8, "", pars);
                             for (int i = 0; i < dt11.Rows.Count; i++)
                             {
                                 for (int j = 0; j < dt11.Columns.Count; j++)
@@ -537,7 +538,7 @@ namespace StudentsDAL
                         case "教基3116_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 数据库年份=" + nf;
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 数据库年份=@nf";
                             string[] sqltj12 = [" ", " and 周岁<11 ", " AND 周岁=11 ", " AND 周岁=12 ", " AND 周岁=13 ", " AND 周岁=14 "
                                 , " AND 周岁=15 ", " AND 周岁=16 ", " AND 周岁=17 ", " AND 周岁>=18 "];
 
@@ -550,12 +551,12 @@ namespace StudentsDAL
                             {
                                 dt12.Rows.Add();
                             }
-                            dt12 = GetCount(sql + $" AND 年级=7", dt12, sqltj12, 0, "");
-                            dt12 = GetCount(sql, dt12, sqltj12, 1, "");
-                            dt12 = GetCount(sql + " AND 性别='女' ", dt12, sqltj12, 2, "");
+                            dt12 = GetCount(sql + $" AND 年级=7", dt12, sqltj12, 0, "", pars);
+                            dt12 = GetCount(sql, dt12, sqltj12, 1, "", pars);
+                            dt12 = GetCount(sql + " AND 性别='女' ", dt12, sqltj12, 2, "", pars);
                             for (int i = 3; i < 7; i++)
                             {
-                                dt12 = GetCount(sql + $" AND 年级={i+4} ", dt12, sqltj12, i, "");
+                                dt12 = GetCount(sql + $" AND 年级={i+4} ", dt12, sqltj12, i, "", pars);
                             }
                             for (int i = 0; i < dt12.Rows.Count; i++)
                             {
@@ -572,7 +573,7 @@ namespace StudentsDAL
                         case "教基3117_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 备注 like '%残疾%'  ";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 备注 like '%残疾%'  ";
                             string[] sqltj13 = ["",   " and  备注 like '%残疾%'", " and 性别='女' ", " and 民族<>'汉族' ", " and 是否寄宿生='是' ", " and 备注 like '%视力残疾%' "
                                 , " and 备注 like '%听力残疾%' ", " and 备注 like '%言语残疾%' ", " and 备注 like '%肢体残疾%' ", " and 备注 like '%智力残疾%' ", " and 备注 like '%精神残疾%' "
                                 , " and 备注 like '%多重残疾%' "];
@@ -586,14 +587,14 @@ namespace StudentsDAL
                             {
                                 dt13.Rows.Add();
                             }
-                            dt13 = GetCount(sql + $" and 年级='9' and 数据库年份={nf.ToInt32() - 1}", dt13, sqltj13, 0, "");
-                            dt13 = GetCount(sql + $"and 数据库年份={nf} and 年级=7", dt13, sqltj13, 1, "");
-                            dt13 = GetCount(sql + $"and 数据库年份={nf}", dt13, sqltj13, 2, "");
-                            dt13 = GetCount(sql + $"and 数据库年份={nf} and 性别='女' ", dt13, sqltj13, 3, "");
+                            dt13 = GetCount(sql + " and 年级='9' and 数据库年份=@nf1", dt13, sqltj13, 0, "", pars);
+                            dt13 = GetCount(sql + "and 数据库年份=@nf and 年级=7", dt13, sqltj13, 1, "", pars);
+                            dt13 = GetCount(sql + "and 数据库年份=@nf", dt13, sqltj13, 2, "", pars);
+                            dt13 = GetCount(sql + "and 数据库年份=@nf and 性别='女' ", dt13, sqltj13, 3, "", pars);
 
                             for (int i = 4; i < 8; i++)
                             {
-                                dt13 = GetCount(sql + $"and 数据库年份={nf} and 年级={i + 3} ", dt13, sqltj13, i, "");
+                                dt13 = GetCount(sql + $"and 数据库年份=@nf and 年级={i + 3} ", dt13, sqltj13, i, "", pars);
                             }
                             for (int i = 0; i < dt13.Rows.Count; i++)
                             {
@@ -610,7 +611,7 @@ namespace StudentsDAL
                         case "教基3040_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "'";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx";
                             string[] sqltj14 = [" ", " and 性别='女' ", " and 民族<>'汉族' "];
 
                             DataTable dt14 = new DataTable();
@@ -622,23 +623,23 @@ namespace StudentsDAL
                             {
                                 dt14.Rows.Add();
                             }
-                            dt14 = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}'", dt14, sqltj14, 0, "");
-                            dt14 = GetCount(sql + $" and 数据库年份='{nf}' and 年级='7' ", dt14, sqltj14, 2, "");
-                            dt14 = GetCount(sql + $" and 数据库年份='{nf.ToInt32() - 1}' and 年级='9' ", dt14, sqltj14, 8, "");
-                            dt14 = GetCount(sql + $" and 数据库年份='{nf}' ", dt14, sqltj14, 16, "");
+                            dt14 = GetCount(sql + " and 数据库年份=@nf1", dt14, sqltj14, 0, "", pars);
+                            dt14 = GetCount(sql + " and 数据库年份=@nf and 年级='7' ", dt14, sqltj14, 2, "", pars);
+                            dt14 = GetCount(sql + " and 数据库年份=@nf1 and 年级='9' ", dt14, sqltj14, 8, "", pars);
+                            dt14 = GetCount(sql + " and 数据库年份=@nf ", dt14, sqltj14, 16, "", pars);
 
                             nfh = nf.ToInt32() - 1;
                             ksrq = $"{nfh}" + "-10-1";
                             jzrq = $"{nf}" + "-9-30";
                             sql = $"select count(1) From 学生变动情况 where (变动时间>='{DateTime.Parse(ksrq):yyyy-MM-dd}' and 变动时间<='{DateTime.Parse(jzrq):yyyy-MM-dd}') ";
-                            dt14 = GetCount(sql + " and 变动类型 like '%复学%' and 现学校='" + xuexiao + "' ", dt14, sqltj14, 3, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%转入%' and 现学校='" + xuexiao + "' ", dt14, sqltj14, 4, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%其他%' and 现学校='" + xuexiao + "' ", dt14, sqltj14, 6, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%休学%' and 原学校='" + xuexiao + "' ", dt14, sqltj14, 10, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%退学%' and 原学校='" + xuexiao + "'", dt14, sqltj14, 11, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校='" + xuexiao + "' ", dt14, sqltj14, 12, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%转出%' and 原学校='" + xuexiao + "'", dt14, sqltj14, 13, "");
-                            dt14 = GetCount(sql + " and 变动类型 like '%其他%' and 原学校='" + xuexiao + "'", dt14, sqltj14, 15, "");
+                            dt14 = GetCount(sql + " and 变动类型 like '%复学%' and 现学校=@xx ", dt14, sqltj14, 3, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%转入%' and 现学校=@xx ", dt14, sqltj14, 4, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%其他%' and 现学校=@xx ", dt14, sqltj14, 6, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%休学%' and 原学校=@xx ", dt14, sqltj14, 10, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%退学%' and 原学校=@xx", dt14, sqltj14, 11, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%死亡%' and 原学校=@xx ", dt14, sqltj14, 12, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%转出%' and 原学校=@xx", dt14, sqltj14, 13, "", pars);
+                            dt14 = GetCount(sql + " and 变动类型 like '%其他%' and 原学校=@xx", dt14, sqltj14, 15, "", pars);
 
                             for (int i = 0; i < dt14.Rows.Count; i++)
                             {
@@ -669,7 +670,7 @@ namespace StudentsDAL
                         case "教基3045_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' and 数据库年份=" + nf;
+                            sql = "select  count(1) From Ancard where 就读学校=@xx and 数据库年份=@nf";
                             string[] sqltj15 = [" ", " and 性别='女' "];
                             DataTable dt15 = new DataTable();
                             for (int i = 0; i < 9; i++)
@@ -680,8 +681,8 @@ namespace StudentsDAL
                             {
                                 dt15.Rows.Add();
                             }
-                            dt15 = GetCount(sql, dt15, sqltj15, 7, "");
-                            dt15 = GetCount(sql + " and 备注 like '%残疾%' ", dt15, sqltj15, 8, "");
+                            dt15 = GetCount(sql, dt15, sqltj15, 7, "", pars);
+                            dt15 = GetCount(sql + " and 备注 like '%残疾%' ", dt15, sqltj15, 8, "", pars);
 
                             for (int i = 0; i < dt15.Rows.Count; i++)
                             {
@@ -698,7 +699,7 @@ namespace StudentsDAL
                         case "教基3046_小学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' ";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx ";
                             string[] sqltj16 = [" ", " and 性别='女' "];
 
                             DataTable dt16 = new DataTable();
@@ -710,9 +711,9 @@ namespace StudentsDAL
                             {
                                 dt16.Rows.Add();
                             }
-                            dt16 = GetCount(sql + $"and 数据库年份={nf.ToInt32() - 1} and 年级='6'", dt16, sqltj16, 0, "");
-                            dt16 = GetCount(sql + $"and 数据库年份={nf} and 年级='1'", dt16, sqltj16, 2, "");
-                            dt16 = GetCount(sql + $"and 数据库年份={nf}", dt16, sqltj16, 3, "");
+                            dt16 = GetCount(sql + "and 数据库年份=@nf1 and 年级='6'", dt16, sqltj16, 0, "", pars);
+                            dt16 = GetCount(sql + "and 数据库年份=@nf and 年级='1'", dt16, sqltj16, 2, "", pars);
+                            dt16 = GetCount(sql + "and 数据库年份=@nf", dt16, sqltj16, 3, "", pars);
 
                             for (int i = 0; i < dt16.Rows.Count; i++)
                             {
@@ -729,7 +730,7 @@ namespace StudentsDAL
                         case "教基3046_初级中学":
                             book = ExcelHelperBase.SheetCopy(xm, tpath, "");//取表
                             sh = book.GetSheet(xm);
-                            sql = "select  count(1) From Ancard where 就读学校='" + xuexiao + "' ";
+                            sql = "select  count(1) From Ancard where 就读学校=@xx ";
                             string[] sqltj17 = [" ", " and 性别='女' "];
 
                             DataTable dt17 = new DataTable();
@@ -741,9 +742,9 @@ namespace StudentsDAL
                             {
                                 dt17.Rows.Add();
                             }
-                            dt17 = GetCount(sql + $"and 数据库年份={nf.ToInt32() - 1} and 年级='9'", dt17, sqltj17, 0, "");
-                            dt17 = GetCount(sql + $"and 数据库年份={nf} and 年级='7'", dt17, sqltj17, 2, "");
-                            dt17 = GetCount(sql + $"and 数据库年份={nf}", dt17, sqltj17, 3, "");
+                            dt17 = GetCount(sql + "and 数据库年份=@nf1 and 年级='9'", dt17, sqltj17, 0, "", pars);
+                            dt17 = GetCount(sql + "and 数据库年份=@nf and 年级='7'", dt17, sqltj17, 2, "", pars);
+                            dt17 = GetCount(sql + "and 数据库年份=@nf", dt17, sqltj17, 3, "", pars);
 
                             for (int i = 0; i < dt17.Rows.Count; i++)
                             {

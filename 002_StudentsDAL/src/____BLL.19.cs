@@ -16,7 +16,7 @@ namespace StudentsDAL
         
         private static readonly SqlSugar.SqlSugarClient db = Sugar.Sqlite();
         //报表数据统计
-        private static DataTable GetCount(string Sql, DataTable data, string[] hang, int column, string quchu = "")
+        private static DataTable GetCount(string Sql, DataTable data, string[] hang, int column, string quchu = "", object pars = null)
         {
             int c = 0;
             // Each entry of hang is appended to Sql, so Sql must end where a condition can follow.
@@ -28,7 +28,7 @@ namespace StudentsDAL
                 if (n.IndexOf(quchu) < 1)
                 {
                     string sql = Sql + n;
-                    var sum = db.Ado.GetInt(sql);
+                    var sum = db.Ado.GetInt(sql, pars);
                     data.Rows[c][column] = Convert.ToInt32(sum.ToString());
                 }
                 c++;

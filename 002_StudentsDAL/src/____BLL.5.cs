@@ -271,9 +271,8 @@ namespace StudentsDAL
                 }
             }
 
-            // Opens the file for writing without truncating it, then writes the whole workbook
-            // into it.
-            using (var fs = new System.IO.FileStream(tpath, System.IO.FileMode.Open, System.IO.FileAccess.Write))
+            // FileMode.Create truncates tpath, so the workbook bytes replace the whole file.
+            using (var fs = new System.IO.FileStream(tpath, System.IO.FileMode.Create, System.IO.FileAccess.Write))
             {
                 xls.Write(fs, false); //向打开的这个xls文件中写入行和数据
             }

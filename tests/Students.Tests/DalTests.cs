@@ -74,6 +74,12 @@ namespace Students.Tests
             var none = Sheet(Path.Combine(dir, "一小", "无照片.xlsx"), null);
             Assert.Equal(new[] { "1", "李四", "320000201001010022" }, new[] { Cell(none, 1, 0), Cell(none, 1, 1), Cell(none, 1, 2) });
             Assert.Null(none.GetRow(2));
+
+            // 全部 with a subsidy row whose pupil is not in 学生: the other pupils' forms and the no-photo list are still written
+            db.Insertable(new 生活补助 { 身份证号码 = "320000201901010044", 姓名 = "赵六" }).ExecuteCommand();
+            bll.两表导出(dir, "2024-09-01", 2024, "全部");
+            Assert.Equal("张三", Cell(Sheet(Path.Combine(dir, "全部", "申请表", "困难学生申请表0--4.xlsx"), "320000201501010011"), 3, 2));
+            Assert.Equal("赵六", Cell(Sheet(Path.Combine(dir, "全部", "无照片.xlsx"), null), 3, 1));
         }
 
         [Fact]
@@ -82,7 +88,8 @@ namespace Students.Tests
             var dir = Ui.Workspace();
             var book = ExcelHelperBase.WorkBook(Path.Combine(dir, "新.xlsx"));
             var template = ExcelHelperBase.SheetCopyToSheet(book, "困难学生申请表", Path.Combine(dir, "空.xlsx"), "复制");
-            Assert.Equal(new[] { "复制", "困难学生申请表" }, new[] { book.GetSheetAt(0).SheetName, template.SheetName });
+            Assert.Equal("复制", book.GetSheetAt(0).SheetName);
+            Assert.Same(book.GetSheetAt(0), template);
             Assert.Equal("困难学生申请表", Cell(book.GetSheet("复制"), 0, 0));
 
             var dt = new DataTable("名单");

@@ -145,6 +145,18 @@ namespace Students.Tests
         }
 
         [Fact]
+        public void 教基3111_CountsAKindergartenWhoseNameHasAnApostrophe_TwoYearOldsIn2岁以下()
+        {
+            var dir = Ui.Workspace();
+            Insert(Kid(2024, "甲", 2, "女", "T", "Mary's幼儿园", "托班"), Kid(2024, "乙", 3, "男", "T", "Mary's幼儿园", "小班"), Kid(2024, "丙", 2, "男", "T", "一幼", "托班"));
+            var path = Path.Combine(dir, "教基3111_幼儿园.xlsx");
+            报表列表BLL.统计报表("幼儿园", "Mary's幼儿园", "教基3111_幼儿园", "2024", path);
+            var t = Cells(path, "教基3111_幼儿园");
+            // column 8 在园合计: rows 5 合计, 6 女, 9 2岁以下 (two included), 10 3岁
+            Assert.Equal(new[] { "2", "1", "1", "1" }, new[] { t(5, 8), t(6, 8), t(9, 8), t(10, 8) });
+        }
+
+        [Fact]
         public void 一人一案_AndParentApplication_OneSheetPerChild_PhotoOnlyWhereItsJpgIs()
         {
             var dir = Ui.Workspace() + Path.DirectorySeparatorChar;
