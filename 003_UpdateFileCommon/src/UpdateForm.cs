@@ -25,8 +25,8 @@ namespace UpdateFileCommon
         private int fileIndex;
         private int fileListCount;
         private bool update;
-        List<string> result = new List<string>();
-        List<UpdateFileInfo0> fileList = [];
+        List<string> updaterFiles = new List<string>();
+        List<UpdateFileInfo> fileList = [];
 
         private IContainer? components = null;
         private Panel panel1;
@@ -39,7 +39,7 @@ namespace UpdateFileCommon
         public UpdateForm()
         {
             InitializeComponent();
-            Load += async (e, s) =>
+            Load += async (sender, e) =>
             {
                 lblState.Text = "正在连接服务器...";
                 lblRemark.Visible = false;
@@ -47,7 +47,7 @@ namespace UpdateFileCommon
                 var files = directory.GetFiles("*.*", SearchOption.AllDirectories);
 
                 bool needsUpdate;
-                List<UpdateFileInfo0> updatedFileList;
+                List<UpdateFileInfo> updatedFileList;
                 try
                 {
                     (needsUpdate, updatedFileList) = await CheckAndUpdateFiles(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "getFileMD5.php", files);
@@ -74,7 +74,7 @@ namespace UpdateFileCommon
                 }
             };
 
-            FormClosing += (e, s) =>
+            FormClosing += (sender, e) =>
             {
                 client?.CancelAsync();
             };
@@ -97,9 +97,9 @@ namespace UpdateFileCommon
         }
 
 
-        async Task<(bool UPDATE, List<UpdateFileInfo0>)> CheckAndUpdateFiles(string serverUrl, FileInfo[] files)
+        async Task<(bool NeedsUpdate, List<UpdateFileInfo> Files)> CheckAndUpdateFiles(string serverUrl, FileInfo[] files)
         {
-            List<UpdateFileInfo0> fileList = new();
+            List<UpdateFileInfo> fileList = new();
             string[] local_oldFileMD5 = new string[files.Length];
             for (int i = 0; i < files.Length; i++)
             {
@@ -134,7 +134,7 @@ namespace UpdateFileCommon
                         {
                             if (oldFilesDB[item.Key] != item.Value.ToString())
                             {
-                                UpdateFileInfo0 fileInfo = new()
+                                UpdateFileInfo fileInfo = new()
                                 {
                                     Name = item.Key,
                                     Version = item.Value.ToString()!
@@ -144,7 +144,7 @@ namespace UpdateFileCommon
                         }
                         else
                         {
-                            UpdateFileInfo0 fileInfo = new()
+                            UpdateFileInfo fileInfo = new()
                             {
                                 Name = item.Key,
                                 Version = item.Value.ToString()!
@@ -197,7 +197,7 @@ namespace UpdateFileCommon
                     foreach (var found in fileList.FindAll(x => x.Name.Trim().Contains(item.Trim())))
                     {
                         fileList.Remove(found);
-                        result.Add(found.Name.Trim());
+                        updaterFiles.Add(found.Name.Trim());
                     }
                 }
             }
@@ -206,24 +206,24 @@ namespace UpdateFileCommon
                 try
                 {
                     client = new WebClient();
-                    var current_name = result.Count > 0 ? result[fileIndex] : fileList[fileIndex].Name;
+                    var current_name = updaterFiles.Count > 0 ? updaterFiles[fileIndex] : fileList[fileIndex].Name;
                     var file_path = current_name.Trim().Split('\\');
                     var _server_str = ServerPath + current_name;
                     var server_path = new Uri(_server_str);
                     var local_path = AppDomain.CurrentDomain.BaseDirectory;
-                    if (result.Count > 0)
+                    if (updaterFiles.Count > 0)
                     {
                         update = true;
-                        fileListCount = result.Count;
+                        fileListCount = updaterFiles.Count;
 
-                        file_path = result[fileIndex].Trim().Split("\\");
-                        server_path = new Uri(ServerPath + result[fileIndex]);
+                        file_path = updaterFiles[fileIndex].Trim().Split("\\");
+                        server_path = new Uri(ServerPath + updaterFiles[fileIndex]);
                         local_path = AppDomain.CurrentDomain.BaseDirectory;
-                        lblRemark.Text = string.Format("正在下载第 {0} 个文件{1}（共 {2} 个）", fileIndex + 1, result[fileIndex], result.Count);
+                        lblRemark.Text = string.Format("正在下载第 {0} 个文件{1}（共 {2} 个）", fileIndex + 1, updaterFiles[fileIndex], updaterFiles.Count);
                         local_path += "UpdateProgramDic" + Path.DirectorySeparatorChar;
-                        if (result[fileIndex].Contains('\\'))
+                        if (updaterFiles[fileIndex].Contains('\\'))
                         {
-                            file_path = result[fileIndex].Trim().Split('\\');
+                            file_path = updaterFiles[fileIndex].Trim().Split('\\');
                             local_path += string.Join(Path.DirectorySeparatorChar.ToString(), file_path, 0, file_path.Length - 1) + Path.DirectorySeparatorChar;
                         }
                         if (!Directory.Exists(local_path))
@@ -450,7 +450,7 @@ namespace UpdateFileCommon
             ResumeLayout(false);
         }
     }
-    public class UpdateFileInfo0
+    public class UpdateFileInfo
     {
         //文件名
         private string? _name;

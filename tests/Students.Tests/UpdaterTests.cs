@@ -119,7 +119,7 @@ namespace Students.Tests
             var form = Ui.Get(() => new UpdateForm());
             var check = typeof(UpdateForm).GetMethod("CheckAndUpdateFiles", BindingFlags.Instance | BindingFlags.NonPublic)!;
             var files = new DirectoryInfo(local).GetFiles("*.*", SearchOption.AllDirectories);
-            var (update, list) = await (Task<(bool, List<UpdateFileInfo0>)>)check.Invoke(form, [$"http://127.0.0.1:{port}/getFileMD5.php", files])!;
+            var (update, list) = await (Task<(bool, List<UpdateFileInfo>)>)check.Invoke(form, [$"http://127.0.0.1:{port}/getFileMD5.php", files])!;
             Ui.Run(form.Dispose);
 
             Assert.True(update);
