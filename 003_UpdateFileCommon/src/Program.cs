@@ -11,8 +11,7 @@ namespace UpdateFileCommon
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Form form = new UpdateForm();
-            Application.Run(form);
+            Application.Run(new UpdateForm());
         }
     }
 }

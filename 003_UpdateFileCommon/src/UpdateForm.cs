@@ -100,13 +100,6 @@ namespace UpdateFileCommon
         async Task<(bool NeedsUpdate, List<UpdateFileInfo> Files)> CheckAndUpdateFiles(string serverUrl, FileInfo[] files)
         {
             List<UpdateFileInfo> fileList = new();
-            string[] local_oldFileMD5 = new string[files.Length];
-            for (int i = 0; i < files.Length; i++)
-            {
-                var item = files[i].FullName;
-                var str = item[files.First().DirectoryName!.Length..].TrimStart('\\');
-                local_oldFileMD5[i] = str;
-            }
             using var client = new HttpClient();
             string serverResponse = await client.GetStringAsync(serverUrl);
             var latest_fileMD5 = JObject.Parse(serverResponse);
@@ -208,8 +201,7 @@ namespace UpdateFileCommon
                     client = new WebClient();
                     var current_name = updaterFiles.Count > 0 ? updaterFiles[fileIndex] : fileList[fileIndex].Name;
                     var file_path = current_name.Trim().Split('\\');
-                    var _server_str = ServerPath + current_name;
-                    var server_path = new Uri(_server_str);
+                    var server_path = new Uri(ServerPath + current_name);
                     var local_path = AppDomain.CurrentDomain.BaseDirectory;
                     if (updaterFiles.Count > 0)
                     {
