@@ -59,7 +59,7 @@ namespace Students
             this.uiContextMenuStrip1 = new Sunny.UI.UIContextMenuStrip();
             this.导出当前页ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.导出ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ralleTixPage1 = new Students.RalleTixPage();
+            this.ralleTixPage1 = new Students.分页控件();
             ((System.ComponentModel.ISupportInitialize)(this.dgvAncard)).BeginInit();
             this.uiContextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -484,6 +484,6 @@ namespace Students
         private Sunny.UI.UIContextMenuStrip uiContextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem 导出ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 导出当前页ToolStripMenuItem;
-        private RalleTixPage ralleTixPage1;
+        private 分页控件 ralleTixPage1;
     }
 }

@@ -1193,7 +1193,7 @@ GROUP BY 学校名称, 年级, 班级";
         private UIButton btn成绩单;
         private UILabel uiLabel3;
         private UITextBox txt良好;
-        private RalleTixPage ralleTixPage1;
+        private 分页控件 ralleTixPage1;
 
         protected override void Dispose(bool disposing)
         {
@@ -1249,7 +1249,7 @@ GROUP BY 学校名称, 年级, 班级";
             this.label2 = new UILabel();
             this.textName = new UITextBox();
             this.label1 = new UILabel();
-            this.ralleTixPage1 = new RalleTixPage();
+            this.ralleTixPage1 = new 分页控件();
             ((System.ComponentModel.ISupportInitialize)this.dgv成绩表).BeginInit();
             this.uiTabControl1.SuspendLayout();
             this.tb首页.SuspendLayout();

@@ -11,7 +11,7 @@ namespace Students
     /// <summary>
     /// 分页控件的基础类
     /// </summary>
-    public partial class RalleTixPage : UserControl
+    public partial class 分页控件 : UserControl
     {
         #region 变量
 
@@ -130,7 +130,7 @@ namespace Students
         }
         #endregion
 
-        public RalleTixPage()
+        public 分页控件()
         {
             InitializeComponent();
             // Index 0 is the 30 item, matching the default size of 30, so the size setter sees no

@@ -1,6 +1,6 @@
 namespace Students
 {
-    partial class RalleTixPage
+    partial class 分页控件
     {
         /// <summary> 
         /// 必需的设计器变量。
@@ -179,7 +179,7 @@ namespace Students
             uiLabel2.TabIndex = 3;
             uiLabel2.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             // 
-            // RalleTixPage
+            // 分页控件
             // 
             Controls.Add(flowLayoutPanel);
             Name = "RalleTixPage";
