@@ -472,7 +472,7 @@ partial class 统计报表
         cbo乡镇.TabIndex = 2;
         cbo乡镇.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
         cbo乡镇.Watermark = "乡镇";
-        cbo乡镇.SelectedValueChanged += List;
+        cbo乡镇.SelectedValueChanged += 学校;
         // 
         // cbo年份
         // 

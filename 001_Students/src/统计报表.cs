@@ -109,7 +109,7 @@ public partial class 统计报表 : UIPage
     /// <summary>
     /// 乡镇查询小学
     /// </summary>
-    private void Aa()
+    private void 小学()
     {
         // Needs both year and town text; otherwise the primary-school list keeps its previous
         // nodes.
@@ -152,7 +152,7 @@ public partial class 统计报表 : UIPage
     /// <summary>
     /// 查询学校
     /// </summary>
-    private void List(object sender, EventArgs e)
+    private void 学校(object sender, EventArgs e)
     {
         cbo初中.Nodes.Clear();
         if (string.IsNullOrEmpty(cbo年份.Text))
@@ -165,15 +165,15 @@ public partial class 统计报表 : UIPage
                    .ToDataTable();
 
         AddNodesToComboBox(dt, cbo初中);
-        Aa();
-        Tt();
+        小学();
+        幼儿园();
         CUN();
     }
 
     /// <summary>
     ///  查询幼儿园
     /// </summary>
-    private void Tt()
+    private void 幼儿园()
     {
         cbo幼儿园.Nodes.Clear();
         if (string.IsNullOrEmpty(cbo年份.Text))
@@ -230,7 +230,7 @@ public partial class 统计报表 : UIPage
 
         if (dt.Rows.Count < 1) return;
 
-        // Selecting index 0 raises SelectedValueChanged, which runs List. List refills the middle
+        // Selecting index 0 raises SelectedValueChanged, which runs 学校. 学校 refills the middle
         // schools, then the primary schools, kindergartens and villages.
         cbo乡镇.DataSource = dt;
         cbo乡镇.DisplayMember = "户口所在地";
