@@ -148,8 +148,8 @@ namespace Students
                     dtbj.Columns.Add("座位号");
                     dtbj.Columns.Add("考点位置");
 
-                    int num1 = 1;
-                    int num2 = 1;
+                    int 座位号1 = 1;
+                    int 座位号2 = 1;
                     int maxnum = 0;
                     // On the first sheet row nothing has been assigned yet, so both rooms start at
                     // seat 1.
@@ -171,7 +171,7 @@ namespace Students
                             // Seat numbers in the second room continue after the highest seat
                             // already given out there by earlier classes, so classes that share a
                             // room never reuse a seat number.
-                            num2 = tableTemp.AsEnumerable().Select(t => (int)t.Field<int>("座位号")).Max() + 1;
+                            座位号2 = tableTemp.AsEnumerable().Select(t => t.Field<int>("座位号")).Max() + 1;
                         }
                         if (rows1.Length > 0)
                         {
@@ -183,8 +183,8 @@ namespace Students
                             // The first room's count continues the same way. Example: room 3
                             // already holds seats 1 to 20 and this row asks for 15 there, so this
                             // class takes seats 21 to 35 and the rest go to the second room.
-                            var max1 = tableTemp.AsEnumerable().Select(t => (int)t.Field<int>("座位号")).Max();
-                            num1 = max1 + 1;
+                            var max1 = tableTemp.AsEnumerable().Select(t => t.Field<int>("座位号")).Max();
+                            座位号1 = max1 + 1;
                             maxnum = max1;
                         }
 
@@ -197,25 +197,25 @@ namespace Students
                         // 人数1 is how many students of this class go to the first room, counted on
                         // top of the seats it already had. Every student after that goes to the
                         // second room, with no upper limit.
-                        if (num1 <= row["人数1"].ToString().ToInt() + maxnum)
+                        if (座位号1 <= row["人数1"].ToString().ToInt() + maxnum)
                         {
 
 
                             dr["考场号"] = row["考场号1"];
                             dr["考点位置"] = row["考点位置1"];
-                            dr["座位号"] = num1;
+                            dr["座位号"] = 座位号1;
                             // ItemArray copies the values, because a row that belongs to dtbj
                             // cannot be added to another table.
                             dtResult.Rows.Add(dr.ItemArray);
-                            num1++;
+                            座位号1++;
                         }
                         else
                         {
                             dr["考场号"] = row["考场号2"];
                             dr["考点位置"] = row["考点位置2"];
-                            dr["座位号"] = num2;
+                            dr["座位号"] = 座位号2;
                             dtResult.Rows.Add(dr.ItemArray);
-                            num2++;
+                            座位号2++;
                         }
                     }
 
