@@ -3,7 +3,6 @@ using SqlSugar.Extensions;
 using StudentsDAL;
 using StudentsDAL.Models;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -288,7 +287,6 @@ namespace Students
         {
             try
             {
-                _ = new ArrayList();
                 var edit = new UIEditOption()
                 {
                     AutoLabelWidth = true,
@@ -325,7 +323,7 @@ namespace Students
                     info.身份证号码 = frm["身份证号码"].ToString();
                     info.类别 = name;
                     info.原因 = frm["原因"].ToString();
-                    info.时间 = ((object)frm["时间"]).ObjToDate();
+                    info.时间 = frm["时间"].ObjToDate();
                     // This check compares full timestamps, while import, delete and edit compare
                     // only the date part. The date picker supplies a date at midnight, so in
                     // practice it matches the per-day rule.
@@ -452,20 +450,20 @@ namespace Students
                 var uiEdit = new UIEditOption() { AutoLabelWidth = true, Text = "编辑" };
                 uiEdit.AddText("姓名", "姓名", dr["姓名"].ToString(), true, false);
                 uiEdit.AddText("身份证号码", "身份证号码", list[0].身份证号码, true, false);
-                string[] list1 = { "旷课", "请假", "病假", "临时病假", "长期病假", "其他" };
-                int num = -1;
-                // num ends at the matching index; if the stored category is not in the list (a
-                // custom "其他" value), the loop runs to the end and num becomes the last index,
+                string[] 类别列表 = { "旷课", "请假", "病假", "临时病假", "长期病假", "其他" };
+                int 类别序号 = -1;
+                // 类别序号 ends at the matching index; if the stored category is not in the list (a
+                // custom "其他" value), the loop runs to the end and 类别序号 becomes the last index,
                 // which is "其他".
-                foreach (string item in list1)
+                foreach (string item in 类别列表)
                 {
-                    num++;
+                    类别序号++;
                     if (item == list[0].类别)
                     {
                         break;
                     }
                 }
-                uiEdit.AddCombobox("类别", "类别", list1, num, true);
+                uiEdit.AddCombobox("类别", "类别", 类别列表, 类别序号, true);
                 uiEdit.AddText("原因", "原因", list[0].原因, true);
                 uiEdit.AddDate("时间", "时间", list[0].时间, true, false);
 
@@ -476,7 +474,7 @@ namespace Students
                 _ = frm.ShowDialog();
                 if (frm.IsOK)
                 {
-                    string name = list1[(int)frm["类别"]];
+                    string name = 类别列表[(int)frm["类别"]];
                     if (name == "其他")
                     {
                         if (UIInputDialog.ShowInputStringDialog(ref name, UIStyle.Blue, false, "请输入类别", true, 1000))
@@ -486,10 +484,10 @@ namespace Students
                     }
                     // The duplicate check runs only when the date changes, since keeping the same
                     // date would otherwise match the record being edited.
-                    if (list[0].时间.Date != ((object)frm["时间"]).ObjToDate().Date)
+                    if (list[0].时间.Date != frm["时间"].ObjToDate().Date)
                     {
                         string newCard = frm["身份证号码"].ToString();
-                        DateTime newTime = ((object)frm["时间"]).ObjToDate();
+                        DateTime newTime = frm["时间"].ObjToDate();
                         if (db.Queryable<到效率Model>().Where(x => x.身份证号码 == newCard && x.时间.Date == newTime.Date).Any())
                         {
                             FormEx.ShowErrorTip(frm, "无法在同一天写入两天记录", 2000, true);
@@ -502,7 +500,7 @@ namespace Students
                     list[0].身份证号码 = frm["身份证号码"].ToString();
                     list[0].类别 = name;
                     list[0].原因 = frm["原因"].ToString();
-                    list[0].时间 = ((object)frm["时间"]).ObjToDate();
+                    list[0].时间 = frm["时间"].ObjToDate();
                     // Updates all records fetched for that ID number and day, but only the first
                     // one receives the new values.
                     if (db.Updateable(list).ExecuteCommandHasChange())
