@@ -438,7 +438,7 @@ public partial class 统计报表 : UIPage
             stopwatch.Stop();
             string timeTaken = stopwatch.Elapsed.TotalSeconds.ToString("00.00");
 
-            if (UIMessageBox.Show((string)$"【{cbo统计项目.Text}】已统计完毕！用时：{timeTaken}秒，是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
+            if (UIMessageBox.Show($"【{cbo统计项目.Text}】已统计完毕！用时：{timeTaken}秒，是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
             {
                 ExcelHelperBase.ExcelOpen(out错误);
             }
@@ -738,8 +738,7 @@ public partial class 统计报表 : UIPage
     /// <param name="nian"></param>
     private void ExportAllReports(string jieDuan, string xiaoXiao, string nian)
     {
-        FolderBrowserDialog folder = new() { Description = "请选择文件输出目录" };
-        using FolderBrowserDialog saveFile = folder;
+        using FolderBrowserDialog saveFile = new() { Description = "请选择文件输出目录" };
         if (saveFile.ShowDialog() != DialogResult.OK)
             return;
 
