@@ -259,7 +259,7 @@ namespace Students
                     }
                 }
                 int rowIndex = 0;
-                string text = "";
+                string 标题 = "";
                 if (leibie)
                 {
                     foreach (DataColumn dc in dt.Columns)
@@ -276,7 +276,7 @@ namespace Students
                         // names to 31 characters.
                         sheet = wb.CreateSheet($"{xueduan}_{nianjistring}_{bj[0]?.ToString()}");
                     }
-                    text = $"{school}({xueduan}{nianjistring}{bj[0]?.ToString()}班)";
+                    标题 = $"{school}({xueduan}{nianjistring}{bj[0]?.ToString()}班)";
                 }
                 else
                 {
@@ -285,14 +285,14 @@ namespace Students
                     {
                         sheet = wb.CreateSheet($"{xueduan}{nianjistring}_{bj[0]?.ToString()}班");
                     }
-                    text = $"{school}({xueduan}{nianjistring}_{bj[0]?.ToString()}班)";
+                    标题 = $"{school}({xueduan}{nianjistring}_{bj[0]?.ToString()}班)";
                 }
                 //自适应列宽
-                int[] array = new int[dt.Columns.Count];
+                int[] arrColWidth = new int[dt.Columns.Count];
                 foreach (DataColumn column in dt.Columns)
                 {
                     //获取列名宽度
-                    array[column.Ordinal] = Encoding.GetEncoding("utf-8").GetBytes(column.ColumnName.ToString()).Length;
+                    arrColWidth[column.Ordinal] = Encoding.GetEncoding("utf-8").GetBytes(column.ColumnName.ToString()).Length;
                 }
                 // Each column ends up as wide as its longest header or cell value.
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -302,10 +302,10 @@ namespace Students
                         //获取每列内容宽度
                         int intTemp = Encoding.GetEncoding("utf-8").GetBytes(dt.Rows[i][j].ToString()).Length;
                         //判断获取的宽度是否大于之前的宽度
-                        if (intTemp > array[j])
+                        if (intTemp > arrColWidth[j])
                         {
                             //如果大于则把最大的宽度赋值到数组中
-                            array[j] = intTemp;
+                            arrColWidth[j] = intTemp;
                         }
                     }
                 }
@@ -316,11 +316,11 @@ namespace Students
                     // class with no students therefore gets an empty sheet with no header.
                     if (rowIndex == 0)
                     {
-                        if (text != "")
+                        if (标题 != "")
                         {
                             IRow topRow = sheet.CreateRow(rowIndex);
                             topRow.HeightInPoints = 35;
-                            topRow.CreateCell(0).SetCellValue(text);
+                            topRow.CreateCell(0).SetCellValue(标题);
                             ICellStyle style = ExcelHelperBase.CreateStyle(wb, NPOI.SS.UserModel.HorizontalAlignment.Center, NPOI.SS.UserModel.VerticalAlignment.Center, 12, false, false, false, false);
                             topRow.GetCell(0).CellStyle = style;
 
@@ -337,7 +337,7 @@ namespace Students
                             headerRow.GetCell(column.Ordinal).CellStyle = headerStyle;
                             // NPOI column width is given in 1/256 of a character. One character of
                             // padding is added, so a width of 6 gives (6+1)*256 = 1792.
-                            sheet.SetColumnWidth(column.Ordinal, (array[column.Ordinal] + 1) * 256);
+                            sheet.SetColumnWidth(column.Ordinal, (arrColWidth[column.Ordinal] + 1) * 256);
                         }
 
                         rowIndex++;
