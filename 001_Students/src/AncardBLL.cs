@@ -414,13 +414,13 @@ namespace Students
 
 
             //学校
-            var a1 = db.Queryable<AncardModel>().Distinct()
+            var 学校表 = db.Queryable<AncardModel>().Distinct()
             .Where(x => x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
             nian.Contains(x.数据库年份.ToString()))
             .Select(x => new { 学区 = x.学区, 就读学校 = x.就读学校 }).OrderBy("学区,就读学校")
             .ToDataTable();
-            foreach (DataRow node in a1.Rows)
+            foreach (DataRow node in 学校表.Rows)
             {
                 if (node["就读学校"].ToString().Trim() != "")
                 {
@@ -436,14 +436,14 @@ namespace Students
             };
 
             //年级
-            var a = db.Queryable<AncardModel>().Distinct()
+            var 年级表 = db.Queryable<AncardModel>().Distinct()
             .Where(x => x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
             nian.Contains(x.数据库年份.ToString()) && (x.年级 != "" || x.年级 != null))
             .Select(x => new { 年级 = x.年级 }).OrderBy("年级")
             .ToDataTable();
 
-            foreach (DataRow node in a.Rows)
+            foreach (DataRow node in 年级表.Rows)
             {
                 if (node["年级"].ToString().Trim() != "")
                 {
@@ -463,20 +463,20 @@ namespace Students
 
             //班级
             var declares1 = new { LIST = new string[3] { "A", "T", "B" } };
-            var ddd = db.Queryable<AncardModel>().Distinct()
+            var 班级查询 = db.Queryable<AncardModel>().Distinct()
            .Where(x => declares1.LIST.Contains(x.学区) &&
             x.是否固定户口 == "是" &&
             (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") &&
             nian.Contains(x.数据库年份.ToString()) &&
             (x.班级 != "" || x.班级 != null)).Distinct();
 
-            var a2 = ddd
+            var 班级表 = 班级查询
            .Select(x => new { 班级 = x.班级 })
            .GroupBy(x => new { 班级 = x.班级 })
            .OrderBy("CAST(班级 AS INTEGER)")
            .ToDataTable();
 
-            foreach (DataRow node in a2.Rows)
+            foreach (DataRow node in 班级表.Rows)
             {
                 if (node["班级"].ToString().Trim() != "")
                 {
