@@ -149,12 +149,12 @@ namespace Students
                     if (dt.Columns.Contains("合计"))
                     {
                         // The sheet's own 合计 is dropped before the bulk copy. The total is rebuilt
-                        // from the stored scores by 合计_Click, so a hand-edited total in the sheet
+                        // from the stored scores by 计算合计, so a hand-edited total in the sheet
                         // is never kept.
                         dt.Columns.Remove("合计");
                     }
                     int rows = exSugar.Fastest<DataTable>().AS("成绩表").BulkCopy(dt);
-                    合计_Click();
+                    计算合计();
                     UIFormServiceHelper.HideWaitForm(this);
                     FormEx.ShowSuccessDialog(this, "提示", $"【成绩表】成功导入了： {rows} 行数据,用时：{sw.Elapsed.TotalSeconds:0.00}秒。");
                     // Reloads the subject and school lists on the statistics tab so they include
@@ -219,7 +219,7 @@ namespace Students
         /// 成绩表-合计
         /// </summary>
 
-        private void 合计_Click()
+        private void 计算合计()
         {
             using (var exSugar = StudentsDAL.Sugar.Sqlite())
             {
@@ -333,7 +333,7 @@ namespace Students
             try
             {
 
-                string sql = cboSchool.Text; //学校名称
+                string xuexiao = cboSchool.Text; //学校名称
                 string grade = textGrade.Text;//年级
                 string banji = textClass.Text;
                 string name = textName.Text;//学生姓名
@@ -344,9 +344,9 @@ namespace Students
                 // searches.
                 query = StudentsDAL.Sugar.Sqlite().Queryable<dynamic>().AS("成绩表");
                 #region
-                if (!string.IsNullOrEmpty(sql) && sql != "请选择学校")
+                if (!string.IsNullOrEmpty(xuexiao) && xuexiao != "请选择学校")
                 {
-                    query = query.Where("学校名称= @school", new { school = sql });
+                    query = query.Where("学校名称= @school", new { school = xuexiao });
                 }
                 if (!string.IsNullOrEmpty(grade))
                 {
@@ -417,7 +417,6 @@ namespace Students
                 }
                 if (cbo学科.TextBox.Text == "全部")
                 {
-                    DataTable table1 = new DataTable();
                     for (int i = 0; i < cbo学科.Items.Count; i++)
                     {
                         if (cbo学科.Items[i].ToString() != "全部")
@@ -772,7 +771,7 @@ GROUP BY 学校名称, 年级, 班级";
                     .SetColumns(colWhere, newValue)
                     .Where(x => x.身份证号码 == colWhere);
                 dgv成绩表.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = Color.GreenYellow;
-                合计_Click();
+                计算合计();
             }
             catch (Exception ex)
             {
