@@ -222,10 +222,10 @@ namespace Students
                             break;
                         case "学校":
 
-                            var gradeData = await MiniExcel.QueryAsync<学校Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
+                            var xuexiaoData = await MiniExcel.QueryAsync<学校Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
                             UIFormServiceHelper.SetWaitFormDescription(this, "正在写入【" + sheetName + "】数据...");
-                            await db.Fastest<学校Model>().BulkCopyAsync(gradeData.ToList());
-                            count += gradeData.Count();
+                            await db.Fastest<学校Model>().BulkCopyAsync(xuexiaoData.ToList());
+                            count += xuexiaoData.Count();
                             break;
                         case "学生":
                             var xueshengData = await MiniExcel.QueryAsync<学生Model>(stream, sheetName: sheetName, startCell: "A1", configuration: config);
