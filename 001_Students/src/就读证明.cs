@@ -12,7 +12,7 @@ namespace Students
 {
     public partial class 就读证明 : Sunny.UI.UIPage
     {
-        bool bt;
+        bool 无数据;
         readonly SqlSugarClient db = Sugar.Sqlite();
         public 就读证明()
         {
@@ -27,14 +27,14 @@ namespace Students
         {
             try
             {
-                bt = false;
+                无数据 = false;
                 var dt = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加"))).Distinct().Select(x => new { x.落户村, x.村号 }).OrderBy(x => x.村号).ToDataTable();
                 if (dt.Rows.Count < 1)
                 {
                     Sunny.UI.UIFormServiceHelper.HideWaitForm(this);
-                    // bt marks that no qualifying residents exist. The export button refuses to
+                    // 无数据 marks that no qualifying residents exist. The export button refuses to
                     // run while it is set; each refill clears it first.
-                    bt = true;
+                    无数据 = true;
                     return;
                 }
                 foreach (DataRow row in dt.Rows)
@@ -118,7 +118,7 @@ namespace Students
 
         private void UiButton1_Click(object sender, EventArgs e)
         {
-            if (bt)
+            if (无数据)
             {
                 this.ShowErrorTip("请检查家庭文化档案是否已导入");
                 Sunny.UI.UIFormServiceHelper.HideWaitForm(this);
@@ -210,27 +210,27 @@ namespace Students
             // The base filter (fixed household, change status empty or containing "增加") matches
             // the one used to fill the dropdowns, so every option offered can produce rows. Keep
             // the two in step.
-            var dt = db.Queryable<AncardModel>().Where(x => x.数据库年份 == nianfen && x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加")));
+            var query = db.Queryable<AncardModel>().Where(x => x.数据库年份 == nianfen && x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况 == "" || x.户口变动情况.Contains("增加")));
             if (canta.Count > 0)
             {
                 // SqlSugar's Where adds the condition to this same queryable, so the returned
                 // value need not be kept. Each non-empty selection narrows the result, and an
                 // empty list applies no filter.
-                dt.Where(x => canta.Contains(x.落户村));
+                query.Where(x => canta.Contains(x.落户村));
             }
             if (xuexiao.Count > 0)
             {
-                dt.Where(x => xuexiao.Contains(x.就读学校));
+                query.Where(x => xuexiao.Contains(x.就读学校));
             }
             if (nianling.Count > 0)
             {
-                dt.Where(x => nianling.Contains(x.周岁));
+                query.Where(x => nianling.Contains(x.周岁));
             }
             if (xuequ.Count > 0)
             {
-                dt.Where(x => xuequ.Contains(x.学区));
+                query.Where(x => xuequ.Contains(x.学区));
             }
-            var da = dt.ToDataTable();
+            var da = query.ToDataTable();
             if (da.Rows.Count > 0)
             {
                 var workbook = ExcelHelperBase.SheetCopy("就读证明", path, "");
