@@ -109,7 +109,7 @@ public partial class 统计报表 : UIPage
     /// <summary>
     /// 乡镇查询小学
     /// </summary>
-    private void Aa()
+    private void 小学()
     {
         // Needs both year and town text; otherwise the primary-school list keeps its previous
         // nodes.
@@ -152,7 +152,7 @@ public partial class 统计报表 : UIPage
     /// <summary>
     /// 查询学校
     /// </summary>
-    private void List(object sender, EventArgs e)
+    private void 学校(object sender, EventArgs e)
     {
         cbo初中.Nodes.Clear();
         if (string.IsNullOrEmpty(cbo年份.Text))
@@ -165,15 +165,15 @@ public partial class 统计报表 : UIPage
                    .ToDataTable();
 
         AddNodesToComboBox(dt, cbo初中);
-        Aa();
-        Tt();
+        小学();
+        幼儿园();
         CUN();
     }
 
     /// <summary>
     ///  查询幼儿园
     /// </summary>
-    private void Tt()
+    private void 幼儿园()
     {
         cbo幼儿园.Nodes.Clear();
         if (string.IsNullOrEmpty(cbo年份.Text))
@@ -230,7 +230,7 @@ public partial class 统计报表 : UIPage
 
         if (dt.Rows.Count < 1) return;
 
-        // Selecting index 0 raises SelectedValueChanged, which runs List. List refills the middle
+        // Selecting index 0 raises SelectedValueChanged, which runs 学校. 学校 refills the middle
         // schools, then the primary schools, kindergartens and villages.
         cbo乡镇.DataSource = dt;
         cbo乡镇.DisplayMember = "户口所在地";
@@ -438,7 +438,7 @@ public partial class 统计报表 : UIPage
             stopwatch.Stop();
             string timeTaken = stopwatch.Elapsed.TotalSeconds.ToString("00.00");
 
-            if (UIMessageBox.Show((string)$"【{cbo统计项目.Text}】已统计完毕！用时：{timeTaken}秒，是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
+            if (UIMessageBox.Show($"【{cbo统计项目.Text}】已统计完毕！用时：{timeTaken}秒，是否打开", "提示", UIStyle.Blue, UIMessageBoxButtons.OKCancel))
             {
                 ExcelHelperBase.ExcelOpen(out错误);
             }
@@ -738,8 +738,7 @@ public partial class 统计报表 : UIPage
     /// <param name="nian"></param>
     private void ExportAllReports(string jieDuan, string xiaoXiao, string nian)
     {
-        FolderBrowserDialog folder = new() { Description = "请选择文件输出目录" };
-        using FolderBrowserDialog saveFile = folder;
+        using FolderBrowserDialog saveFile = new() { Description = "请选择文件输出目录" };
         if (saveFile.ShowDialog() != DialogResult.OK)
             return;
 
