@@ -12,14 +12,14 @@ using DbType = SqlSugar.DbType;
 
 namespace StudentsDAL
 {
-    public delegate void WeatherChangedCallback(int total, int done);
+    public delegate void ProgressChangedCallback(int total, int done);
 
     public class 生活补助BLL
     {
-        public event WeatherChangedCallback? WeatherChanged;
-        void OnWeatherChanged(int newWeather,int n)
+        public event ProgressChangedCallback? ProgressChanged;
+        void OnProgressChanged(int total,int done)
         {
-            WeatherChanged?.Invoke(newWeather, n);
+            ProgressChanged?.Invoke(total, done);
         }
 
         public void 两表导出(string mulu,string date,int nian,string xuexiao)
@@ -62,7 +62,7 @@ namespace StudentsDAL
                
         // Reports the total once per page with the running count; bs is never reset, so it counts
         // pupils across all pages.
-        OnWeatherChanged(stNum,bs); 
+        OnProgressChanged(stNum,bs); 
                 // nn is the last row number for the file name, capped at the total. Example: page
                 // 3 of 1,234 gives 1000--1234.
                 int nn = n * p;
@@ -248,7 +248,7 @@ namespace StudentsDAL
                         }
                     }
                    
-                    OnWeatherChanged(stNum,bs=bs+1);
+                    OnProgressChanged(stNum,bs=bs+1);
 
                 }
 

@@ -58,7 +58,7 @@ namespace Students.Tests
             });
             var bll = new 生活补助BLL();
             var progress = new List<string>();
-            bll.WeatherChanged += (total, done) => progress.Add(total + "/" + done);
+            bll.ProgressChanged += (total, done) => progress.Add(total + "/" + done);
 
             bll.两表导出(dir, "2024-09-01", 2024, "一小");
 
