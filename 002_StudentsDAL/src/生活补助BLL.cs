@@ -49,14 +49,14 @@ namespace StudentsDAL
             // rows with p = 500 gives Ceiling(2.468) = 3 pages.
             for (n = 1; n <= Math.Ceiling(((int)stNum).ToDecimal() / p.ToDecimal()); n++)
             {
-                var 一 = db.Queryable<Models.生活补助>().LeftJoin<Models.学生Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
+                var query = db.Queryable<Models.生活补助>().LeftJoin<Models.学生Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
                 if (xuexiao != "全部")
                 {
                     // The Where result is not assigned back, so whether the school filter applies
                     // depends on SqlSugar mutating the queryable in place.
-                    一.Where((t1, t2) => t2.学校名称 == xuexiao);
+                    query.Where((t1, t2) => t2.学校名称 == xuexiao);
                 }
-              var data= 一.Select((t1, t2) => new { t1.姓名, t1.身份证号码, t1.开户银行, t1.银行卡号, t1.已领取年度, t2.学校名称, t2.年级, t2.班级, t2.户编号, t2.出生日期, t2.住址, t2.电话, t2.民族, t2.性别 }).ToPageList(n, p, ref stNum);
+              var data= query.Select((t1, t2) => new { t1.姓名, t1.身份证号码, t1.开户银行, t1.银行卡号, t1.已领取年度, t2.学校名称, t2.年级, t2.班级, t2.户编号, t2.出生日期, t2.住址, t2.电话, t2.民族, t2.性别 }).ToPageList(n, p, ref stNum);
 
 
                
