@@ -47,7 +47,7 @@ namespace StudentsDAL
             // stNum starts at 500 so the loop runs at least once; ToPageList then overwrites it by
             // ref with the real total, and the bound is re-evaluated each pass. Example: 1,234
             // rows with p = 500 gives Ceiling(2.468) = 3 pages.
-            for (n = 1; n <= Math.Ceiling(((int)stNum).ToDecimal() / p.ToDecimal()); n++)
+            for (n = 1; n <= Math.Ceiling(stNum.ToDecimal() / p.ToDecimal()); n++)
             {
                 var query = db.Queryable<Models.生活补助>().LeftJoin<Models.学生Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
                 if (xuexiao != "全部")
@@ -181,7 +181,7 @@ namespace StudentsDAL
                     rdSheet.GetRow(3).GetCell(2).SetCellValue(nianji + " " + item.班级 + "班");
                     // Household size counts the pupil plus every member found, even those cut off
                     // below.
-                    rdSheet.GetRow(3).GetCell(6).SetCellValue((double)(jiating.Count + 1));
+                    rdSheet.GetRow(3).GetCell(6).SetCellValue(jiating.Count + 1);
                     rdSheet.GetRow(4).GetCell(3).SetCellValue(item.身份证号码);
                     rdSheet.GetRow(4).GetCell(13).SetCellValue(item.已领取年度);
                     rdSheet.GetRow(5).GetCell(3).SetCellValue(item.银行卡号);
@@ -195,7 +195,7 @@ namespace StudentsDAL
                         // template must have these rows.
                         rdSheet.GetRow(s + 8).GetCell(1).SetCellValue(bre.姓名);
                         rdSheet.GetRow(s + 8).GetCell(2).SetCellValue(bre.关系);
-                        rdSheet.GetRow(s + 8).GetCell(3).SetCellValue((double)bre.周岁);
+                        rdSheet.GetRow(s + 8).GetCell(3).SetCellValue(bre.周岁);
                         if (bre.就读学校.IsNullOrEmpty())
                         {
                             rdSheet.GetRow(s + 8).GetCell(4).SetCellValue(bre.工作单位);
@@ -219,7 +219,7 @@ namespace StudentsDAL
                     sqSheet.GetRow(3).GetCell(2).SetCellValue(item.姓名);
                     sqSheet.GetRow(3).GetCell(5).SetCellValue(item.性别);
                     sqSheet.GetRow(3).GetCell(7).SetCellValue(item.出生日期.Value.ToString("yyyy-MM-dd"));
-                    sqSheet.GetRow(4).GetCell(6).SetCellValue((double)(jiating.Count + 1));
+                    sqSheet.GetRow(4).GetCell(6).SetCellValue(jiating.Count + 1);
                     sqSheet.GetRow(4).GetCell(2).SetCellValue(item.身份证号码);
                     sqSheet.GetRow(5).GetCell(2).SetCellValue(item.住址);
                     sqSheet.GetRow(6).GetCell(6).SetCellValue(item.电话);
@@ -231,7 +231,7 @@ namespace StudentsDAL
                         // sheet.
                         sqSheet.GetRow(z + 8).GetCell(1).SetCellValue(bre1.姓名);
                         sqSheet.GetRow(z + 8).GetCell(3).SetCellValue(bre1.关系);
-                        sqSheet.GetRow(z + 8).GetCell(2).SetCellValue((double)bre1.周岁);
+                        sqSheet.GetRow(z + 8).GetCell(2).SetCellValue(bre1.周岁);
                         if (bre1.就读学校.IsNullOrEmpty())
                         {
                             sqSheet.GetRow(z + 8).GetCell(4).SetCellValue(bre1.工作单位);
