@@ -515,15 +515,15 @@ namespace StudentsDAL
                 //拿到sheetName中的标题
                 for (int i = 0; i < headerRow.LastCellNum; i++)
                 {
-                    object obj = GetValueType(headerRow.GetCell(i));
-                    if (obj == null || obj.ToString() == string.Empty)
+                    object headerValue = GetValueType(headerRow.GetCell(i));
+                    if (headerValue == null || headerValue.ToString() == string.Empty)
                     {
                         // A blank header becomes "Columns"+index. Two identical header texts make
                         // Columns.Add throw DuplicateNameException.
                         dt.Columns.Add(new DataColumn("Columns" + i.ToString()));
                     }
                     else
-                        dt.Columns.Add(new DataColumn(obj.ToString()));
+                        dt.Columns.Add(new DataColumn(headerValue.ToString()));
 
                     arrColIndex.Add(i);
                 }
