@@ -12,14 +12,14 @@ using DbType = SqlSugar.DbType;
 
 namespace StudentsDAL
 {
-    public delegate void WeatherChangedCallback(int total, int done);
+    public delegate void ProgressChangedCallback(int total, int done);
 
     public class 生活补助BLL
     {
-        public event WeatherChangedCallback? WeatherChanged;
-        void OnWeatherChanged(int newWeather,int n)
+        public event ProgressChangedCallback? ProgressChanged;
+        void OnProgressChanged(int total,int done)
         {
-            WeatherChanged?.Invoke(newWeather, n);
+            ProgressChanged?.Invoke(total, done);
         }
 
         public void 两表导出(string mulu,string date,int nian,string xuexiao)
@@ -47,22 +47,22 @@ namespace StudentsDAL
             // stNum starts at 500 so the loop runs at least once; ToPageList then overwrites it by
             // ref with the real total, and the bound is re-evaluated each pass. Example: 1,234
             // rows with p = 500 gives Ceiling(2.468) = 3 pages.
-            for (n = 1; n <= Math.Ceiling(((int)stNum).ToDecimal() / p.ToDecimal()); n++)
+            for (n = 1; n <= Math.Ceiling(stNum.ToDecimal() / p.ToDecimal()); n++)
             {
-                var 一 = db.Queryable<Models.生活补助>().LeftJoin<Models.学生Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
+                var query = db.Queryable<Models.生活补助>().LeftJoin<Models.学生Model>((t1, t2) => t1.身份证号码 == t2.身份证号码);
                 if (xuexiao != "全部")
                 {
                     // The Where result is not assigned back, so whether the school filter applies
                     // depends on SqlSugar mutating the queryable in place.
-                    一.Where((t1, t2) => t2.学校名称 == xuexiao);
+                    query.Where((t1, t2) => t2.学校名称 == xuexiao);
                 }
-              var data= 一.Select((t1, t2) => new { t1.姓名, t1.身份证号码, t1.开户银行, t1.银行卡号, t1.已领取年度, t2.学校名称, t2.年级, t2.班级, t2.户编号, t2.出生日期, t2.住址, t2.电话, t2.民族, t2.性别 }).ToPageList(n, p, ref stNum);
+              var data= query.Select((t1, t2) => new { t1.姓名, t1.身份证号码, t1.开户银行, t1.银行卡号, t1.已领取年度, t2.学校名称, t2.年级, t2.班级, t2.户编号, t2.出生日期, t2.住址, t2.电话, t2.民族, t2.性别 }).ToPageList(n, p, ref stNum);
 
 
                
         // Reports the total once per page with the running count; bs is never reset, so it counts
         // pupils across all pages.
-        OnWeatherChanged(stNum,bs); 
+        OnProgressChanged(stNum,bs); 
                 // nn is the last row number for the file name, capped at the total. Example: page
                 // 3 of 1,234 gives 1000--1234.
                 int nn = n * p;
@@ -181,7 +181,7 @@ namespace StudentsDAL
                     rdSheet.GetRow(3).GetCell(2).SetCellValue(nianji + " " + item.班级 + "班");
                     // Household size counts the pupil plus every member found, even those cut off
                     // below.
-                    rdSheet.GetRow(3).GetCell(6).SetCellValue((double)(jiating.Count + 1));
+                    rdSheet.GetRow(3).GetCell(6).SetCellValue(jiating.Count + 1);
                     rdSheet.GetRow(4).GetCell(3).SetCellValue(item.身份证号码);
                     rdSheet.GetRow(4).GetCell(13).SetCellValue(item.已领取年度);
                     rdSheet.GetRow(5).GetCell(3).SetCellValue(item.银行卡号);
@@ -195,7 +195,7 @@ namespace StudentsDAL
                         // template must have these rows.
                         rdSheet.GetRow(s + 8).GetCell(1).SetCellValue(bre.姓名);
                         rdSheet.GetRow(s + 8).GetCell(2).SetCellValue(bre.关系);
-                        rdSheet.GetRow(s + 8).GetCell(3).SetCellValue((double)bre.周岁);
+                        rdSheet.GetRow(s + 8).GetCell(3).SetCellValue(bre.周岁);
                         if (bre.就读学校.IsNullOrEmpty())
                         {
                             rdSheet.GetRow(s + 8).GetCell(4).SetCellValue(bre.工作单位);
@@ -219,7 +219,7 @@ namespace StudentsDAL
                     sqSheet.GetRow(3).GetCell(2).SetCellValue(item.姓名);
                     sqSheet.GetRow(3).GetCell(5).SetCellValue(item.性别);
                     sqSheet.GetRow(3).GetCell(7).SetCellValue(item.出生日期.Value.ToString("yyyy-MM-dd"));
-                    sqSheet.GetRow(4).GetCell(6).SetCellValue((double)(jiating.Count + 1));
+                    sqSheet.GetRow(4).GetCell(6).SetCellValue(jiating.Count + 1);
                     sqSheet.GetRow(4).GetCell(2).SetCellValue(item.身份证号码);
                     sqSheet.GetRow(5).GetCell(2).SetCellValue(item.住址);
                     sqSheet.GetRow(6).GetCell(6).SetCellValue(item.电话);
@@ -231,7 +231,7 @@ namespace StudentsDAL
                         // sheet.
                         sqSheet.GetRow(z + 8).GetCell(1).SetCellValue(bre1.姓名);
                         sqSheet.GetRow(z + 8).GetCell(3).SetCellValue(bre1.关系);
-                        sqSheet.GetRow(z + 8).GetCell(2).SetCellValue((double)bre1.周岁);
+                        sqSheet.GetRow(z + 8).GetCell(2).SetCellValue(bre1.周岁);
                         if (bre1.就读学校.IsNullOrEmpty())
                         {
                             sqSheet.GetRow(z + 8).GetCell(4).SetCellValue(bre1.工作单位);
@@ -248,7 +248,7 @@ namespace StudentsDAL
                         }
                     }
                    
-                    OnWeatherChanged(stNum,bs=bs+1);
+                    OnProgressChanged(stNum,bs=bs+1);
 
                 }
 
