@@ -264,7 +264,7 @@ namespace StudentsDAL
                 return tpath;
         }
 
-        // 十五岁统计的判断函数，每对对应十三到十五统计（____BLL.10.cs）里同样条件的一列：前一个数男，后一个数女。
+        // 十五岁统计的判断函数，每对对应十三到十五统计（报表列表BLL.分龄统计.cs）里同样条件的一列：前一个数男，后一个数女。
         // 第7到10列是初中（B），第11到14列是小学（A），与上面 list 的取值和入学率所加的第7到10列一致。
         private bool CImain(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男";
         private bool CIsen(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女";
