@@ -115,7 +115,7 @@ namespace StudentsDAL
             // CI… predicates receive the whole projection.
             var anList = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh12.Contains(x.备注) || (x.备注 == null || x.备注 == ""))
                     && x.数据库年份 == nian && cun.Contains(x.落户村) && x.周岁 >= 15 && x.周岁 <= 15)
-                    .Select(x => new m<int, string, string, string, string, string>(x.周岁, x.性别, x.残疾, x.学区, x.就读学校, x.文化程度)).ToList();
+                    .Select(x => new 统计行<int, string, string, string, string, string>(x.周岁, x.性别, x.残疾, x.学区, x.就读学校, x.文化程度)).ToList();
                 int hh = 0;
                 // The loop runs exactly once; the row offsets age - 15 + hh and age - 14 + hh
                 // depend on it starting at 15.
@@ -266,40 +266,40 @@ namespace StudentsDAL
 
         // 十五岁统计的判断函数，每对对应十三到十五统计（报表列表BLL.分龄统计.cs）里同样条件的一列：前一个数男，后一个数女。
         // 第7到10列是初中（B），第11到14列是小学（A），与上面 list 的取值和入学率所加的第7到10列一致。
-        private bool CImain(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男";
-        private bool CIsen(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女";
-        private bool CImaincan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "是";
-        private bool CIsencan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "是";
-        private bool CImainnocan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
-        private bool CIsennocan(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
-        private bool CImainzc(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "视力";
-        private bool CIsenzc(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "视力";
-        private bool CImainfj(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "听力";
-        private bool CIsenfj(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "听力";
-        private bool CIiswr(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.学区 == "正常儿童";
-        private bool CIiszr(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.学区 == "正常儿童";
-        private bool CIisxx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.就读学校);
-        private bool CIiscxx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.就读学校);
-        private bool CIismz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.学区);
-        private bool CIiscmz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.学区);
-        private bool CIiszq(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && B.Contains(x.就读学校);
-        private bool CIiscz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && B.Contains(x.就读学校);
-        private bool CIisgz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
-        private bool CIiscgz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
-        private bool CIisgx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.就读学校);
-        private bool CIiscgx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.就读学校);
-        private bool CIisjm(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.学区);
-        private bool CIiscjm(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.学区);
-        private bool CIissp(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && A.Contains(x.就读学校);
-        private bool CIisxxby(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && A.Contains(x.就读学校);
-        private bool CIisdz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
-        private bool CIiscdz(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
-        private bool CImainljs(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "文盲";
-        private bool CIsenljs(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "文盲";
-        private bool CIismain(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "小学";
-        private bool CIissen(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "小学";
-        private bool CIisdx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
-        private bool CIiscdx(m<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
+        private bool CImain(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男";
+        private bool CIsen(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女";
+        private bool CImaincan(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "是";
+        private bool CIsencan(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "是";
+        private bool CImainnocan(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
+        private bool CIsennocan(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && (x.残疾 == "视力" || x.残疾 == "听力" || x.残疾 == "肢体" || x.残疾 == "智力" || x.残疾 == "精神" || x.残疾 == "多重");
+        private bool CImainzc(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "视力";
+        private bool CIsenzc(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "视力";
+        private bool CImainfj(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.残疾 == "听力";
+        private bool CIsenfj(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.残疾 == "听力";
+        private bool CIiswr(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.学区 == "正常儿童";
+        private bool CIiszr(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.学区 == "正常儿童";
+        private bool CIisxx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.就读学校);
+        private bool CIiscxx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.就读学校);
+        private bool CIismz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B", "B1" }.Contains(x.学区);
+        private bool CIiscmz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B", "B1" }.Contains(x.学区);
+        private bool CIiszq(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && B.Contains(x.就读学校);
+        private bool CIiscz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && B.Contains(x.就读学校);
+        private bool CIisgz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
+        private bool CIiscgz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "B3", "B4" }.Contains(x.就读学校);
+        private bool CIisgx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.就读学校);
+        private bool CIiscgx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.就读学校);
+        private bool CIisjm(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A", "A1" }.Contains(x.学区);
+        private bool CIiscjm(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A", "A1" }.Contains(x.学区);
+        private bool CIissp(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && A.Contains(x.就读学校);
+        private bool CIisxxby(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && A.Contains(x.就读学校);
+        private bool CIisdz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
+        private bool CIiscdz(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "A3", "A4" }.Contains(x.就读学校);
+        private bool CImainljs(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "文盲";
+        private bool CIsenljs(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "文盲";
+        private bool CIismain(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && x.文化程度 == "小学";
+        private bool CIissen(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && x.文化程度 == "小学";
+        private bool CIisdx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "男" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
+        private bool CIiscdx(统计行<int, string, string, string, string, string> x, int age) => x.周岁 == age && x.性别 == "女" && new List<string> { "011", "012", "013", "014" }.Contains(x.学区);
 
 
     }

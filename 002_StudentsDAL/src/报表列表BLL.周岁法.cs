@@ -15,7 +15,7 @@ namespace StudentsDAL
         /// <summary>
         /// 特教
         /// </summary>
-        public m<int, string, string, string, string, string>[] 周岁法(int age)
+        public 统计行<int, string, string, string, string, string>[] 周岁法(int age)
         {
             // All counts filter on the exact 周岁 value; zhuce is queried again for every figure, so
             // each line is an independent pass over the whole set.
@@ -80,11 +80,11 @@ namespace StudentsDAL
 
             // Rows are emitted in fixed pairs: 节点 "1" carries a count in 性别, 节点 "2" follows with
             // the same 就读学校. The consumer relies on this order and on the label strings.
-            m<int, string, string, string, string, string>[] m = new m<int, string, string, string, string, string>[0];
+            统计行<int, string, string, string, string, string>[] 结果 = new 统计行<int, string, string, string, string, string>[0];
 
 
             // Header rows carry the literal "总户数" or "女" in 性别 instead of a count.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小计",
@@ -92,7 +92,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小计",
@@ -101,7 +101,7 @@ namespace StudentsDAL
             });
 
             // The 智残 row, like the 目残 row below, carries zwhs, the all-sex "s01" count.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "智残",
@@ -109,7 +109,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "智残",
@@ -117,7 +117,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "目残",
@@ -125,7 +125,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "目残",
@@ -133,7 +133,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残",
@@ -141,7 +141,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残",
@@ -149,7 +149,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残_文盲",
@@ -157,7 +157,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残_文盲",
@@ -165,7 +165,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残_在读",
@@ -173,7 +173,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "齿残_在读",
@@ -181,7 +181,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "普通",
@@ -189,7 +189,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "普通",
@@ -197,7 +197,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "15中学",
@@ -205,7 +205,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "15中学",
@@ -213,7 +213,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "盐城中学",
@@ -221,7 +221,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "盐城中学",
@@ -230,7 +230,7 @@ namespace StudentsDAL
             });
 
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学",
@@ -238,7 +238,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学",
@@ -247,7 +247,7 @@ namespace StudentsDAL
             });
 
             // 小学_在读 and 小学_在读3 both carry ptzw_在读, so the two rows always show the same figure.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读",
@@ -255,7 +255,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读",
@@ -263,7 +263,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读3",
@@ -271,7 +271,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读3",
@@ -279,7 +279,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "学龄儿童",
@@ -287,7 +287,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "学龄儿童",
@@ -295,7 +295,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "开发区",
@@ -303,7 +303,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "开发区",
@@ -311,7 +311,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "站前小学",
@@ -319,7 +319,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "站前小学",
@@ -327,7 +327,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新兴小学",
@@ -335,7 +335,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新兴小学",
@@ -343,7 +343,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "崇学小学",
@@ -351,7 +351,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "崇学小学",
@@ -359,7 +359,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新都小学",
@@ -367,7 +367,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新都小学",
@@ -376,13 +376,13 @@ namespace StudentsDAL
             });
             // Always 34 rows, 17 pairs, whatever age is passed; an age with no records still
             // yields the full shape with zero counts.
-            return m;
+            return 结果;
         }
 
         /// <summary>
         /// 周岁法四类
         /// </summary>
-        public m<int, string, string, string, string, string>[] 周岁法四类(int age, List<string> list)
+        public 统计行<int, string, string, string, string, string>[] 周岁法四类(int age, List<string> list)
         {
             //需要求学区划片的学校， 小学_在读， 小学_在读3，学龄儿童， 总户数，
             //重复的是盐城中学A2  开发区C  站前小学E   新兴小学D  崇学小学D  新都小学D 15中学A2  崇学中学D   
@@ -478,10 +478,10 @@ namespace StudentsDAL
             )
             );
 
-            m<int, string, string, string, string, string>[] m = new m<int, string, string, string, string, string>[0];
+            统计行<int, string, string, string, string, string>[] 结果 = new 统计行<int, string, string, string, string, string>[0];
 
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读",
@@ -489,7 +489,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读",
@@ -498,7 +498,7 @@ namespace StudentsDAL
             });
 
             // 小学_在读3 repeats the 小学_在读 count, as in 周岁法.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读3",
@@ -506,7 +506,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_在读3",
@@ -514,7 +514,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "学龄儿童",
@@ -522,7 +522,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "学龄儿童",
@@ -575,7 +575,7 @@ namespace StudentsDAL
             // Computed but not emitted in the rows below.
             var 小学_板仓人数最后 = total_nan + total_nv - total_良庄_nan - total_良庄_nv - 学龄城南_nan - 学龄城南_nv;
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学",
@@ -585,7 +585,7 @@ namespace StudentsDAL
 
             // Female 小学 is the female share of 小学_良庄人数_最后: total_nv minus the female 板仓
             // and 学龄城南 rows. For instance 8 - 3 - 1 = 4.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学",
@@ -595,7 +595,7 @@ namespace StudentsDAL
 
             // 小学_良庄 and 小学_良庄3 carry identical figures; the same holds for each 梁楼 and 板仓 variant
             // pair below.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_良庄",
@@ -603,7 +603,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_良庄",
@@ -611,7 +611,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_良庄3",
@@ -619,7 +619,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_良庄3",
@@ -627,7 +627,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "梁楼小学",
@@ -635,7 +635,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "梁楼小学",
@@ -643,7 +643,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_梁楼3",
@@ -651,7 +651,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_梁楼3",
@@ -659,7 +659,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓",
@@ -667,7 +667,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓",
@@ -675,7 +675,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "板仓小学",
@@ -683,7 +683,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "板仓小学",
@@ -691,7 +691,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓3",
@@ -699,7 +699,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓3",
@@ -707,7 +707,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓_f",
@@ -715,7 +715,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓_f",
@@ -723,7 +723,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓3_f",
@@ -731,7 +731,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "小学_板仓3_f",
@@ -741,7 +741,7 @@ namespace StudentsDAL
 
             // All five city-south schools get the same 学龄城南 figures; these rows are not split by
             // school.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "开发区",
@@ -749,7 +749,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "开发区",
@@ -757,7 +757,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "站前小学",
@@ -765,7 +765,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "站前小学",
@@ -773,7 +773,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新兴小学",
@@ -781,7 +781,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新兴小学",
@@ -789,7 +789,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "崇学小学",
@@ -797,7 +797,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "崇学小学",
@@ -805,7 +805,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新都小学",
@@ -813,7 +813,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = age,
                 就读学校 = "新都小学",
@@ -823,7 +823,7 @@ namespace StudentsDAL
 
             // Always 42 rows in fixed order. Here 节点 "2" rows carry the female count rather than
             // the literal "女".
-            return m;
+            return 结果;
 
             #endregion
         }

@@ -9,11 +9,11 @@ namespace StudentsDAL
         /// Placeholder table, with every count "0" and 周岁 fixed at 3, matching the 34-row layout of
         /// 周岁法.
         /// </summary>
-        public m<int, string, string, string, string, string>[] 虚拟数据()
+        public 统计行<int, string, string, string, string, string>[] 虚拟数据()
         {
-            m<int, string, string, string, string, string>[] m = new m<int, string, string, string, string, string>[0];
+            统计行<int, string, string, string, string, string>[] 结果 = new 统计行<int, string, string, string, string, string>[0];
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小计",
@@ -21,7 +21,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小计",
@@ -29,7 +29,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "智残",
@@ -37,7 +37,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "智残",
@@ -45,7 +45,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "目残",
@@ -53,7 +53,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "目残",
@@ -61,7 +61,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残",
@@ -69,7 +69,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残",
@@ -79,7 +79,7 @@ namespace StudentsDAL
 
             // Labels here drop the underscore ("齿残文盲", "小学在读"), so they differ from the 周岁法 labels
             // "齿残_文盲", "小学_在读". Code matching rows by label must handle both forms.
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残文盲",
@@ -87,7 +87,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残文盲",
@@ -95,7 +95,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残在读",
@@ -103,7 +103,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "齿残在读",
@@ -111,7 +111,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "普通",
@@ -119,7 +119,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "普通",
@@ -127,7 +127,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "15中学",
@@ -136,7 +136,7 @@ namespace StudentsDAL
             });
 
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "15中学",
@@ -144,7 +144,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "盐城中学",
@@ -153,7 +153,7 @@ namespace StudentsDAL
             });
 
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "盐城中学",
@@ -161,7 +161,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学",
@@ -169,7 +169,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学",
@@ -177,7 +177,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学在读",
@@ -185,7 +185,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学在读",
@@ -193,7 +193,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学在读3",
@@ -201,7 +201,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "小学在读3",
@@ -209,7 +209,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "学龄儿童",
@@ -217,7 +217,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "学龄儿童",
@@ -225,7 +225,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "开发区",
@@ -233,7 +233,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "开发区",
@@ -241,7 +241,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "站前小学",
@@ -249,7 +249,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "站前小学",
@@ -257,7 +257,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "新兴小学",
@@ -265,7 +265,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "新兴小学",
@@ -273,7 +273,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "崇学小学",
@@ -281,7 +281,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "崇学小学",
@@ -289,7 +289,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "新都小学",
@@ -297,7 +297,7 @@ namespace StudentsDAL
                 节点 = "1",
             });
 
-            m = m.Add(new m<int, string, string, string, string, string>
+            结果 = 结果.Add(new 统计行<int, string, string, string, string, string>
             {
                 周岁 = 3,
                 就读学校 = "新都小学",
@@ -305,7 +305,7 @@ namespace StudentsDAL
                 节点 = "2",
             });
             // 34 rows, in the same order as 周岁法.
-            return m;
+            return 结果;
         }
         #endregion
     }

@@ -3,7 +3,7 @@ namespace StudentsDAL.Models
     /// <summary>
     /// 统计用的一行：周岁、性别、残疾、学区、就读学校、文化程度；节点标出成对输出的行
     /// </summary>
-    public class m<T1, T2, T3, T4, T5, T6>
+    public class 统计行<T1, T2, T3, T4, T5, T6>
     {
         public T1 周岁 { get; set; }
         public T2 性别 { get; set; }
@@ -13,9 +13,9 @@ namespace StudentsDAL.Models
         public T6 文化程度 { get; set; }
         public string 节点 { get; set; }
 
-        public m() { }
+        public 统计行() { }
 
-        public m(T1 周岁, T2 性别, T3 残疾, T4 学区, T5 就读学校, T6 文化程度)
+        public 统计行(T1 周岁, T2 性别, T3 残疾, T4 学区, T5 就读学校, T6 文化程度)
         {
             this.周岁 = 周岁; this.性别 = 性别; this.残疾 = 残疾; this.学区 = 学区; this.就读学校 = 就读学校; this.文化程度 = 文化程度;
         }
@@ -23,7 +23,7 @@ namespace StudentsDAL.Models
         /// <summary>
         /// CI… 判断函数收到整行
         /// </summary>
-        public m<T1, T2, T3, T4, T5, T6> id => this;
+        public 统计行<T1, T2, T3, T4, T5, T6> id => this;
     }
 
     public static class 数组扩展
