@@ -22,11 +22,11 @@ namespace StudentsDAL
         public string 十六到十八统计(string tpath)
         {
 
-            XSSFWorkbook Hssfworkbook;
-            Hssfworkbook = ExcelHelperBase.SheetCopy(this.sheetName, tpath, "");
+            XSSFWorkbook workbook;
+            workbook = ExcelHelperBase.SheetCopy(this.sheetName, tpath, "");
 
             DataTable dataTable = new DataTable();
-            ISheet sheet = Hssfworkbook.GetSheet(this.sheetName);
+            ISheet sheet = workbook.GetSheet(this.sheetName);
 
             // Eight rows: three ages times two, plus two sum rows. The sum step writes to the last
             // two rows by index, so this count must match.
@@ -61,18 +61,16 @@ namespace StudentsDAL
             // A running index is appended so the duplicate labels in the list still give unique
             // column names. Columns are then addressed by position, so reordering the list moves
             // values on the sheet.
-            int i2 = 0;
-            foreach (string 修饰 in list)
+            int 序号 = 0;
+            foreach (string 标签 in list)
             {
-                dataTable.Columns.Add(修饰 + i2.ToString(), typeof(double));
-                i2++;
+                dataTable.Columns.Add(标签 + 序号.ToString(), typeof(double));
+                序号++;
             }
             // Row 1 of the template holds the township in column 0 and the school year in column
             // 8, e.g. nian 2023 gives "2023--2024".
             sheet.GetRow(1).GetCell(0).SetCellValue(this.xiang);
-            string text = this.nian.ToString();
-            int num = this.nian + 1;
-            sheet.GetRow(1).GetCell(8).SetCellValue(text + "--" + num.ToString());
+            sheet.GetRow(1).GetCell(8).SetCellValue(this.nian.ToString() + "--" + (this.nian + 1).ToString());
             // Only fixed-household records are counted. The change field must contain "增加" or be
             // empty or null, and the 备注 field must not be in lkgh unless it is empty or null. Ages
             // run from 16 to 18 inclusive.
@@ -85,30 +83,30 @@ namespace StudentsDAL
                 x.性别,
                 x.残疾
             }).ToList();
-            // num2 starts at -16 and grows by one for each age, so i3 + num2 is 0, 2 and 4. This
+            // 行偏移 starts at -16 and grows by one for each age, so age + 行偏移 is 0, 2 and 4. This
             // puts each age's total on an even row and its "2" count on the odd row below.
-            int num2 = -16;
-            for (int i3 = 16; i3 < 19; i3++)
+            int 行偏移 = -16;
+            for (int age = 16; age < 19; age++)
             {
-                int cloum = 0;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c03" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c03" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c04" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c04" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c05" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c05" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c06" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c06" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c07" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c07" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c08" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c08" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
+                int col = 0;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c03" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c03" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c04" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c04" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c05" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c05" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c06" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c06" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c07" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c07" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c08" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c08" && r.周岁 == age && r.性别 == "2");
+                col++;
 
                 List<string> ls = new List<string>();
                 ls.Clear();
@@ -116,70 +114,70 @@ namespace StudentsDAL
                 ls.Add("B1");
                 // "Same school" means 就读学校 equals 学区. The next column counts the same codes where
                 // the two differ, so the pair splits one group.
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 != r.学区);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 != r.学区 && r.性别 == "2");
-                cloum++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区 && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 != r.学区);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 != r.学区 && r.性别 == "2");
+                col++;
 
                 // A is a public list set by the caller. If it is empty, this column stays 0.
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => A.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => A.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区 && r.性别 == "2");
-                cloum++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => A.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => A.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区 && r.性别 == "2");
+                col++;
                 ls = new List<string>
 			{
 				"B3",
 				"B4"
 			};
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.性别 == "2");
+                col++;
                 ls = new List<string>
 			{
 				"A",
 				"A1"
 			};
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 == r.学区 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 != r.学区);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.就读学校 != r.学区 && r.性别 == "2");
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 == r.学区 && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 != r.学区);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.就读学校 != r.学区 && r.性别 == "2");
                 ls = new List<string>
 			{
 				"A2",
 				"A3",
 				"A4"
 			};
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c21" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c21" && r.周岁 == i3 && r.性别 == "2");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => r.文化程度 == "c22" && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => r.文化程度 == "c22" && r.周岁 == i3 && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c21" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c21" && r.周岁 == age && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => r.文化程度 == "c22" && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => r.文化程度 == "c22" && r.周岁 == age && r.性别 == "2");
                 ls.Clear();
                 ls.Add("011");
                 ls.Add("012");
                 ls.Add("013");
                 ls.Add("014");
-                cloum++;
-                dataTable.Rows[i3 + num2][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3);
-                dataTable.Rows[i3 + num2 + 1][cloum] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == i3 && r.性别 == "2");
+                col++;
+                dataTable.Rows[age + 行偏移][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age);
+                dataTable.Rows[age + 行偏移 + 1][col] =list2.Count(r => ls.Contains(r.文化程度) && r.周岁 == age && r.性别 == "2");
                 // The check goes to the last column, 误差; 非正规教育毕业 and 参加学习班脱盲人数 are not counted.
-                cloum = dataTable.Columns.Count - 1;
+                col = dataTable.Columns.Count - 1;
                 // The check column is total minus columns 1 and 2 minus every column from 6 on.
                 // For example, total 20, columns 1 and 2 being 1 and 2, and a later sum of 15 give
                 // 2. A zero result means every person fell into exactly one counted column.
-                int num3 = 0;
+                int sum = 0;
                 for (int i5 = 6; i5 < 19; i5++)
                 {
-                    num3 += ParseInteger.ParseInt(dataTable.Rows[i3 + num2][i5].ToString(), 0);
+                    sum += ParseInteger.ParseInt(dataTable.Rows[age + 行偏移][i5].ToString(), 0);
                 }
-                dataTable.Rows[i3 + num2][cloum] = ParseInteger.ParseInt(dataTable.Rows[i3 + num2][0].ToString(), 0) - ParseInteger.ParseInt(dataTable.Rows[i3 + num2][1].ToString(), 0) - ParseInteger.ParseInt(dataTable.Rows[i3 + num2][2].ToString(), 0) - num3;
-                num2++;
+                dataTable.Rows[age + 行偏移][col] = ParseInteger.ParseInt(dataTable.Rows[age + 行偏移][0].ToString(), 0) - ParseInteger.ParseInt(dataTable.Rows[age + 行偏移][1].ToString(), 0) - ParseInteger.ParseInt(dataTable.Rows[age + 行偏移][2].ToString(), 0) - sum;
+                行偏移++;
             }
             // Sums each column over the even rows and over the odd rows separately. The results go
             // into the last two rows. Those two rows are still empty at this point and count as 0.
@@ -216,7 +214,7 @@ namespace StudentsDAL
             // SheetCopy is given the same path.
             using (FileStream fileStream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
-                Hssfworkbook.Write(fileStream, false);
+                workbook.Write(fileStream, false);
             }
             return tpath;
         }
@@ -230,9 +228,9 @@ namespace StudentsDAL
         public string 残疾儿童统计表(string tpath) => 残疾统计表(tpath, 7, 15);
         private string 残疾统计表(string tpath, int 起岁, int 止岁)
         {
-            var wbb = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
+            var workbook = ExcelHelperBase.SheetCopy(sheetName, tpath, "");
             var dt = new DataTable();
-            var sb = wbb.GetSheet(sheetName);
+            var sheet = workbook.GetSheet(sheetName);
 
             // Unlike the 16–18 report, this filter does not require a fixed household. It keeps
             // only ages 起岁 to 止岁 whose 残疾 field is "c02".
@@ -265,14 +263,8 @@ namespace StudentsDAL
             }
             // The township goes in row 2, column 0, and the school year in row 2, column 5, in
             // this template.
-            var row = sb.GetRow(2);
-            var cell = row.GetCell(0);
-            cell.SetCellValue(xiang);
-            var row2 = sb.GetRow(2);
-            var cell2 = row2.GetCell(5);
-            var text = nian.ToString();
-            var num = nian + 1;
-            cell2.SetCellValue(text + "--" + num.ToString());
+            sheet.GetRow(2).GetCell(0).SetCellValue(xiang);
+            sheet.GetRow(2).GetCell(5).SetCellValue(nian.ToString() + "--" + (nian + 1).ToString());
             // 文化程度 codes that count as enrolled for the 入学 columns.
             var sdr = new string[]
             {
@@ -335,15 +327,13 @@ namespace StudentsDAL
                         dt.Rows[i][j] = 0;
                     }
 
-                    var row2_2 = sb.GetRow(i + 7);
-                    var cell2_2 = row2_2.GetCell(j);
-                    cell2_2.SetCellValue(Convert.ToDouble(dt.Rows[i][j]));
+                    sheet.GetRow(i + 7).GetCell(j).SetCellValue(Convert.ToDouble(dt.Rows[i][j]));
                 }
             }
 
             using (FileStream fileStream = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
-                wbb.Write(fileStream, false);
+                workbook.Write(fileStream, false);
             }
             return tpath;
         }
