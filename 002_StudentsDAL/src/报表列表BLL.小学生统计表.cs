@@ -18,11 +18,11 @@ namespace StudentsDAL
         public string 小学生统计表(string tpath)
         {
 
-            var wb2 = ExcelHelperBase.SheetCopy(sheetName, tpath);
+            var workbook = ExcelHelperBase.SheetCopy(sheetName, tpath);
             DataTable dataTable = new DataTable();
 
             //获取表格
-            var sheet = wb2.GetSheet(sheetName);
+            var sheet = workbook.GetSheet(sheetName);
             // There are 12 rows, which are age bands. Row 0 is age 6 and under, rows 1 to 9 are
             // ages 7 to 15, row 10 is 16 and over, and row 11 holds the column totals.
             DataRow[] rows = new DataRow[12];
@@ -101,8 +101,8 @@ namespace StudentsDAL
             dataTable.Rows[10][1] = tableResult.Where(x => (x.周岁 >= 16) && (x.性别 == "女") && (x.学区.Contains('A')) && (x.残疾 == "c02")).Count();//残疾儿童
 
             //言同适龄儿童情况
-            int row = 2;
-            int col = 0;
+            int col = 2;
+            int row = 0;
             // Each entry fills one pair of columns (all, girls) in enumeration order: 本地 2/3, 转村
             // 4/5, 乡外县内 6/7, 县外 8/9, 其他地区 10/11. 本地 and 转村 share the same 学区 codes and differ only
             // in whether 落户村 is in cun.
@@ -116,64 +116,63 @@ namespace StudentsDAL
             foreach (KeyValuePair<string, string> item in dict1)
             {
                 string[] array = item.Value.Split(",");
-                col = 0;
-                // Here col is the DataTable row (age band) and row is the column, so both indexes
-                // are used the other way round from their names.
-                dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 <= 6) &&
+                row = 0;
+                // Here row is the DataTable row (age band) and col is the column.
+                dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 <= 6) &&
                  array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                 .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                 .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                 .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
-                dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 <= 6) && (x.性别 == "女") &&
+                dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 <= 6) && (x.性别 == "女") &&
                 array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                 .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                 .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                 .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
-                col++;
+                row++;
 
                 for (int age = 7; age < 16; age++)
                 {
-                    dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 == age) && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
+                    dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 == age) && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                         .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                         .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                         .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
-                    dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 == age) && (x.性别 == "女") && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
+                    dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 == age) && (x.性别 == "女") && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                         .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                         .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                         .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
-                    col++;
+                    row++;
                 }
-                dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 >= 16) && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
+                dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 >= 16) && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                     .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                     .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                     .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
-                dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 >= 16) && (x.性别 == "女") && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
+                dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 >= 16) && (x.性别 == "女") && array.Contains(x.学区) && (x.残疾 == "" || x.残疾 == null))
                     .WhereIF(item.Key == "本地", x => (x.是否固定户口 == "是" && cun.Contains(x.落户村)))
                     .WhereIF(item.Key != "本地" && item.Key != "转村", x => (x.是否固定户口 == "否"))
                     .WhereIF(item.Key == "转村", x => (x.是否固定户口 == "是" && !cun.Contains(x.落户村))).Count();
                 // Move to the next column pair for the next origin group.
-                row += 2;
+                col += 2;
             }
 
             //实际就读情况
-            row = 14;
+            col = 14;
             List<string> list3 = new List<string> { "A", "A1", "A2", "A3", "A4" };
 
             for (int grade = 1; grade < 7; grade++)
             {
-                col = 0;
-                dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 <= 6) && (list3.Contains(x.学区)) && (x.年级 == grade.ToString())).Count();
-                dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 <= 6) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == grade.ToString())).Count();
-                col++;
+                row = 0;
+                dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 <= 6) && (list3.Contains(x.学区)) && (x.年级 == grade.ToString())).Count();
+                dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 <= 6) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == grade.ToString())).Count();
+                row++;
                 for (int age = 7; age < 16; age++)
                 {
-                    dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 == age) && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
-                    dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 == age) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
-                    col++;
+                    dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 == age) && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
+                    dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 == age) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
+                    row++;
                 }
-                dataTable.Rows[col][row] = tableResult.Where(x => (x.周岁 >= 16) && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
-                dataTable.Rows[col][row + 1] = tableResult.Where(x => (x.周岁 >= 16) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
-                row += 2;
+                dataTable.Rows[row][col] = tableResult.Where(x => (x.周岁 >= 16) && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
+                dataTable.Rows[row][col + 1] = tableResult.Where(x => (x.周岁 >= 16) && (x.性别 == "女") && (list3.Contains(x.学区)) && (x.年级 == (grade.ToString()))).Count();
+                col += 2;
             }
 
             //计算总计
@@ -281,7 +280,7 @@ namespace StudentsDAL
             // The workbook is written back to the file that SheetCopy prepared at tpath.
             using (var fs = new FileStream(tpath, FileMode.Create, FileAccess.Write))
             {
-                wb2.Write(fs, false);
+                workbook.Write(fs, false);
             }
             return tpath;
         }
