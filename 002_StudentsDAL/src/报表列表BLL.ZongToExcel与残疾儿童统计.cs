@@ -236,7 +236,7 @@ namespace StudentsDAL
             // example, (10+20+5+5)/80 gives 0.5.
             if (sheet.GetRow(61).GetCell(4).NumericCellValue != 0)
             {
-                sheet.GetRow(61).GetCell(9).SetCellValue((double)(sheet.GetRow(61).GetCell(5).NumericCellValue
+                sheet.GetRow(61).GetCell(9).SetCellValue((sheet.GetRow(61).GetCell(5).NumericCellValue
                 + sheet.GetRow(61).GetCell(6).NumericCellValue
                 + sheet.GetRow(61).GetCell(7).NumericCellValue
                 + sheet.GetRow(61).GetCell(8).NumericCellValue) / sheet.GetRow(61).GetCell(4).NumericCellValue);
@@ -285,7 +285,7 @@ namespace StudentsDAL
             // same zero guard on column 12.
             if (sheet.GetRow(61).GetCell(12).NumericCellValue != 0)
             {
-                sheet.GetRow(61).GetCell(19).SetCellValue((double)(leixiang + sheet.GetRow(61).GetCell(18).NumericCellValue) / sheet.GetRow(61).GetCell(12).NumericCellValue);
+                sheet.GetRow(61).GetCell(19).SetCellValue((leixiang + sheet.GetRow(61).GetCell(18).NumericCellValue) / sheet.GetRow(61).GetCell(12).NumericCellValue);
             }
 
             // Zero blanking must stay last. Once a cell holds "" it is a string cell, and reading

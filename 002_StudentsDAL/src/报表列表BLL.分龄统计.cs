@@ -78,11 +78,11 @@ namespace StudentsDAL
                 // happens. It is zeroed at output time.
                 if (((ParseInteger.ParseInt(dt.Rows[age - 13 + m][2].ToString(), 0)) != 0))
                 {
-                    dt.Rows[age - 13 + m][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[age - 13 + m][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[age - 13 + m][2].ToString(), 0)));
+                    dt.Rows[age - 13 + m][5] = (double)ParseInteger.ParseInt(dt.Rows[age - 13 + m][3].ToString(), 0) / ParseInteger.ParseInt(dt.Rows[age - 13 + m][2].ToString(), 0);
                 }
                 if (((ParseInteger.ParseInt(dt.Rows[age - 12 + m][2].ToString(), 0)) != 0))
                 {
-                    dt.Rows[age - 12 + m][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[age - 12 + m][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[age - 12 + m][2].ToString(), 0)));
+                    dt.Rows[age - 12 + m][5] = (double)ParseInteger.ParseInt(dt.Rows[age - 12 + m][3].ToString(), 0) / ParseInteger.ParseInt(dt.Rows[age - 12 + m][2].ToString(), 0);
                 }
 
                 dt.Rows[age - 13 + m][6] = list.Where(x => x.周岁 == age && x.性别 == "男" && x.学区 == "正常儿童").Count();
@@ -156,14 +156,12 @@ namespace StudentsDAL
                  dk += ParseInteger.ParseInt(dt.Rows[age - 13 + m][18].ToString(), 0);
                 if (Convert.ToInt32(dt.Rows[age - 13 + m][6]) != 0)
                 {
-                    decimal maxm = Convert.ToDecimal(dk) / Convert.ToDecimal(dt.Rows[age - 13 + m][6]);
-                    dt.Rows[age - 13 + m][19] = maxm;
+                    dt.Rows[age - 13 + m][19] = Convert.ToDecimal(dk) / Convert.ToDecimal(dt.Rows[age - 13 + m][6]);
                 }
                 dk1 +=  ParseInteger.ParseInt(dt.Rows[age - 12 + m][18].ToString(), 0);
                 if (Convert.ToInt32(dt.Rows[age - 12 + m][6]) != 0)
                 {
-                    decimal maxm1 = Convert.ToDecimal(dk1) / Convert.ToDecimal(dt.Rows[age - 12 + m][6]);
-                    dt.Rows[age - 12 + m][19] = maxm1;
+                    dt.Rows[age - 12 + m][19] = Convert.ToDecimal(dk1) / Convert.ToDecimal(dt.Rows[age - 12 + m][6]);
                 }
                 // dk and dk1 are reset and reused here, now summing columns 8 to 15, for the error
                 // column.
@@ -177,8 +175,8 @@ namespace StudentsDAL
                 }
                 // Error = total − col1 − col2 − col18 − sum of cols 8..15. For example, 10 − 1 − 1
                 // − 2 − 5 = 1. A negative result is kept.
-                dt.Rows[age - 13 + m][20] = Convert.ToInt32(dt.Rows[age - 13 + m][0]) - Convert.ToInt32(dt.Rows[age - 13 + m][1]) - Convert.ToInt32(dt.Rows[age - 13 + m][2]) - Convert.ToInt32(dt.Rows[age - 13 + m][18]) - Convert.ToInt32(dk);
-                dt.Rows[age - 12 + m][20] = Convert.ToInt32(dt.Rows[age - 12 + m][0]) - Convert.ToInt32(dt.Rows[age - 12 + m][1]) - Convert.ToInt32(dt.Rows[age - 12 + m][2]) - Convert.ToInt32(dt.Rows[age - 12 + m][18]) - Convert.ToInt32(dk1);
+                dt.Rows[age - 13 + m][20] = Convert.ToInt32(dt.Rows[age - 13 + m][0]) - Convert.ToInt32(dt.Rows[age - 13 + m][1]) - Convert.ToInt32(dt.Rows[age - 13 + m][2]) - Convert.ToInt32(dt.Rows[age - 13 + m][18]) - dk;
+                dt.Rows[age - 12 + m][20] = Convert.ToInt32(dt.Rows[age - 12 + m][0]) - Convert.ToInt32(dt.Rows[age - 12 + m][1]) - Convert.ToInt32(dt.Rows[age - 12 + m][2]) - Convert.ToInt32(dt.Rows[age - 12 + m][18]) - dk1;
                 m++;
             }
 
@@ -204,11 +202,11 @@ namespace StudentsDAL
             // from summed ratios.
             if (((ParseInteger.ParseInt(dt.Rows[合计行][2].ToString(), 0)) != 0))
             {
-                dt.Rows[合计行][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[合计行][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[合计行][2].ToString(), 0)));
+                dt.Rows[合计行][5] = (double)ParseInteger.ParseInt(dt.Rows[合计行][3].ToString(), 0) / ParseInteger.ParseInt(dt.Rows[合计行][2].ToString(), 0);
             }
             if (((ParseInteger.ParseInt(dt.Rows[合计行 + 1][2].ToString(), 0)) != 0))
             {
-                dt.Rows[合计行 + 1][5] = (double)(decimal)Convert.ToInt32(ParseInteger.ParseInt(dt.Rows[合计行 + 1][3].ToString(), 0)) / Convert.ToInt32((ParseInteger.ParseInt(dt.Rows[合计行 + 1][2].ToString(), 0)));
+                dt.Rows[合计行 + 1][5] = (double)ParseInteger.ParseInt(dt.Rows[合计行 + 1][3].ToString(), 0) / ParseInteger.ParseInt(dt.Rows[合计行 + 1][2].ToString(), 0);
             }
             var dk2 = 0;
             var dk3 = 0;
@@ -229,13 +227,11 @@ namespace StudentsDAL
             // Otherwise the value from the summing loop stays.
             if (Convert.ToInt32(dt.Rows[合计行][6]) != 0)
             {
-                decimal maxm = Convert.ToDecimal(dk2) / Convert.ToDecimal(dt.Rows[合计行][6]);
-                dt.Rows[合计行][19] = maxm;
+                dt.Rows[合计行][19] = Convert.ToDecimal(dk2) / Convert.ToDecimal(dt.Rows[合计行][6]);
             }
             if (Convert.ToInt32(dt.Rows[合计行 + 1][6]) != 0)
             {
-                decimal maxm1 = Convert.ToDecimal(dk3) / Convert.ToDecimal(dt.Rows[合计行 + 1][6]);
-                dt.Rows[合计行 + 1][19] = maxm1;
+                dt.Rows[合计行 + 1][19] = Convert.ToDecimal(dk3) / Convert.ToDecimal(dt.Rows[合计行 + 1][6]);
             }
 
             for (int h = 0; h < dt.Rows.Count; h++)

@@ -83,9 +83,9 @@ namespace StudentsDAL
                 // otherwise it stays DBNull and is written as 0. Example: 30 in column 3 and 120
                 // in column 2 gives 0.25.
                 if (Tools.ParseInteger.ParseInt(myDT.Rows[age + k][col - 3].ToString(), 0) != 0)
-                    myDT.Rows[age + k][col] = (double)Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k][col - 2].ToString(), 0)) / Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k][col - 3].ToString(), 0));
+                    myDT.Rows[age + k][col] = (double)Tools.ParseInteger.ParseInt(myDT.Rows[age + k][col - 2].ToString(), 0) / Tools.ParseInteger.ParseInt(myDT.Rows[age + k][col - 3].ToString(), 0);
                 if (Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 3].ToString(), 0) != 0)
-                    myDT.Rows[age + k + 1][col] = (double)Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 2].ToString(), 0)) / Convert.ToInt32(Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 3].ToString(), 0));
+                    myDT.Rows[age + k + 1][col] = (double)Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 2].ToString(), 0) / Tools.ParseInteger.ParseInt(myDT.Rows[age + k + 1][col - 3].ToString(), 0);
                 col++;
                 myDT.Rows[age + k][col] = res.Where(x => x.周岁 == age && x.学区 == "73").Count();
                 myDT.Rows[(age + k) + 1][col] = res.Where(x => x.周岁 == age && x.学区 == "73").Count();
@@ -160,14 +160,12 @@ namespace StudentsDAL
                 // and is written as 0.
                 if ((myDT.Rows[age + k][col - 14]).ObjToInt() != 0)
                 {
-                    decimal num = day.ObjToDecimal() / (myDT.Rows[age + k][col - 14]).ObjToDecimal();
-                    myDT.Rows[age + k][col] = num;
+                    myDT.Rows[age + k][col] = day.ObjToDecimal() / (myDT.Rows[age + k][col - 14]).ObjToDecimal();
                 }
                 dayer = dayer + Tools.ParseInteger.ParseInt(myDT.Rows[(age + k) + 1][17].ToString(), 0);
                 if ((myDT.Rows[age + k + 1][col - 14]).ObjToInt() != 0)
                 {
-                    decimal numer = dayer.ObjToDecimal() / (myDT.Rows[age + k + 1][col - 14]).ObjToDecimal();
-                    myDT.Rows[age + k + 1][col] = numer;        //  '公办比例
+                    myDT.Rows[age + k + 1][col] = dayer.ObjToDecimal() / (myDT.Rows[age + k + 1][col - 14]).ObjToDecimal();        //  '公办比例
                 }
                 day = 0;
                 dayer = 0;

@@ -29,7 +29,7 @@ namespace StudentsDAL
                 {
                     string sql = Sql + n;
                     var sum = db.Ado.GetInt(sql, pars);
-                    data.Rows[c][column] = Convert.ToInt32(sum.ToString());
+                    data.Rows[c][column] = sum;
                 }
                 c++;
             }

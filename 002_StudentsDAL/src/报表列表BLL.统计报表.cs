@@ -55,13 +55,13 @@ namespace StudentsDAL
                                     {
                                         sql = "select  count(1) From Ancard where 年级=@nj and 班级=@bj and 就读学校=@xx and 数据库年份=@nf ";
                                         int count = db.Ado.GetInt(sql, new SugarParameter("@nj", dt4.Columns[i].ColumnName), new SugarParameter("@bj", row[0].ToString()), new SugarParameter("@xx", xuexiao ?? ""), new SugarParameter("@nf", nf ?? ""));
-                                        if (Convert.ToInt32(count) <= 20 && 0 < Convert.ToInt32(count)) dt4.Rows[1][i] = Convert.ToInt32(dt4.Rows[1][i]) + 1;
-                                        if (Convert.ToInt32(count) <= 25 && 20 < Convert.ToInt32(count)) dt4.Rows[2][i] = Convert.ToInt32(dt4.Rows[2][i]) + 1;
-                                        if (Convert.ToInt32(count) <= 30 && 25 < Convert.ToInt32(count)) dt4.Rows[3][i] = Convert.ToInt32(dt4.Rows[3][i]) + 1;
-                                        if (Convert.ToInt32(count) <= 35 && 30 < Convert.ToInt32(count)) dt4.Rows[4][i] = Convert.ToInt32(dt4.Rows[4][i].ToString()) + 1;
-                                        if (Convert.ToInt32(count) <= 40 && 35 < Convert.ToInt32(count)) dt4.Rows[5][i] = Convert.ToInt32(dt4.Rows[5][i]) + 1;
-                                        if (Convert.ToInt32(count) <= 45 && 40 < Convert.ToInt32(count)) dt4.Rows[6][i] = Convert.ToInt32(dt4.Rows[6][i]) + 1;
-                                        if (Convert.ToInt32(count) > 45) dt4.Rows[7][i] = Convert.ToInt32(dt4.Rows[7][i]) + 1;
+                                        if (count <= 20 && 0 < count) dt4.Rows[1][i] = Convert.ToInt32(dt4.Rows[1][i]) + 1;
+                                        if (count <= 25 && 20 < count) dt4.Rows[2][i] = Convert.ToInt32(dt4.Rows[2][i]) + 1;
+                                        if (count <= 30 && 25 < count) dt4.Rows[3][i] = Convert.ToInt32(dt4.Rows[3][i]) + 1;
+                                        if (count <= 35 && 30 < count) dt4.Rows[4][i] = Convert.ToInt32(dt4.Rows[4][i].ToString()) + 1;
+                                        if (count <= 40 && 35 < count) dt4.Rows[5][i] = Convert.ToInt32(dt4.Rows[5][i]) + 1;
+                                        if (count <= 45 && 40 < count) dt4.Rows[6][i] = Convert.ToInt32(dt4.Rows[6][i]) + 1;
+                                        if (count > 45) dt4.Rows[7][i] = Convert.ToInt32(dt4.Rows[7][i]) + 1;
                                     }
                                 }
                             }

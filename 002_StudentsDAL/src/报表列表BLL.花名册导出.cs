@@ -61,7 +61,7 @@ namespace StudentsDAL
             // GetRow and GetCell return null for rows or cells the template does not define, so
             // the template must already contain these header cells.
             sheet1.GetRow(0).GetCell(0).SetCellValue(sheetName);
-            sheet1.GetRow(2).GetCell(8).SetCellValue(Convert.ToInt32(nian));
+            sheet1.GetRow(2).GetCell(8).SetCellValue(nian);
 
             sheet1.GetRow(3).GetCell(0).SetCellValue(table.Rows.Count);
             sheet1.GetRow(3).GetCell(0).CellStyle = cs0;
