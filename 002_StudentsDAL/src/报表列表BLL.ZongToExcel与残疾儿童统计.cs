@@ -334,7 +334,7 @@ namespace StudentsDAL
             tableOne.Rows.Add();
 
             // Education codes that count toward row two when the school area or school is missing.
-            List<string> liename = new List<string>(["011", "012", "013", "014"]);
+            List<string> wenhua = new List<string>(["011", "012", "013", "014"]);
             List<int> heji = new List<int>([0, 0]);
             // Columns 0 to 5 hold ages 7 to 12 and column 6 holds 12合计. Columns 7 to 9 hold ages
             // 13 to 15, which is why the index is age-6, and column 10 holds 15合计. Column 11 is
@@ -344,9 +344,9 @@ namespace StudentsDAL
                 tableOne.Columns.Add(age.ToString());
                 tableOne.Rows[0][age - 7] = list.Where(x => { if (x.周岁 == age) { if ((x.学区 == null || x.学区 == "")) { if (x.文化程度 == "010") { if ((x.就读学校 == null || x.就读学校 == "")) { return true; } } } } return false; }).Count();
                 heji[0] += (tableOne.Rows[0][age - 7] == DBNull.Value) ? 0 : tableOne.Rows[0][age - 7].ObjToInt(); //三项合计计算
-                // Row two matches either a code in liename with a missing area or school, or an
+                // Row two matches either a code in wenhua with a missing area or school, or an
                 // area containing C, D or E with education 08 and a non-null school.
-                tableOne.Rows[1][age - 7] = list.Where(x => { if (x.周岁 == age) { if ((liename.Contains(x.文化程度) && ((x.学区 == null || x.学区 == "") || (x.就读学校 == null || x.就读学校 == "")) || (x.学区 != null && (x.学区.Contains("C") || x.学区.Contains("D") || x.学区.Contains("E"))) && x.文化程度 == "08" && x.就读学校 != null)) { return true; } } return false; }).Count();
+                tableOne.Rows[1][age - 7] = list.Where(x => { if (x.周岁 == age) { if ((wenhua.Contains(x.文化程度) && ((x.学区 == null || x.学区 == "") || (x.就读学校 == null || x.就读学校 == "")) || (x.学区 != null && (x.学区.Contains("C") || x.学区.Contains("D") || x.学区.Contains("E"))) && x.文化程度 == "08" && x.就读学校 != null)) { return true; } } return false; }).Count();
                 heji[1] += (tableOne.Rows[1][age - 7] == DBNull.Value) ? 0 : tableOne.Rows[1][age - 7].ObjToInt();
             }
             tableOne.Columns.Add("12合计");
@@ -359,7 +359,7 @@ namespace StudentsDAL
                 tableOne.Columns.Add(age.ToString());
                 tableOne.Rows[0][age - 6] = list.Where(x => { if (x.周岁 == age) { if ((x.学区 == null || x.学区 == "")) { if (x.文化程度 == "010") { if ((x.就读学校 == null || x.就读学校 == "")) { return true; } } } } return false; }).Count();
                 heji[0] += (tableOne.Rows[0][age - 6] == DBNull.Value) ? 0 : tableOne.Rows[0][age - 6].ObjToInt();
-                tableOne.Rows[1][age - 6] = list.Where(x => { if (x.周岁 == age) { if ((liename.Contains(x.文化程度) && ((x.学区 == null || x.学区 == "") || (x.就读学校 == null || x.就读学校 == "")) || (x.学区 != null && (x.学区.Contains("C") || x.学区.Contains("D") || x.学区.Contains("E"))) && x.文化程度 == "08" && x.就读学校 != null)) { return true; } } return false; }).Count();
+                tableOne.Rows[1][age - 6] = list.Where(x => { if (x.周岁 == age) { if ((wenhua.Contains(x.文化程度) && ((x.学区 == null || x.学区 == "") || (x.就读学校 == null || x.就读学校 == "")) || (x.学区 != null && (x.学区.Contains("C") || x.学区.Contains("D") || x.学区.Contains("E"))) && x.文化程度 == "08" && x.就读学校 != null)) { return true; } } return false; }).Count();
                 heji[1] += (tableOne.Rows[1][age - 6] == DBNull.Value) ? 0 : tableOne.Rows[1][age - 6].ObjToInt();
             }
             tableOne.Columns.Add("15合计");

@@ -52,20 +52,20 @@ namespace StudentsDAL
             // schooling codes, a district containing C, D or E, and an age from 起岁 to 止岁.
             var ss = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && ((z.户口变动情况 == null) || z.户口变动情况.Contains("增加") || (z.户口变动情况 == ("")))
                            && z.数据库年份 == nian && cun.Contains(z.落户村) && (z.残疾 == null || z.残疾 == "") && lie.Contains(z.文化程度) && (z.学区.Contains('C') || z.学区.Contains('D') || z.学区.Contains('E')) && z.周岁 >= 起岁 && z.周岁 <= 止岁).ToList();
-            // x sums all residents and x1 sums girls across the ages. For example, counts of 3, 5
+            // 合计 sums all residents and 女合计 sums girls across the ages. For example, counts of 3, 5
             // and 2 give 10.
-            var x = 0; var x1 = 0;
+            var 合计 = 0; var 女合计 = 0;
             for (int age = 起岁; age <= 止岁; age++)
             {
                 {
                     dt.Rows[0][age - 起岁] = ss.Where(x => x.周岁 == age).Count();
-                    x += (dt.Rows[0][age - 起岁]).ObjToInt();
+                    合计 += (dt.Rows[0][age - 起岁]).ObjToInt();
                     dt.Rows[1][age - 起岁] = ss.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                    x1 += (dt.Rows[1][age - 起岁]).ObjToInt();
+                    女合计 += (dt.Rows[1][age - 起岁]).ObjToInt();
                 }
             }
-            dt.Rows[0][dt.Columns.Count - 1] = x;
-            dt.Rows[1][dt.Columns.Count - 1] = x1;
+            dt.Rows[0][dt.Columns.Count - 1] = 合计;
+            dt.Rows[1][dt.Columns.Count - 1] = 女合计;
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {
@@ -130,16 +130,16 @@ namespace StudentsDAL
             // Disability is not filtered here. The loop below keeps only code s01.
             var ss = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && ((z.户口变动情况 == null) || z.户口变动情况.Contains("增加") || (z.户口变动情况 == ("")))
                            && z.数据库年份 == nian && z.周岁 >= 起岁 && z.周岁 <= 止岁 && cun.Contains(z.落户村)).ToList();
-            var x = 0; var x1 = 0;
+            var 合计 = 0; var 女合计 = 0;
             for (int age = 起岁; age <= 止岁; age++)
             {
                 dt.Rows[0][age - 起岁] = ss.Where(x => x.周岁 == age && x.残疾 == "s01").Count();
-                x += (dt.Rows[0][age - 起岁]).ObjToInt();
+                合计 += (dt.Rows[0][age - 起岁]).ObjToInt();
                 dt.Rows[1][age - 起岁] = ss.Where(x => x.周岁 == age && x.残疾 == "s01" && x.性别 == "女").Count();
-                x1 += (dt.Rows[1][age - 起岁]).ObjToInt();
+                女合计 += (dt.Rows[1][age - 起岁]).ObjToInt();
             }
-            dt.Rows[0][dt.Columns.Count - 1] = x;
-            dt.Rows[1][dt.Columns.Count - 1] = x1;
+            dt.Rows[0][dt.Columns.Count - 1] = 合计;
+            dt.Rows[1][dt.Columns.Count - 1] = 女合计;
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {

@@ -38,7 +38,7 @@ namespace StudentsDAL
             mycell.SetCellValue(nian + "--" + (nian + 1));
             // Only permanent residents of the villages in cun aged 16–18 are counted. Their
             // household change must be empty or include 增加.
-            var caesr = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && cun.Contains(z.落户村) && z.周岁 <= 18 && z.周岁 >= 16).ToList();
+            var ancards = db.Queryable<AncardModel>().Where(z => z.是否固定户口 == "是" && (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && cun.Contains(z.落户村) && z.周岁 <= 18 && z.周岁 >= 16).ToList();
             int q = 0, rowIndex = 2;
             Dictionary<string, string> dicSchool = new Dictionary<string, string>()
             {
@@ -47,19 +47,19 @@ namespace StudentsDAL
                 { "B3,B3","县外"},
                 { "B4,B4","其他地区"}
             };
-            foreach (var i in dicSchool.Keys)
+            foreach (var key in dicSchool.Keys)
             {
                 // Each key lists the 学区 codes counted for that origin. A repeated code such as
                 // "B2,B2" matches the same as a single code.
-                var item = i.Split(",");
+                var codes = key.Split(",");
                 q = 0;
                 for (int age = 16; age < 19; age++)
                 {
                     // Row pairs start at index 2 because rows 0 and 1 are kept for the overall
                     // totals. Each origin area takes two rows, all pupils then girls, so B/B1
                     // fills rows 2–3 and B4 fills rows 8–9. Column q is age minus 16.
-                    temp.Rows[rowIndex][q] = caesr.Where(z => z.周岁 == age && item.Contains(z.学区)).Count();
-                    temp.Rows[rowIndex + 1][q++] = caesr.Where(z => z.周岁 == age && item.Contains(z.学区) && z.性别 == "女").Count();
+                    temp.Rows[rowIndex][q] = ancards.Where(z => z.周岁 == age && codes.Contains(z.学区)).Count();
+                    temp.Rows[rowIndex + 1][q++] = ancards.Where(z => z.周岁 == age && codes.Contains(z.学区) && z.性别 == "女").Count();
                 }
                 rowIndex += 2;
             }
@@ -167,30 +167,30 @@ namespace StudentsDAL
             mycell.SetCellValue(nian + "--" + (nian + 1));
             // Pupils are selected by the school they attend (B), not by their village. Remarks of
             // 留控根户 or 留控代理 are excluded, and an empty or null remark is kept.
-            var caesr = await db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.周岁 >= 10 && z.周岁 <= 18) && (!lkgh4.Contains(z.备注) || (z.备注 == null || z.备注 == "")) && B.Contains(z.就读学校)).ToListAsync();
+            var ancards = await db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == nian && (z.周岁 >= 10 && z.周岁 <= 18) && (!lkgh4.Contains(z.备注) || (z.备注 == null || z.备注 == "")) && B.Contains(z.就读学校)).ToListAsync();
             int rowIndex = 2, cum, girls;
             for (int i = 10; i < 19; i++)
             {
                 rowIndex = 2;
                 // B/B1 pupils count as incoming only when their village is outside cun. B2–B4
                 // instead require 是否固定户口 to be 否.
-                cum = caesr.Where(t => t.周岁 == i && (t.学区 == "B" || t.学区 == "B1") && !cun.Contains(t.落户村)).ToList().Count;
-                girls = caesr.Where(t => t.周岁 == i && (t.学区 == "B" || t.学区 == "B1") && !cun.Contains(t.落户村) && t.性别 == "女").ToList().Count;
+                cum = ancards.Where(t => t.周岁 == i && (t.学区 == "B" || t.学区 == "B1") && !cun.Contains(t.落户村)).ToList().Count;
+                girls = ancards.Where(t => t.周岁 == i && (t.学区 == "B" || t.学区 == "B1") && !cun.Contains(t.落户村) && t.性别 == "女").ToList().Count;
                 // Column index is age minus 10, so age 13 goes to column 3.
                 temp.Rows[rowIndex][i - 10] = cum;
                 // `+=` moves rowIndex before indexing, so this line writes row 3. The following
                 // lines write rows 4 to 9 in order.
                 temp.Rows[rowIndex += 1][i - 10] = girls;
-                cum = caesr.Where(t => t.周岁 == i && t.学区 == "B2" && t.是否固定户口 == "否").ToList().Count;
-                girls = caesr.Where(t => t.周岁 == i && t.学区 == "B2" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
+                cum = ancards.Where(t => t.周岁 == i && t.学区 == "B2" && t.是否固定户口 == "否").ToList().Count;
+                girls = ancards.Where(t => t.周岁 == i && t.学区 == "B2" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
                 temp.Rows[rowIndex += 1][i - 10] = cum;
                 temp.Rows[rowIndex += 1][i - 10] = girls;
-                cum = caesr.Where(t => t.周岁 == i && t.学区 == "B3" && t.是否固定户口 == "否").ToList().Count;
-                girls = caesr.Where(t => t.周岁 == i && t.学区 == "B3" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
+                cum = ancards.Where(t => t.周岁 == i && t.学区 == "B3" && t.是否固定户口 == "否").ToList().Count;
+                girls = ancards.Where(t => t.周岁 == i && t.学区 == "B3" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
                 temp.Rows[rowIndex += 1][i - 10] = cum;
                 temp.Rows[rowIndex += 1][i - 10] = girls;
-                cum = caesr.Where(t => t.周岁 == i && t.学区 == "B4" && t.是否固定户口 == "否").ToList().Count;
-                girls = caesr.Where(t => t.周岁 == i && t.学区 == "B4" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
+                cum = ancards.Where(t => t.周岁 == i && t.学区 == "B4" && t.是否固定户口 == "否").ToList().Count;
+                girls = ancards.Where(t => t.周岁 == i && t.学区 == "B4" && t.是否固定户口 == "否" && t.性别 == "女").ToList().Count;
                 temp.Rows[rowIndex += 1][i - 10] = cum;
                 temp.Rows[rowIndex += 1][i - 10] = girls;
             }

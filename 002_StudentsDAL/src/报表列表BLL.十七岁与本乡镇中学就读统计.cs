@@ -245,7 +245,7 @@ namespace StudentsDAL
             // and no disability.
             var res = db.Queryable<AncardModel>().Where(x => x.是否固定户口 == "是" && (x.户口变动情况 == null || x.户口变动情况.Contains("增加") || x.户口变动情况 == "") && (!lkgh8.Contains(x.备注) || (x.备注 == null || x.备注 == "")) && x.数据库年份 == nian && x.文化程度 == "08" && B.Contains(x.学区) && cun.Contains(x.落户村)&&(x.残疾 == null || x.残疾 == "") && x.周岁 >= 13 && x.周岁 <= 15).ToList();
             
-            int T = 0;
+            int 列合计 = 0;
             for (int age = 13; age <= 15; age++)    //13 14 15 的年龄
             {
                 int index = 0;
@@ -262,12 +262,12 @@ namespace StudentsDAL
             // Running this loop a second time would double the totals.
             for (int i = 0; i < myDT.Columns.Count; i++)//把每行合并一起
             {
-                T = 0;
+                列合计 = 0;
                 for (int j = 0; j < myDT.Rows.Count; j++)
                 {
-                    T = T + (myDT.Rows[j][i]).ObjToInt();
+                    列合计 = 列合计 + (myDT.Rows[j][i]).ObjToInt();
                 }
-                myDT.Rows[myDT.Rows.Count-1][i] = T;
+                myDT.Rows[myDT.Rows.Count-1][i] = 列合计;
             }
 
             // Column 6 adds the even columns 0, 2 and 4. Row 3 is included, so its value also

@@ -32,8 +32,8 @@ namespace StudentsDAL
 
             // 创建数据存储数组
             int totalAmount = 0;
-            int totalGiriAmount = 0;
-            int grand, girigrand;
+            int totalGirlAmount = 0;
+            int grand, girlgrand;
             // Two rows, all children then girls only. Columns 0 to 6 hold ages 0 to 6 and column 7
             // holds the row total.
             DataTable dt = new DataTable();
@@ -71,14 +71,14 @@ namespace StudentsDAL
                 dt.Rows[0][age] = grand;
 
                 // 女生人数统计
-                girigrand = list.Where(x => x.周岁 == age && x.性别 == "女").Count();
-                totalGiriAmount += girigrand;
-                dt.Rows[1][age] = girigrand;
+                girlgrand = list.Where(x => x.周岁 == age && x.性别 == "女").Count();
+                totalGirlAmount += girlgrand;
+                dt.Rows[1][age] = girlgrand;
             }
 
             // 设置总计
             dt.Rows[0][dt.Columns.Count - 1] = totalAmount;
-            dt.Rows[1][dt.Columns.Count - 1] = totalGiriAmount;
+            dt.Rows[1][dt.Columns.Count - 1] = totalGirlAmount;
 
             // 写入Excel
             int j = 4;
@@ -293,8 +293,8 @@ namespace StudentsDAL
                 dt.Rows.Add(rows[i]);
             }
 
-            string[] grades = 年龄列(起岁, 止岁).ToArray();
-            foreach (string item in grades)
+            string[] ages = 年龄列(起岁, 止岁).ToArray();
+            foreach (string item in ages)
             {
                 dt.Columns.Add(item, typeof(double));
             }

@@ -39,9 +39,9 @@ namespace StudentsDAL
                 dt.Columns.Add(item, typeof(double));
             };
             Sheet.GetRow(1).GetCell(0).SetCellValue(this.xiang);
-            ICell A = Sheet.GetRow(1).GetCell(5);
+            ICell cell = Sheet.GetRow(1).GetCell(5);
             // For example, nian 2023 shows as "2023--2024".
-            A.SetCellValue(this.nian + "--" + (this.nian + 1));
+            cell.SetCellValue(this.nian + "--" + (this.nian + 1));
             //基本班数据
             List<AncardModel> list = db.Queryable<AncardModel>().Where(z => (z.户口变动情况 == null || z.户口变动情况.Contains("增加") || z.户口变动情况 == "") && z.数据库年份 == this.nian && z.周岁 <= 25 && this.A.Contains(z.就读学校) && (!this.lkgh14.Contains(z.备注) || (z.备注 == null || z.备注 == ""))).ToList();
             int l = 0;

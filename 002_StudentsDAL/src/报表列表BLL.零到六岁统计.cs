@@ -40,7 +40,7 @@ namespace StudentsDAL
 
             // Pre-creates the 30 grid rows so each age column can be filled by row index. Rows are
             // added before any column exists, and each new column starts as DBNull.
-            for (var ikk = 0; ikk < 30; ikk++)
+            for (var i = 0; i < 30; i++)
             { st.Rows.Add(); }
             // Selects children with fixed residence whose 户口变动情况 is empty or mentions 增加, who are
             // aged 6 or under, who belong to year nian, and whose 落户村 is in cun. Every later count
@@ -215,11 +215,11 @@ namespace StudentsDAL
             // summed ratios are not a valid rate.
             st.Columns.Add("合计");
 
-            for (var iasf = 0; iasf < st.Rows.Count; iasf++)
+            for (var r = 0; r < st.Rows.Count; r++)
             {
-                for (var ia = 0; ia < st.Columns.Count - 1; ia++)
+                for (var c = 0; c < st.Columns.Count - 1; c++)
                 {
-                    st.Rows[iasf][st.Columns.Count - 1] = st.Rows[iasf][st.Columns.Count - 1].ObjToDecimal() + st.Rows[iasf][ia].ObjToDecimal();
+                    st.Rows[r][st.Columns.Count - 1] = st.Rows[r][st.Columns.Count - 1].ObjToDecimal() + st.Rows[r][c].ObjToDecimal();
                 }
             }
 
