@@ -81,9 +81,9 @@ namespace StudentsDAL
             // list.
             var yew = yew1.ToList();
             List<AncardModel> yes = new List<AncardModel>();
-            // count0 and z are passed to gj by ref. z grows by every block's per-age count, so it
+            // row and z are passed to gj by ref. z grows by every block's per-age count, so it
             // holds the running total of everything counted so far.
-            int count0 = 0;
+            int row = 0;
             int z = 0;
             int count1;
             // Counts fixed-residence rows in the cun villages per age. For example, 3 such rows
@@ -93,7 +93,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z,ref count0);
+                gj(ref dt, age, count1, ref z,ref row);
             }
             // Rows added to yes must use the same filter as the counts in the matching loop,
             // without the age test, so the final Except removes exactly the counted rows.
@@ -103,7 +103,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "s01").Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
 
             // The constructor argument sets only the initial capacity; the list starts with the
@@ -115,7 +115,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区) && T.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             List<string> TY = new List<string>(3) { "T2", "T3", "T4" };
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TY.Contains(z.学区) && T.Contains(z.就读学校)).ToList());
@@ -124,7 +124,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TY.Contains(z.学区) && T.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             List<string> AA = new List<string>(2) { "A", "A1" };
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && AA.Contains(z.学区) && A.Contains(z.就读学校)).ToList());
@@ -133,7 +133,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && AA.Contains(z.学区) && A.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // AA now holds only A2, A3 and A4. The lambdas read the list when they run, and each
             // ToList or Count runs immediately, so changing the list here does not affect earlier
@@ -145,7 +145,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && AA.Contains(z.学区) && !A.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // TW is reused for each block. Each block's filter reads whatever TW holds at that
             // moment, so it must be refilled before the block that uses it.
@@ -156,7 +156,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区) && B.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // TW still holds B1 and B from the previous block, so after this line it contains B1,
             // B, B2, B3 and A4.
@@ -167,7 +167,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区) && !B.Contains(z.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("C"); TW.Add("C1"); TW.Add("D"); TW.Add("D1");
             // Unlike the T, A and B blocks, the C and D blocks do not filter on 就读学校.
@@ -177,7 +177,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("C2"); TW.Add("C3"); TW.Add("D2"); TW.Add("D3");TW.Add("E");
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区)).ToList());
@@ -186,7 +186,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "08" && TW.Contains(z.学区)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // 文化程度 "010" is compared as an exact string, so "10" would not match.
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "010").ToList());
@@ -195,7 +195,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "010").Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("011"); TW.Add("012"); TW.Add("013"); TW.Add("014");
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && TW.Contains(z.文化程度)).ToList());
@@ -208,7 +208,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" &&  cun.Contains(z.落户村) && z.残疾 == "c02" && TW.Contains(z.文化程度)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(z => z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "07").ToList());
             for (int age = 0; age < 26; age++)
@@ -216,7 +216,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(z => z.周岁 == age && z.是否固定户口 == "是" && cun.Contains(z.落户村) && z.残疾 == "c02" && z.文化程度 == "07").Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("T"); TW.Add("T1");
             // From here on the blocks cover fixed-residence rows with a null or empty 残疾 value.
@@ -227,7 +227,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && T.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T1" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -235,7 +235,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T1" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T2" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -243,7 +243,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T2" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T3" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -251,7 +251,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T3" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T4" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -259,7 +259,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "T4" && !T.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("A");TW.Add("A1");
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && A.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
@@ -268,7 +268,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && A.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // Matches rows whose 就读学校 is null or empty; a school name that is only whitespace is
             // not matched.
@@ -278,7 +278,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "010" && (x.就读学校 == null || x.就读学校 == "")&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("B");TW.Add("B1");
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && B.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
@@ -287,7 +287,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && B.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "011" && (x.就读学校 == null || x.就读学校 == "")&& cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -295,7 +295,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "011" && (x.就读学校 == null || x.就读学校 == "")&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("C");TW.Add("D");
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区)&& cun.Contains(x.落户村)).ToList());
@@ -304,7 +304,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear();TW.Add("012"); TW.Add("013"); TW.Add("014");
             // This block counts 文化程度 012, 013 or 014, and also 08 when 学区 is "E".
@@ -314,7 +314,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && (TW.Contains(x.文化程度) || (x.文化程度 == "08" && x.学区 == "E")) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // Matches 文化程度 "07" only when 学区 is null or empty.
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && (x.学区 == null || x.学区 == "") &&  x.文化程度 == "07"&& cun.Contains(x.落户村)).ToList());
@@ -323,7 +323,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && (x.学区 == null || x.学区 == "") && x.文化程度 == "07"&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A1" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
             // TW is emptied here but is not read again until it is refilled before the C1/D1
@@ -334,7 +334,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A1" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A2" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -342,7 +342,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A2" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A3" && !A.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -350,7 +350,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A3" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A4"  && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -358,7 +358,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A4" && !A.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
           
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B1" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
@@ -367,7 +367,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B1" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B2" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -375,7 +375,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B2" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B3" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -383,7 +383,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B3" && !B.Contains(x.就读学校)&& cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B4"  && !B.Contains(x.就读学校) && cun.Contains(x.落户村)).ToList());
             for (int age = 0; age < 26; age++)
@@ -391,7 +391,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B4" && !B.Contains(x.就读学校) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
            
             TW.Clear(); TW.Add("C1");TW.Add("D1");
@@ -401,7 +401,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("C2");TW.Add("D2");TW.Add("C3");TW.Add("D3");
             yes.AddRange(yew.Where(x => x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && cun.Contains(x.落户村)).ToList());
@@ -410,7 +410,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "是" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear(); TW.Add("A1"); TW.Add("A");
             // Non-fixed-residence blocks. The first block additionally requires 落户村 to be outside
@@ -430,7 +430,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && A.Contains(x.就读学校)&& !cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A2" && A.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -438,7 +438,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A2" && A.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A3" && A.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -446,7 +446,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A3" && A.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A4" && A.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -454,7 +454,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "A4" && A.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear();
             TW.Add("B1"); TW.Add("B");
@@ -464,7 +464,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区) && B.Contains(x.就读学校)&& !cun.Contains(x.落户村)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B2" && B.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -472,7 +472,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B2" && B.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B3" && B.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -480,7 +480,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B3" && B.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             yes.AddRange(yew.Where(x => x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B4" && B.Contains(x.就读学校)).ToList());
             for (int age = 0; age < 26; age++)
@@ -488,7 +488,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && x.学区 == "B4" && B.Contains(x.就读学校)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear();
             TW.Add("C1"); TW.Add("D1");
@@ -498,7 +498,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             TW.Clear();
             TW.Add("C2"); TW.Add("D2"); TW.Add("C3"); TW.Add("D3");
@@ -508,7 +508,7 @@ namespace StudentsDAL
                 count1 = 0;
                 count1 = yew.Where(x => x.周岁 == age && x.是否固定户口 == "否" && (x.残疾 == null || x.残疾 == "") && x.文化程度 == "08" && TW.Contains(x.学区)).Count();
                 z = z + count1;
-                gj(ref dt, age, count1, ref z, ref count0);
+                gj(ref dt, age, count1, ref z, ref row);
             }
             // Sets the table name before the table is passed to ZongToExcel.
             dt.TableName = "数据";
