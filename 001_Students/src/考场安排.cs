@@ -360,7 +360,7 @@ namespace Students
                 }
 
                 // Each student takes two sheet rows, the column captions and then the values.
-                // Student i ends up on rows 2i and 2i+1.
+                // Student i ends up on rows 3i and 3i+1, so an empty row follows each student.
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     IRow header2 = ExcelHelperBase.CreateRow(sheet, i + num, 25);
