@@ -59,7 +59,7 @@ namespace Students
             this.uiContextMenuStrip1 = new Sunny.UI.UIContextMenuStrip();
             this.导出当前页ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.导出ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ralleTixPage1 = new Students.分页控件();
+            this.分页控件1 = new Students.分页控件();
             ((System.ComponentModel.ISupportInitialize)(this.dgvAncard)).BeginInit();
             this.uiContextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -409,23 +409,23 @@ namespace Students
             this.导出ToolStripMenuItem.Text = "导出当前页";
             this.导出ToolStripMenuItem.Click += new System.EventHandler(this.导出ToolStripMenuItem_Click);
             // 
-            // ralleTixPage1
+            // 分页控件1
             // 
-            this.ralleTixPage1.Count = 0;
-            this.ralleTixPage1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.ralleTixPage1.Location = new System.Drawing.Point(0, 668);
-            this.ralleTixPage1.Name = "ralleTixPage1";
-            this.ralleTixPage1.Size = new System.Drawing.Size(1204, 38);
-            this.ralleTixPage1.TabIndex = 10;
-            this.ralleTixPage1.TotalPages = 0;
-            this.ralleTixPage1.PageChanged += new System.EventHandler(this.RalleTixPage1_PageChanged);
+            this.分页控件1.Count = 0;
+            this.分页控件1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.分页控件1.Location = new System.Drawing.Point(0, 668);
+            this.分页控件1.Name = "分页控件1";
+            this.分页控件1.Size = new System.Drawing.Size(1204, 38);
+            this.分页控件1.TabIndex = 10;
+            this.分页控件1.TotalPages = 0;
+            this.分页控件1.PageChanged += new System.EventHandler(this.分页控件1_PageChanged);
             // 
             // AncardBLL
             // 
             this.AcceptButton = this.btn查询;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(1204, 706);
-            this.Controls.Add(this.ralleTixPage1);
+            this.Controls.Add(this.分页控件1);
             this.Controls.Add(this.cbokanta);
             this.Controls.Add(this.cbo年份);
             this.Controls.Add(this.cbo班级);
@@ -484,6 +484,6 @@ namespace Students
         private Sunny.UI.UIContextMenuStrip uiContextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem 导出ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 导出当前页ToolStripMenuItem;
-        private 分页控件 ralleTixPage1;
+        private 分页控件 分页控件1;
     }
 }

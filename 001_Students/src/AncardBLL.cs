@@ -92,7 +92,7 @@ namespace Students
             {
                 // A new search always starts at page 1, so the page number from a previous result
                 // set is not reused.
-                ralleTixPage1.CurrentPage = 1;
+                分页控件1.CurrentPage = 1;
 
                 if (this.dgvAncard.DataSource != null)
                 {
@@ -155,7 +155,7 @@ namespace Students
                 }
 
                 ds.Tables.Add(query.ToDataTable()); // 导出全部用
-                RalleTixPage1_PageChanged(sender, e);
+                分页控件1_PageChanged(sender, e);
             }
             catch (Exception ex)
             {
@@ -498,34 +498,34 @@ namespace Students
         /// Loads the page selected in the pager from the stored query and updates the page count
         /// and total shown.
         /// </summary>
-        private void RalleTixPage1_PageChanged(object sender, EventArgs e)
+        private void 分页控件1_PageChanged(object sender, EventArgs e)
         {
             this.ShowProcessForm(200, true);
 
             int totals = 0;
             // ToDataTablePage runs the stored query for one page and returns the total row count
             // and page count through the two ref arguments.
-            DataTable dt = query.ToDataTablePage(ralleTixPage1.CurrentPage, ralleTixPage1.PageSize, ref totals, ref totalPage);
+            DataTable dt = query.ToDataTablePage(分页控件1.CurrentPage, 分页控件1.PageSize, ref totals, ref totalPage);
 
-            ralleTixPage1.TotalPages = totalPage;
+            分页控件1.TotalPages = totalPage;
 
-            ralleTixPage1.Count = totals;
+            分页控件1.Count = totals;
 
             // Rows are numbered across pages, not from 1 on each page. For example, on page 3 with
             // a page size of 20 and 45 total rows, recordNo is capped to 45. i then runs from 40
             // to 44, so local rows 0 to 4 get ID values 41 to 45.
-            int recordNo = ralleTixPage1.CurrentPage * ralleTixPage1.PageSize;
+            int recordNo = 分页控件1.CurrentPage * 分页控件1.PageSize;
             if (recordNo > totals) recordNo = totals;
             if (dt.Columns.Contains("ID"))
             {
                 // The start index is (CurrentPage - 1) * PageSize. Subtracting it gives the row
                 // index within the current DataTable page.
-                for (int i = ralleTixPage1.CurrentPage * ralleTixPage1.PageSize - ralleTixPage1.PageSize; i < recordNo; i++)
+                for (int i = 分页控件1.CurrentPage * 分页控件1.PageSize - 分页控件1.PageSize; i < recordNo; i++)
                 {
-                    dt.Rows[i - (ralleTixPage1.CurrentPage * ralleTixPage1.PageSize - ralleTixPage1.PageSize)]["ID"] = i + 1;
+                    dt.Rows[i - (分页控件1.CurrentPage * 分页控件1.PageSize - 分页控件1.PageSize)]["ID"] = i + 1;
                 }
             }
-            ralleTixPage1.UpdateUI(dgvAncard, dt);
+            分页控件1.UpdateUI(dgvAncard, dt);
             this.HideProcessForm();
         }
         #endregion
@@ -593,7 +593,7 @@ namespace Students
                     FormEx.ShowSuccessTip(this, "修改成功", 1000);
                     // After a successful update the current page is reloaded, so the grid shows
                     // the stored value.
-                    RalleTixPage1_PageChanged(sender, e);
+                    分页控件1_PageChanged(sender, e);
                 }
 
                 else

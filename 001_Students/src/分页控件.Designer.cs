@@ -182,7 +182,7 @@ namespace Students
             // 分页控件
             // 
             Controls.Add(flowLayoutPanel);
-            Name = "RalleTixPage";
+            Name = "分页控件";
             Size = new System.Drawing.Size(1152, 38);
             flowLayoutPanel.ResumeLayout(false);
             flowLayoutPanel.PerformLayout();

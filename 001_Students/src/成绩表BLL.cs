@@ -59,15 +59,15 @@ namespace Students
             tableLayout.Controls.Add(groupBox1, 0, 0);
             dgv成绩表.Dock = DockStyle.Fill;
             tableLayout.Controls.Add(dgv成绩表, 0, 1);
-            ralleTixPage1.Dock = DockStyle.Fill;//分页控件底层
-            tableLayout.Controls.Add(ralleTixPage1, 0, 2);
+            分页控件1.Dock = DockStyle.Fill;//分页控件底层
+            tableLayout.Controls.Add(分页控件1, 0, 2);
             tableLayout.ResumeLayout();
             this.tab成绩表.Controls.Add(tableLayout);
 
             // Sets the default order before the first page is loaded, so the grid opens sorted by
             // school, grade and class.
             query.OrderBy("学校名称,年级,班级");
-            RalleTixPage1_PageChanged(sender, e);
+            分页控件1_PageChanged(sender, e);
 
         }
 
@@ -339,7 +339,7 @@ namespace Students
                 string name = textName.Text;//学生姓名
                 string sfz = textID.Text;//身份证号
                 // A new search starts at page 1, as the page of an earlier result may not exist.
-                ralleTixPage1.CurrentPage = 1;
+                分页控件1.CurrentPage = 1;
                 // The query is rebuilt from scratch so that earlier filters do not pile up across
                 // searches.
                 query = StudentsDAL.Sugar.Sqlite().Queryable<dynamic>().AS("成绩表");
@@ -366,7 +366,7 @@ namespace Students
                 }
                 query.OrderBy("学校名称,年级,班级");
             #endregion
-                RalleTixPage1_PageChanged(sender, e);
+                分页控件1_PageChanged(sender, e);
 
 
             }
@@ -1062,27 +1062,27 @@ GROUP BY 学校名称, 年级, 班级";
 
         }
 
-        private void RalleTixPage1_PageChanged(object sender, EventArgs e)
+        private void 分页控件1_PageChanged(object sender, EventArgs e)
         {
             UIFormServiceHelper.ShowProcessForm(this, 200, true);
             int count = 0;
-            var PageIndex = ralleTixPage1.CurrentPage;
-            var PageSize = ralleTixPage1.PageSize;
+            var PageIndex = 分页控件1.CurrentPage;
+            var PageSize = 分页控件1.PageSize;
             DataTable dt = query.ToDataTablePage(PageIndex, PageSize, ref count, ref totalPage);
-            ralleTixPage1.TotalPages = totalPage;
-            ralleTixPage1.Count = count;
+            分页控件1.TotalPages = totalPage;
+            分页控件1.Count = count;
             int star = (PageIndex) * PageSize;
             // On the last page, star is capped at the total count, so the numbering loop stays
             // within the rows the page actually has.
             if (star > count) { star = count; }
             if (dt.Columns.Contains("ID") && dt.Rows.Count > 0)
             {
-                for (int i = ralleTixPage1.CurrentPage * ralleTixPage1.PageSize - ralleTixPage1.PageSize; i < star; i++)
+                for (int i = 分页控件1.CurrentPage * 分页控件1.PageSize - 分页控件1.PageSize; i < star; i++)
                 {
-                    dt.Rows[i - (ralleTixPage1.CurrentPage * ralleTixPage1.PageSize - ralleTixPage1.PageSize)]["ID"] = i + 1;
+                    dt.Rows[i - (分页控件1.CurrentPage * 分页控件1.PageSize - 分页控件1.PageSize)]["ID"] = i + 1;
                 }
             }
-            ralleTixPage1.UpdateUI(dgv成绩表, dt);
+            分页控件1.UpdateUI(dgv成绩表, dt);
 
             StudentsDAL.Sugar.sqlclose();
             UIFormServiceHelper.HideProcessForm(this);
@@ -1138,7 +1138,7 @@ GROUP BY 学校名称, 年级, 班级";
                 if (success)
                 {
                     FormEx.ShowSuccessTip(this, "修改成功");
-                    RalleTixPage1_PageChanged(sender, e);
+                    分页控件1_PageChanged(sender, e);
                 }
                 else
                 {
@@ -1192,7 +1192,7 @@ GROUP BY 学校名称, 年级, 班级";
         private UIButton btn成绩单;
         private UILabel uiLabel3;
         private UITextBox txt良好;
-        private 分页控件 ralleTixPage1;
+        private 分页控件 分页控件1;
 
         protected override void Dispose(bool disposing)
         {
@@ -1248,7 +1248,7 @@ GROUP BY 学校名称, 年级, 班级";
             this.label2 = new UILabel();
             this.textName = new UITextBox();
             this.label1 = new UILabel();
-            this.ralleTixPage1 = new 分页控件();
+            this.分页控件1 = new 分页控件();
             ((System.ComponentModel.ISupportInitialize)this.dgv成绩表).BeginInit();
             this.uiTabControl1.SuspendLayout();
             this.tb首页.SuspendLayout();
@@ -1898,22 +1898,22 @@ GROUP BY 学校名称, 年级, 班级";
             this.label1.Text = "学生姓名：";
             this.label1.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // ralleTixPage1
+            // 分页控件1
             // 
-            this.ralleTixPage1.Count = 0;
-            this.ralleTixPage1.Dock = DockStyle.Bottom;
-            this.ralleTixPage1.Location = new Point(2, 695);
-            this.ralleTixPage1.Name = "ralleTixPage1";
-            this.ralleTixPage1.Size = new Size(1236, 48);
-            this.ralleTixPage1.TabIndex = 7;
-            this.ralleTixPage1.TotalPages = 0;
-            this.ralleTixPage1.PageChanged += new EventHandler(this.RalleTixPage1_PageChanged);
+            this.分页控件1.Count = 0;
+            this.分页控件1.Dock = DockStyle.Bottom;
+            this.分页控件1.Location = new Point(2, 695);
+            this.分页控件1.Name = "分页控件1";
+            this.分页控件1.Size = new Size(1236, 48);
+            this.分页控件1.TabIndex = 7;
+            this.分页控件1.TotalPages = 0;
+            this.分页控件1.PageChanged += new EventHandler(this.分页控件1_PageChanged);
             // 
             // 成绩表BLL
             // 
             this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new Size(1240, 745);
-            this.Controls.Add(this.ralleTixPage1);
+            this.Controls.Add(this.分页控件1);
             this.Controls.Add(this.uiTabControl1);
             this.Name = "成绩表BLL";
             this.Padding = new Padding(2, 0, 2, 2);

@@ -36,7 +36,7 @@ namespace Students.Tests
 
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        private static 分页控件 Pager(AncardBLL page) => Field<分页控件>(page, "ralleTixPage1");
+        private static 分页控件 Pager(AncardBLL page) => Field<分页控件>(page, "分页控件1");
 
         private static DataGridView Grid(AncardBLL page) => Field<DataGridView>(page, "dgvAncard");
 

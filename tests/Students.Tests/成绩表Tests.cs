@@ -82,7 +82,7 @@ namespace Students.Tests
             return Grid(page).Rows.Cast<DataRow>().Select(r => (string)r["姓名"]).ToArray();
         }
 
-        private static string Pager(成绩表BLL page) => Ui.Get(() => Ui.Find<Label>(Field<Control>(page, "ralleTixPage1"), l => l.Name == "uiLabel2").Text);
+        private static string Pager(成绩表BLL page) => Ui.Get(() => Ui.Find<Label>(Field<Control>(page, "分页控件1"), l => l.Name == "uiLabel2").Text);
 
         private static DataTable Grid(成绩表BLL page) => Ui.Get(() => (DataTable)Field<DataGridView>(page, "dgv成绩表").DataSource);
 
